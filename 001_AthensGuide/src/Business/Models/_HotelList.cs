@@ -1,0 +1,10 @@
+namespace AthensGuide.Business.Models
+{
+    /// <summary>
+    /// Base for hotel link rows, holding the integer hotel id.
+    /// </summary>
+    public class _HotelList
+    {
+        public int HotelId { get; set; }
+    }
+}

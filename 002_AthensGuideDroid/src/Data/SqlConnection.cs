@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+
+using Android.Content;
+using Android.Preferences;
+
+using AthensGuide.Data;
+
+using SQLite.Net;
+using SQLite.Net.Platform.XamarinAndroid;
+namespace AthensGuide.Droid.Data {
+    /// <summary>
+    /// Opens the bundled SQLite file under the app's personal folder; each call gives a new
+    /// connection.
+    /// </summary>
+    public class SqlConnection {
+        const string SqliteFileName = "athensguidedb.db3";
+        private static string _path;
+        public static Database GetDatabase() {
+            if (string.IsNullOrEmpty(_path)) {
+                _path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), SqliteFileName);
+            }
+            // The caller owns the returned Database and should dispose it.
+            return new Database(new SQLiteConnection(new SQLitePlatformAndroid(), _path));
+        }
+        public static void ReadWriteStream(Stream readStream, Stream writeStream) {
+            // A fresh lock object per call is shared with no other caller.
+            lock (new object()) {
+                int Length = 256;
+                Byte[] buffer = new Byte[Length];
+                int bytesRead = readStream.Read(buffer, 0, Length);
+                while (bytesRead > 0) {
+                    writeStream.Write(buffer, 0, bytesRead);
+                    bytesRead = readStream.Read(buffer, 0, Length);
+                }
+                // Closes both streams, so callers must not reuse them afterwards.
+                readStream.Close();
+                writeStream.Close();
+            }
+        }
+
+        public static void InitializeDatabaseFile(Stream resourceStream, Android.Content.Context context) {
+            const int DbVersion = 14;
+            var filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), SqliteFileName);
+            ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(context);
+            // A stored version equal to DbVersion means the file is already in place, so the copy
+            // is skipped.
+            if (prefs.GetInt("DbVersionSharedPreferenceKey", -1) == DbVersion) {
+                return;
+            }
+            var editor = prefs.Edit();
+            // The version is stored before the copy runs, so a copy that fails partway is not
+            // retried on the next start.
+            editor.PutInt("DbVersionSharedPreferenceKey", DbVersion);
+            editor.Apply();
+            // OpenOrCreate does not truncate, so a bundled file shorter than the existing one
+            // leaves old bytes at the end.
+            FileStream writeStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
+
+            ReadWriteStream(resourceStream, writeStream);
+        }
+    }
+}
