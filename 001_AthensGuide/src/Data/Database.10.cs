@@ -504,7 +504,7 @@ namespace AthensGuide.Data
             // coordinate is missing the distance limit is ignored rather than excluding
             // everything.
             if (filter.UsefulInfoDistance > 0 && !string.IsNullOrEmpty(longitude) && !string.IsNullOrEmpty(latitude))
-                att = att.Where(a => a.GetDistance(longitude, latitude) <= filter.UsefulInfoDistance).ToList();
+                att = att.Where(a => HelperFunctions.DistanceTo(latitude, longitude, a.Latitude, a.Longitude) * 1000 <= filter.UsefulInfoDistance).ToList();
 
             var selectedAreas = HelperFunctions.CommaSepStringToList(filter.UsefulInfoAreas);
             // Chosen subcategories are narrowed to those that belong to this category, so
@@ -514,11 +514,9 @@ namespace AthensGuide.Data
                 .ToList();
 
             // Area and subcategory filters are always applied once the filter is on, so an empty
-            // area or subcategory selection yields no results. AreaId is stored as text and parsed
-            // here, so a value that is not an integer throws while the result is enumerated,
-            // outside the lock and try block.
+            // area or subcategory selection yields no results.
             return att
-                .Where(a => selectedAreas.Contains(int.Parse(a.AreaId)))
+                .Where(a => selectedAreas.Contains(a.AreaId))
                 .Where(a => selectedSubCategories.Contains(a.SubCategoryId));
         }
 
@@ -554,7 +552,7 @@ namespace AthensGuide.Data
 
             // Same distance rule as for attractions; companies are not checked for info values.
             if (filters.UsefulInfoDistance > 0 && !string.IsNullOrEmpty(longitude) && !string.IsNullOrEmpty(latitude))
-                com = com.Where(c => c.GetDistance(longitude, latitude) <= filters.UsefulInfoDistance).ToList();
+                com = com.Where(c => HelperFunctions.DistanceTo(latitude, longitude, c.Latitude, c.Longitude) * 1000 <= filters.UsefulInfoDistance).ToList();
 
             var selectedAreas = HelperFunctions.CommaSepStringToList(filters.UsefulInfoAreas);
             // Unlike attractions, the company subcategory selection is not intersected with the
@@ -562,7 +560,7 @@ namespace AthensGuide.Data
             var selectedSubCategories = HelperFunctions.CommaSepStringToList(filters.UsefulInfoCompanyCategories);
 
             return com
-                .Where(a => selectedAreas.Contains(int.Parse(a.AreaId)))
+                .Where(a => selectedAreas.Contains(a.AreaId))
                 .Where(a => selectedSubCategories.Contains(a.SubCategoryId));
         }
         #endregion

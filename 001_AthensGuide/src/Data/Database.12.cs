@@ -9,12 +9,26 @@ using AthensGuide.Business.Models;
 using System.Runtime.Serialization.Json;
 using SQLiteNetExtensions;
 using AthensGuide.Services;
+using AthensGuide.Resources;
 using static AthensGuide.Helpers.Enumerations;
 
 namespace AthensGuide.Data
 {
     public partial class Database :IDisposable
     {
+        /// <summary>
+        /// The connection under the name this piece reads it by.
+        /// </summary>
+        private SQLiteConnection _conn
+        {
+            get { return _sqlConnection; }
+        }
+
+        /// <summary>
+        /// The trip whose activities GetTripDaysActivities lists.
+        /// </summary>
+        private Trip trip;
+
         #region Hotel
 
         /// <summary>
@@ -73,8 +87,8 @@ namespace AthensGuide.Data
                 var maxStars = _conn.Table<Hotel>().Max(t => t.Stars);
                 var minPrice = _conn.Table<Hotel>().Min(t => t.Price);
                 var maxPrice = _conn.Table<Hotel>().Max(t => t.Price);
-                var minRating = _conn.Table<Hotel>().Min(t => t.Rating);
-                var maxRating = _conn.Table<Hotel>().Max(t => t.Rating);
+                var minRating = _conn.Table<Hotel>().Min(t => t.Reputation);
+                var maxRating = _conn.Table<Hotel>().Max(t => t.Reputation);
 
                 AddLiveInfoToHotels(new List<Hotel>() { elementInfo }, languageCode);
                 // Stored stars are shifted up by one and MaxStars is sized to match; with stored
@@ -407,19 +421,6 @@ namespace AthensGuide.Data
 
         #endregion
 
-        #region Event
-
-        public IEnumerable<Event> GetEvents(string languageCode)
-        {
-            var events = _conn.Table<Event>().Where(e => e.LanguageCode == languageCode).ToList();
-            AddLiveInfoToEvents(events, languageCode);
-
-            return events;
-
-        }
-
-        #endregion
-
         #region Route
 
         public List<RouteStop> GetAttractionsAndActivitiesForRoute(int routeId, string languageCode)
@@ -725,5 +726,46 @@ namespace AthensGuide.Data
 
         #endregion
 
+        #region Live info
+
+        // The rows already hold what the lists show: ratings are written into them by the daily
+        // ratings update, and a hotel's Amenities come from its AmenityIds.
+        private void AddLiveInfoToHotels(List<Hotel> hotels, string languageCode)
+        {
+        }
+
+        private void AddLiveInfoToAttractions(List<Attraction> attractions, string languageCode)
+        {
+        }
+
+        private void AddLiveInfoToActivities(List<Activity> activities, string languageCode)
+        {
+        }
+
+        private void AddLiveInfoToCompanies(List<Company> companies, string languageCode)
+        {
+        }
+
+        /// <summary>
+        /// The opening hours that hold at the given time.
+        /// </summary>
+        private List<OperatingHour> AddOperationHoursToRouteAttractions(DayNight dayNight, TimeSpan time, List<OperatingHour> opening)
+        {
+            if (opening == null)
+            {
+                return new List<OperatingHour>();
+            }
+            return opening.Where(o =>
+            {
+                TimeSpan from, to;
+                if (!TimeSpan.TryParse(o.HourFrom, out from) || !TimeSpan.TryParse(o.HourTo, out to))
+                {
+                    return false;
+                }
+                return from <= time && time <= to;
+            }).ToList();
+        }
+
+        #endregion
     }
 }

@@ -1,13 +1,10 @@
-using AthensGuide.Business.AccessDB;
 using SQLite.Net;
 using AthensGuide.Business.Models;
-using AthensGuide.Business.SearchCriteria;
 using AthensGuide.Helpers;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using SQLite.Net.Attributes;
-using AthensGuide.Business.Managers;
 using System.Linq.Expressions;
 using System.Collections;
 using SQLiteNetExtensions.Extensions;

@@ -9,8 +9,6 @@ namespace AthensGuide.Data
 {
     public partial class Database : IDisposable
     {
-        private SQLite.Net.SQLiteConnection _sqlConnection;
-		private object locker;
         
 
 		public IEnumerable<Company> GetCompaniesFiltered(string languageCode, string longitude, string latitude)

@@ -3,10 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using AthensGuide.Business.Models;
-using AthensGuide.Data.Interfaces;
 using AthensGuide.Helpers;
-using AthensGuide.Localization;
-using AthensGuide.Services.Interfaces;
 using SQLite.Net;
 using Activity = AthensGuide.Business.Models.Activity;
 using CategoryFoodFun = AthensGuide.Business.Models.CategoryFoodFun;
@@ -241,7 +238,7 @@ namespace AthensGuide.Data
                 {
                     var data = _sqlConnection.Table<Activity>().Where(a => a.LanguageCode == languageCode && a.MainCategoryId == category.BaseCategoryId).ToList();
                     //subfilters
-                    data = data.Where(a => a.SubCategories().Any(s => category.SubCategories.Contains(s))).ToList();
+                    data = data.Where(a => category.SubCategories.Contains(a.SubCategoryId)).ToList();
                     
                     //our filters
                     var filter = GetFilters();
@@ -258,7 +255,7 @@ namespace AthensGuide.Data
                         && !string.IsNullOrEmpty(latitude))
                     {
                         //filter with location
-                        data = data.Where(a => a.GetDistance(new Tuple<string, string>(longitude, latitude)) <= filter.EntertainmentDistance).ToList();
+                        data = data.Where(a => HelperFunctions.DistanceTo(latitude, longitude, a.Latitude, a.Longitude) * 1000 <= filter.EntertainmentDistance).ToList();
                     }
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.EntertainmentAreas);
@@ -298,7 +295,7 @@ namespace AthensGuide.Data
                         && !string.IsNullOrEmpty(latitude))
                     {
                         //filter with location
-                        data = data.Where(a => a.GetDistance(new Tuple<string, string>(longitude, latitude)) <= filter.EntertainmentDistance).ToList();
+                        data = data.Where(a => HelperFunctions.DistanceTo(latitude, longitude, a.Latitude, a.Longitude) * 1000 <= filter.EntertainmentDistance).ToList();
                     }
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.EntertainmentAreas);
@@ -306,9 +303,9 @@ namespace AthensGuide.Data
                     // filters are on, and the same holds for areas.
                     var eventCategories = HelperFunctions.CommaSepStringToList(filter.EntertainmentEventCats);
                     return data.Where(a => areas.Contains(a.AreaId)
-                    && eventCategories.Contains(a.EventCategoryId)
-                    && a.Price >= filter.EntertainmentPriceMin
-                    && a.Price <= filter.EntertainmentPriceMax
+                    && eventCategories.Contains(a.SubCategoryId)
+                    && a.MinPrice >= filter.EntertainmentPriceMin
+                    && a.MinPrice <= filter.EntertainmentPriceMax
                     && (filter.EntertainmentIsFreeSignal == 0 || a.IsFreeOfCharge == (filter.EntertainmentIsFreeSignal == Constants.IsFreeSignal.IsFree)));
                 }
                 catch (Exception ex)
@@ -345,7 +342,7 @@ namespace AthensGuide.Data
                         data =
                             data.Where(
                                 a =>
-                                    a.GetDistance(new Tuple<string, string>(longitude, latitude)) <=
+                                    HelperFunctions.DistanceTo(latitude, longitude, a.Latitude, a.Longitude) * 1000 <=
                                     filters.EntertainmentDistance).ToList();
                     }
 
@@ -393,7 +390,7 @@ namespace AthensGuide.Data
                     // Activities are matched when any of their subcategories is in ids; an
                     // activity can appear under more than one base category, so the collection is
                     // made distinct before returning.
-                    var data = _sqlConnection.Table<Activity>().Where(a => a.LanguageCode == languageCode && a.MainCategoryId == id).ToList().Where(p => p.SubCategories().Any(ids.Contains));                  
+                    var data = _sqlConnection.Table<Activity>().Where(a => a.LanguageCode == languageCode && a.MainCategoryId == id).ToList().Where(p => ids.Contains(p.SubCategoryId));                  
                     collection.AddRange(data);
                 }
                 return collection.Distinct();

@@ -111,12 +111,12 @@ namespace AthensGuide.Data
 						// Only applied when a distance is set and both coordinates are non-empty;
 						// otherwise every event that matched the text stays in, whatever its
 						// location.
-						events = events.Where(e => InDistance(latitude, longitude, e.Latitude, e.Longitude, filter.EventDistance))
+						events = events.Where(e => HelperFunctions.DistanceTo(latitude, longitude, e.Latitude, e.Longitude) * 1000 <= filter.EventDistance)
 							.ToList();
 					}
-					List<string>
+					List<int>
 						eventAreas = HelperFunctions.CommaSepStringToList(filter.EventAreas);
-					List<string>
+					List<int>
 						eventKinds = HelperFunctions.CommaSepStringToList(filter.EventKinds);
 					// This Where is deferred, so the date parsing in it runs when the caller
 					// enumerates, after the lock is released and outside the catch below.
@@ -125,16 +125,16 @@ namespace AthensGuide.Data
 						{
 							// Only DateFrom is compared, so an event that began before the
 							// from-date is dropped even if it is still running on that date.
-							var dateFromDeviceCulture = HelperFunctions.StringToDeviceCultureDateTime(e.DateFrom);
+							var dateFromDeviceCulture = HelperFunctions.DateTimeFromString(e.DateFrom).GetValueOrDefault();
 							// An event passes only if its area and its kind are both in the saved
 							// lists, so an empty area or kind list drops every event once event
 							// filters are set.
-							return eventAreas.Contains(e.Area.GetValueOrBlank())
-							       && eventKinds.Contains(e.Kind.GetValueOrBlank())
+							return eventAreas.Contains(e.AreaId)
+							       && eventKinds.Contains(e.SubCategoryId)
 							       &&
-							       (String.IsNullOrEmpty(filter.EventFromDate) || dateFromDeviceCulture.Date >= HelperFunctions.StringToDeviceCultureDateTime(filter.EventFromDate).Date)
+							       (String.IsNullOrEmpty(filter.EventFromDate) || dateFromDeviceCulture.Date >= HelperFunctions.DateTimeFromString(filter.EventFromDate).GetValueOrDefault().Date)
 							       &&
-							       (String.IsNullOrEmpty(filter.EventToDate) || dateFromDeviceCulture.Date <= HelperFunctions.StringToDeviceCultureDateTime(filter.EventToDate).Date);
+							       (String.IsNullOrEmpty(filter.EventToDate) || dateFromDeviceCulture.Date <= HelperFunctions.DateTimeFromString(filter.EventToDate).GetValueOrDefault().Date);
 						});
 				}
 				catch (Exception)

@@ -322,7 +322,7 @@ namespace AthensGuide.Data
                     // coordinates are given. Otherwise distance is ignored.
                     if (filter.HotelDistance > 0 && !string.IsNullOrEmpty(longitude) && !string.IsNullOrEmpty(latitude))
 
-                        result = result.Where(h => h.GetISDistanceInRange(latitude, longitude, filter.HotelDistance)).ToList();
+                        result = result.Where(h => HelperFunctions.DistanceTo(latitude, longitude, h.Latitude, h.Longitude) * 1000 <= filter.HotelDistance).ToList();
 
                     var hotelAreas = HelperFunctions.CommaSepStringToList(filter.HotelAreas);
                     var hotelCategories = HelperFunctions.CommaSepStringToList(filter.HotelCategories);
@@ -332,7 +332,7 @@ namespace AthensGuide.Data
                     // its comma separated categories is in the category list. The result is lazy,
                     // so these checks run when the caller enumerates it, after the lock is
                     // released.
-                    return result.Where(h => hotelAreas.Contains(h.AreaId)).Where(h => HelperFunctions.CommaSepStringToList(h.CategoriesCommaSep).Any(c => hotelCategories.Contains(c)));
+                    return result.Where(h => hotelAreas.Contains(h.AreaId)).Where(h => hotelCategories.Contains(h.Stars));
                 }
                 catch (Exception)
                 {

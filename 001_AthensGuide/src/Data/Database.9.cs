@@ -360,10 +360,10 @@ namespace AthensGuide.Data
             }
 
             // Filter by distance
-            attractions = attractions.Where(a => DistanceBetweenCoordinatesInMeters(latitude, a.Latitude, longitude, a.Longitude) <= distanceMeters).ToList();
+            attractions = attractions.Where(a => HelperFunctions.DistanceTo(latitude, longitude, a.Latitude, a.Longitude) * 1000 <= distanceMeters).ToList();
             // The bound is inclusive. For example, a point 500 m away is kept when distanceMeters
             // is 500.
-            activities = activities.Where(a => DistanceBetweenCoordinatesInMeters(latitude, a.Latitude, longitude, a.Longitude) <= distanceMeters).ToList();
+            activities = activities.Where(a => HelperFunctions.DistanceTo(latitude, longitude, a.Latitude, a.Longitude) * 1000 <= distanceMeters).ToList();
         }
         #endregion
 

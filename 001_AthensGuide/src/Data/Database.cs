@@ -164,12 +164,12 @@ namespace AthensGuide.Data
                         return attractions;
 
                     if (filter.SeeDoDistance > 0 && !string.IsNullOrEmpty(longitude) && !string.IsNullOrEmpty(latitude))
-                        attractions = attractions.Where(i => i.GetDistance1(longitude, latitude) <= filter.SeeDoDistance).ToList();
+                        attractions = attractions.Where(i => HelperFunctions.DistanceTo(latitude, longitude, i.Latitude, i.Longitude) * 1000 <= filter.SeeDoDistance).ToList();
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
                     var categories = HelperFunctions.CommaSepStringToList(filter.SeeDoCategories);
 
-                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.AreaId)) && (attr.SubCategories.Any(p => categories.Select(i => i).Contains(p.SubCategoryId))));
+                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.AreaId)) && (categories.Contains(attr.SubCategoryId)));
                 }
                 catch (Exception exception)
                 {
@@ -193,7 +193,7 @@ namespace AthensGuide.Data
                         return attractions;
 
                     if (filter.SeeDoDistance > 0 && !string.IsNullOrEmpty(longitude) && !string.IsNullOrEmpty(latitude))
-                        attractions = attractions.Where(i => i.GetDistance1(longitude, latitude) <= filter.SeeDoDistance).ToList();
+                        attractions = attractions.Where(i => HelperFunctions.DistanceTo(latitude, longitude, i.Latitude, i.Longitude) * 1000 <= filter.SeeDoDistance).ToList();
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
 
@@ -220,13 +220,13 @@ namespace AthensGuide.Data
                         return activities;
 
                     if (filter.SeeDoDistance > 0 && !string.IsNullOrEmpty(longitude) && !string.IsNullOrEmpty(latitude))
-                        activities = activities.Where(i => i.GetDistance1(longitude, latitude) <= filter.SeeDoDistance).ToList();
+                        activities = activities.Where(i => HelperFunctions.DistanceTo(latitude, longitude, i.Latitude, i.Longitude) * 1000 <= filter.SeeDoDistance).ToList();
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
                     var categories = HelperFunctions.CommaSepStringToList(filter.SeeDoActivityCategories);
 
                     return activities.Where(attr => (areas.Select(i => i).Contains(attr.AreaId))
-                        && (categories.Select(i => i).Contains(attr.CategoryId)));
+                        && (categories.Select(i => i).Contains(attr.SubCategoryId)));
                 }
                 catch (Exception exception)
                 {

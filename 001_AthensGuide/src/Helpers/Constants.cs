@@ -122,6 +122,10 @@ namespace AthensGuide.Helpers
             Indeterminate = 0,
             Success = 1,
             NoData = 2,
+            Succeed = Success,
+            NotFound = NoData,
+            Error = Failure,
+            None = Indeterminate
         }
 
         public enum CouponResponseStatus
@@ -132,6 +136,23 @@ namespace AthensGuide.Helpers
             commited = 1,
             redeemed = 2,
             cancelled = 4
+        }
+
+        /// <summary>
+        /// Status of one coupon in the user's list; Ok (as CouponResponseStatus.commited) is a claimed
+        /// coupon that still holds.
+        /// </summary>
+        public enum CouponStatus
+        {
+            Ok = 1
+        }
+
+        /// <summary>
+        /// Free-of-charge filter; 0 means no filter.
+        /// </summary>
+        public enum IsFreeSignal
+        {
+            IsFree = 1
         }
 
         public enum LanguageIds
@@ -162,7 +183,12 @@ namespace AthensGuide.Helpers
             PointsOfInterest = 39,
             RoutesCategoryId = 26,
             ActivitiesCategoryId = 21,
-            BusinessCategoryId = 9
+            BusinessCategoryId = 9,
+            Activity = ActivitiesCategoryId,
+            Attractions = AttractionsCategoryId,
+            Events = EventsCategoryId,
+            Poi = PointsOfInterest,
+            SeeDo = AttractionsCategoryId
         }
 
         public enum ShoppingBaseCategoryIds
@@ -203,7 +229,69 @@ namespace AthensGuide.Helpers
             SeedoActivity,
             EntertainmentActivity,
             EntertainmentEvent,
-            EntertainmentCompany
+            EntertainmentCompany,
+            Monument,
+            Museum,
+            Venue,
+            City,
+            Island,
+            Restaurant,
+            Service,
+            Sightseeing,
+            Sports,
+            GoOut,
+            GoActive,
+            Lounge,
+            LoungeDetailed,
+            Tour,
+            TourFood,
+            TourFun,
+            ToursExcursions,
+            EssentialServices,
+            TransportationPin,
+            TripPoints,
+            TOURISMOOBJECTS,
+            CULTURE,
+            RouteAttraction,
+            RouteCompany,
+            Memorial,
+            Historical,
+            Castle,
+            WaterPoint,
+            MonumentStatue,
+            SquareMeeting,
+            MuseumGallery,
+            Theater,
+            ArchaeologicalSite,
+            AncientMonument,
+
+            // Other names of the members above.
+            FF = FoodFun,
+            FoodAndFun = FoodFun,
+            FoodFunFavourites = FoodFun,
+            Business = Company,
+            Store = Company,
+            Poi = Attraction,
+            ActionNow = Event,
+            EventPin = Event,
+            coupon = Coupon,
+            SeeAndDo = SeeDo,
+            SeeDoFavourites = SeeDo,
+            SeeDoAttraction = SeedoAttraction,
+            SeeDoActivity = SeedoActivity,
+            ShoppingFavourites = Shopping,
+            USEFULINFO = Useful,
+            UsefulInfoPin = Useful,
+            UsefulInfoFavourites = Useful,
+            EntertainmentFavourites = Entertainment,
+            AttractionUseful = UsefulAttraction,
+            UsefulInfoAttraction = UsefulAttraction,
+            CompanyUseful = UsefulCompany,
+            UsefulInfoCompany = UsefulCompany,
+            EntertainmentAct = EntertainmentActivity,
+            ActivityEntertainment = EntertainmentActivity,
+            EventEntertainment = EntertainmentEvent,
+            BusinessEntertainment = EntertainmentCompany
         }
 
         #endregion
@@ -220,5 +308,11 @@ namespace AthensGuide.Helpers
         public const string CityCenterLatitude = "37.975527";
 
         public const string AppSettingLoggedInUser = "AppUserLoggedInUserKey";
+
+        /// <summary>
+        /// Date formats of the trip days' headers.
+        /// </summary>
+        public const string TripDateHeaderFormatText = "dd/MM/yyyy";
+        public const string TripDateHeaderFormatShortDayText = "dddd dd/MM";
     }
 }

@@ -1,4 +1,3 @@
-using AthensGuide.Business.Database;
 using AthensGuide.Business.Models;
 using System.Collections.Generic;
 

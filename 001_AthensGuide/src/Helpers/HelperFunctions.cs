@@ -5,7 +5,7 @@ using AthensGuide.Business.Models;
 
 namespace AthensGuide.Helpers
 {
-    public class HelperFunctions
+    public static class HelperFunctions
     {
         public const string DateFormatString = "yyyyMMddHHmmss";
 
@@ -41,7 +41,7 @@ namespace AthensGuide.Helpers
         /// Great-circle distance in km by the spherical law of cosines. Any value that cannot be
         /// parsed yields Double.MaxValue, so such points sort last.
         /// </summary>
-        public static double DistanceTo(String slat1, String slon1, String slat2, String slon2)
+        public static double DistanceTo(this String slat1, String slon1, String slat2, String slon2)
         {
             double lat1;
             double lat2;
@@ -73,6 +73,15 @@ namespace AthensGuide.Helpers
             dist = dist * 1.609344; //km
 
             return dist;
+        }
+
+        /// <summary>
+        /// The same distance from a point given as numbers.
+        /// </summary>
+        public static double DistanceTo(double lat1, double lon1, String slat2, String slon2)
+        {
+            return DistanceTo(lat1.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                lon1.ToString(System.Globalization.CultureInfo.InvariantCulture), slat2, slon2);
         }
 
         private static double Deg2Rad(double deg)
@@ -128,7 +137,7 @@ namespace AthensGuide.Helpers
         /// Parses ids such as 1,2,3. One bad item, including a space-free empty piece from 1,,2,
         /// makes the whole result empty rather than partial.
         /// </summary>
-        public static List<int> CommaSepStringToList(string list)
+        public static List<int> CommaSepStringToList(this string list)
         {
             if (string.IsNullOrEmpty(list))
                 return new List<int>();
@@ -146,7 +155,7 @@ namespace AthensGuide.Helpers
         /// Null or empty gives an empty string, which the reverse function turns back into an empty
         /// list.
         /// </summary>
-        public static string ListToCommaSepString(List<int> list)
+        public static string ListToCommaSepString(this List<int> list)
         {
             if (list == null || !list.Any())
                 return string.Empty;

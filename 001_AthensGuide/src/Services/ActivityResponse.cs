@@ -62,6 +62,7 @@ namespace AthensGuide.Services
                 SubCategoryId = CategoryInfo != null ? CategoryInfo.SubcategoryId : 0,
                 DateFrom = DateFrom,
                 DateTo = DateUntil,
+                Price = Price,
                 IsRecommended = IsRecommended ? 1 : 0 //if bool = 1 else 0
             };
         }

@@ -20,6 +20,18 @@ namespace AthensGuide.Services
 		public int ResponseState { get; set; }
 		public string ResponseMessage { get; set; }
 		public string ResponseData { get; set; }
+
+		/// <summary>
+		/// Response states: a reply with data, a reply with none, and a warning that still carries
+		/// its data.
+		/// </summary>
+		public const int OK = (int)Constants.ResponseState.Success;
+		public const int NO_CONTENT = (int)Constants.ResponseState.NoData;
+
+		public enum ResponseType
+		{
+			Warning = 3
+		}
 	}
 
 	public class ListReponseBase<T> : ResponseBase
@@ -404,7 +416,7 @@ namespace AthensGuide.Services
         public int HotelId { get; set; }
         public int Status { get; set; }
 
-        public Coupon GetDataObject(string userId, int photoId)
+        public Coupon GetDataObject(string userId, int photoId = 0)
         {
             // Keeps only numeric characters of the barcode, for example "AB-12 34" becomes "1234".
             // A null Barcode throws here.
@@ -466,7 +478,7 @@ namespace AthensGuide.Services
         /// CouponId doubles as the barcode. PhotoId is always stored as 0 whatever photoId is
         /// passed, and AvailableForPeriod must be non-null or this throws.
         /// </summary>
-        public Coupon GetDataObject(string userId, int photoId)
+        public Coupon GetDataObject(string userId, int photoId = 0)
         {
             return new Coupon
             {

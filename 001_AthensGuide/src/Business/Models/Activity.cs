@@ -1,6 +1,7 @@
 using SQLite.Net.Attributes;
 using SQLiteNetExtensions.Attributes;
 using AthensGuide.Helpers;
+using System.Collections.Generic;
 
 namespace AthensGuide.Business.Models
 {
@@ -54,5 +55,13 @@ namespace AthensGuide.Business.Models
 		/// 1 marks the activity as recommended.
 		/// </summary>
 		public int IsRecommended { get; set; }
+		public float Price { get; set; }
+		public bool IsFreeOfCharge { get; set; }
+		[Ignore]
+		public List<OperatingHour> OperationHoursList { get; set; }
+		[Ignore]
+		public List<OperatingHour> Opening { get; set; }
+		[Ignore]
+		public Address Address { get; set; }
 	}
 }

@@ -1,4 +1,5 @@
 using SQLite.Net.Attributes;
+using System.Collections.Generic;
 
 namespace AthensGuide.Business.Models
 {
@@ -66,5 +67,11 @@ namespace AthensGuide.Business.Models
         /// </summary>
         public int IsRecommended { get; set; }
 
+        [Ignore]
+        public List<OperatingHour> AttAndOperatingHoursList { get; set; }
+        [Ignore]
+        public List<OperatingHour> Opening { get; set; }
+        [Ignore]
+        public Address Address { get; set; }
 	}
 }

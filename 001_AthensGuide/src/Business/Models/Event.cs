@@ -74,5 +74,6 @@ namespace AthensGuide.Business.Models
         public int IsRecommended { get; set; }
         public string PointId { get; set; }
         public string PointType { get; set; }
+        public bool IsFreeOfCharge { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using SQLite.Net.Attributes;
+using AthensGuide.Helpers;
 
 namespace AthensGuide.Business.Models
 {
@@ -66,5 +67,9 @@ namespace AthensGuide.Business.Models
         public string EntertainmentEventCats { get; set; }
         public string EntertainmentCompanyCats { get; set; }
         public string EntertainmentActivityCats { get; set; }
+        public float EntertainmentPriceMin { get; set; }
+        public float EntertainmentPriceMax { get; set; }
+        public Constants.IsFreeSignal EntertainmentIsFreeSignal { get; set; }
+        public string LanguageCode { get; set; }
     }
 }

@@ -50,6 +50,20 @@ namespace AthensGuide.Business.Models
         /// Comma-separated amenity ids, which Amenities turns into a list.
         /// </summary>
         public string AmenityIds { get; set; }
+        public int? CompanyId { get; set; }
+        /// <summary>
+        /// Scale bounds for the detail page, taken over the whole Hotel table.
+        /// </summary>
+        [Ignore]
+        public double MaxStars { get; set; }
+        [Ignore]
+        public int MinPricePoi { get; set; }
+        [Ignore]
+        public int MaxPricePoi { get; set; }
+        [Ignore]
+        public int MinRatingPoi { get; set; }
+        [Ignore]
+        public int MaxRatingPoi { get; set; }
         /// <summary>
         /// Not a stored column in practice, since it is computed from AmenityIds every time it is
         /// read.

@@ -33,5 +33,29 @@ namespace AthensGuide.Business.Models
         public int Duration { get; set; }
         public string TravelMode { get; set; }
         public string Polyline { get; set; }
+        public string LanguageCode { get; set; }
+        /// <summary>
+        /// The stop is the activity ActId when set, else the attraction ActId.
+        /// </summary>
+        public bool IsActivity { get; set; }
+        public int ActId { get; set; }
+        public int DayId { get; set; }
+        public int Day { get; set; }
+        /// <summary>
+        /// A DayNight member name; blank means Day.
+        /// </summary>
+        public string DayNight { get; set; }
+        public int Hour { get; set; }
+        public int Minute { get; set; }
+        [Ignore]
+        public Activity Activity { get; set; }
+        [Ignore]
+        public Attraction Attraction { get; set; }
+        [Ignore]
+        public Area Area { get; set; }
+        [Ignore]
+        public int OrderAfterRemoveAttr { get; set; }
+        [Ignore]
+        public string Time { get; set; }
     }
 }

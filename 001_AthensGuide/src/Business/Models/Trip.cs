@@ -21,5 +21,9 @@ namespace AthensGuide.Business.Models
         /// Flight details stored as a string on the trip.
         /// </summary>
         public string FlightInfo { get; set; }
+        public int MyTripId
+        {
+            get { return Id; }
+        }
     }
 }
