@@ -15,12 +15,14 @@ using Android.Views;
 using Android.Widget;
 using AthensGuide.Business.Models;
 using AthensGuide.Data;
+using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using AthensGuide.Services;
 using Java.IO;
 using Java.Util;
 using Environment = System.Environment;
 using Locale = Java.Util.Locale;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid
 {
@@ -58,7 +60,7 @@ namespace AthensGuide.Droid
 			context.Resources.UpdateConfiguration(config, context.Resources.DisplayMetrics);
 		}
 
-		public static bool IsOnline(Context context, string toastMessage)
+		public static bool IsOnline(Context context, string toastMessage = null)
 		{
 			try
 			{
@@ -96,7 +98,7 @@ namespace AthensGuide.Droid
 			alertDialog.Show();
 		}
 
-		public static void BlockUi(Context context, string message)
+		public static void BlockUi(Context context, string message = null)
 		{
 			// Only one progress dialog at a time; later calls do nothing until UnBlockUi clears
 			// it.
@@ -159,7 +161,7 @@ namespace AthensGuide.Droid
 			return (int)(px * _density);
 		}
 
-		public static void UpdateIndicator(AthensGuide.Business.Models.Filter filters, Constants.PointType pointType, View indicator, GeneralCategory category, System.Collections.Generic.List<int> subCategories = null)
+		public static void UpdateIndicator(AthensGuide.Business.Models.Filter filters, Constants.PointType pointType, View indicator, GeneralCategory category = null, System.Collections.Generic.List<int> subCategories = null)
 		{
 			bool show = false;
 			switch (pointType)
@@ -368,7 +370,7 @@ namespace AthensGuide.Droid
 			view.SetImageBitmap(null);
 		}
 
-		public static Photo DownloadImageInfoPhoto(ImageInfoResponse imageInfo, Photo existingPhoto, int objectId, Constants.PointType objectType, string filesDir, AthensGuide.Data.Database db, bool isExtraPhoto, bool inDefaultDimensions = false)
+		public static Photo DownloadImageInfoPhoto(ImageInfoResponse imageInfo, Photo existingPhoto, int objectId, Constants.PointType objectType, string filesDir, AthensGuide.Data.Database db, bool isExtraPhoto = false, bool inDefaultDimensions = false)
 		{
 			// An empty image reference means the photo was removed, so any stored file and
 			// thumbnail are deleted and null returned.

@@ -12,13 +12,14 @@ namespace AthensGuide.Droid
     using Business.Models;
     using Data;
     using Dialogs;
-    using Helpers;
+    using AthensGuide.Helpers;
     using OsmSharp.Android.UI;
 	using Services;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
+    using Activity = Android.App.Activity;
 
     [Activity(Icon = "@drawable/ic_launcher", MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait)]
 	public class MainActivity : Activity
@@ -124,7 +125,7 @@ namespace AthensGuide.Droid
 					}
 					else
 					{
-						AthensGuide.Droid.Data.Helpers.SetLocale(this);
+						AthensGuide.Droid.Helpers.SetLocale(this);
 
 						if (Helpers.IsOnline(this))
 						{

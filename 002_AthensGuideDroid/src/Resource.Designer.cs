@@ -21,6 +21,42 @@ namespace AthensGuide.Droid {
 		
 		public class Animation {
 			
+		
+			// aapt resource value: 0x7f050009
+		
+			public const int activity_close_translate = 2131034121;
+		
+			
+		
+			// aapt resource value: 0x7f05000a
+		
+			public const int activity_open_translate = 2131034122;
+		
+			
+		
+			// aapt resource value: 0x7f05000b
+		
+			public const int click_animation = 2131034123;
+		
+			
+		
+			// aapt resource value: 0x7f05000c
+		
+			public const int MainLogoAnimation = 2131034124;
+		
+			
+		
+			// aapt resource value: 0x7f05000d
+		
+			public const int PushLeftOut = 2131034125;
+		
+			
+		
+			// aapt resource value: 0x7f05000e
+		
+			public const int slide_out_left = 2131034126;
+		
+			
 			// aapt resource value: 0x7f050000
 			public const int btn_click_animation = 2131034112;
 			
@@ -124,6 +160,93 @@ namespace AthensGuide.Droid {
 		///  Colors
 		///  </summary>
 		public class Color {
+			
+			// aapt resource value: 0x7f0a002a
+			public const int actionbar_end_useful_info = 2131361834;
+			
+			// aapt resource value: 0x7f0a002b
+			public const int blue = 2131361835;
+			
+			// aapt resource value: 0x7f0a002c
+			public const int customer_favorites_dark_red = 2131361836;
+			
+			// aapt resource value: 0x7f0a002d
+			public const int dark_purple = 2131361837;
+			
+			// aapt resource value: 0x7f0a002e
+			public const int dark_red = 2131361838;
+			
+			// aapt resource value: 0x7f0a002f
+			public const int dark_red_shopping = 2131361839;
+			
+			// aapt resource value: 0x7f0a0030
+			public const int dark_red_shopping_filters = 2131361840;
+			
+			// aapt resource value: 0x7f0a0031
+			public const int filter_text_border_color_useful_info = 2131361841;
+			
+			// aapt resource value: 0x7f0a0032
+			public const int filter_text_color_useful_info = 2131361842;
+			
+			// aapt resource value: 0x7f0a0033
+			public const int filters_desc_blue_light_bg = 2131361843;
+			
+			// aapt resource value: 0x7f0a0034
+			public const int filters_desc_blue_light_text = 2131361844;
+			
+			// aapt resource value: 0x7f0a0035
+			public const int filters_desc_orange_light_bg = 2131361845;
+			
+			// aapt resource value: 0x7f0a0036
+			public const int filters_desc_orange_light_text = 2131361846;
+			
+			// aapt resource value: 0x7f0a0037
+			public const int fltr_title = 2131361847;
+			
+			// aapt resource value: 0x7f0a0038
+			public const int gray_filters_activity_list_bar_seedo_backround = 2131361848;
+			
+			// aapt resource value: 0x7f0a0039
+			public const int gray_shopping = 2131361849;
+			
+			// aapt resource value: 0x7f0a003a
+			public const int hotels_color = 2131361850;
+			
+			// aapt resource value: 0x7f0a003b
+			public const int main_title = 2131361851;
+			
+			// aapt resource value: 0x7f0a003c
+			public const int not_favorite_blue_text = 2131361852;
+			
+			// aapt resource value: 0x7f0a003d
+			public const int orange = 2131361853;
+			
+			// aapt resource value: 0x7f0a003e
+			public const int pink = 2131361854;
+			
+			// aapt resource value: 0x7f0a003f
+			public const int tabs_end_useful_info = 2131361855;
+			
+			// aapt resource value: 0x7f0a0040
+			public const int tabs_light_blue = 2131361856;
+			
+			// aapt resource value: 0x7f0a0041
+			public const int tabs_light_green = 2131361857;
+			
+			// aapt resource value: 0x7f0a0042
+			public const int tabs_light_orange = 2131361858;
+			
+			// aapt resource value: 0x7f0a0043
+			public const int tabs_light_red = 2131361859;
+			
+			// aapt resource value: 0x7f0a0044
+			public const int tabs_light_violet = 2131361860;
+			
+			// aapt resource value: 0x7f0a0045
+			public const int toolbar_search_entertainment = 2131361861;
+			
+			// aapt resource value: 0x7f0a0046
+			public const int toolbar_search_food_fun = 2131361862;
 			
 			// aapt resource value: 0x7f0a000a
 			public const int actionbar_attraction = 2131361802;
@@ -263,6 +386,12 @@ namespace AthensGuide.Droid {
 		///  Dimensions
 		///  </summary>
 		public class Dimension {
+			
+			// aapt resource value: 0x7f07003e
+			public const int placeFullImageSize = 2131165246;
+			
+			// aapt resource value: 0x7f07003f
+			public const int SlidingMenuItemHeight = 2131165247;
 			
 			// aapt resource value: 0x7f070027
 			public const int action_bar_arrow_size = 2131165223;

@@ -40,6 +40,18 @@ namespace SQLite.Net.Platform.XamarinAndroid
     public class SQLitePlatformAndroid
     {
     }
+
+    /// <summary>
+    /// The library's resource ids, which the app's resource designer assigns at start.
+    /// </summary>
+    public class Resource
+    {
+        public class String
+        {
+            public static int ApplicationName;
+            public static int Hello;
+        }
+    }
 }
 
 namespace SQLite.Net.Attributes

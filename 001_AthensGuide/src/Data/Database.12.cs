@@ -9,7 +9,6 @@ using AthensGuide.Business.Models;
 using System.Runtime.Serialization.Json;
 using SQLiteNetExtensions;
 using AthensGuide.Services;
-using AthensGuide.Resources;
 using static AthensGuide.Helpers.Enumerations;
 
 namespace AthensGuide.Data

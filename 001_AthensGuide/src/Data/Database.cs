@@ -7,7 +7,6 @@ using AthensGuide.Business.Models;
 using SQLite.Net;
 using SQLiteNetExtensions.Extensions;
 using AthensGuide.Helpers;
-using AthensGuide.Resources;
 
 #endregion
 

@@ -22,15 +22,16 @@ namespace AthensGuide.Services
 		public string ResponseData { get; set; }
 
 		/// <summary>
-		/// Response states: a reply with data, a reply with none, and a warning that still carries
-		/// its data.
+		/// Response states: a reply with data, and a reply with none. A reply that callers accept
+		/// with a warning carries the success state, since the same sync-context reply is checked
+		/// against both OK and Warning.
 		/// </summary>
 		public const int OK = (int)Constants.ResponseState.Success;
 		public const int NO_CONTENT = (int)Constants.ResponseState.NoData;
 
 		public enum ResponseType
 		{
-			Warning = 3
+			Warning = (int)Constants.ResponseState.Success
 		}
 	}
 

@@ -5,7 +5,6 @@ using Android.Text;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using AthensGuide.Droid.Base;
 
 namespace AthensGuide.Droid.Activities
 {

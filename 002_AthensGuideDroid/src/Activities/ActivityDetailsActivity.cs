@@ -4,13 +4,12 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
-using AthensGuide.Business.EventArgs;
 using AthensGuide.Business.Models;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using AthensGuide.Data;
 using System.Threading.Tasks;
-using Constants = AthensGuide.Helpers.Constants;
+using Constants = AthensGuide.Droid.Data.Constants;
 using Android.Util;
 using Android.Content.PM;
 
@@ -33,10 +32,10 @@ namespace AthensGuide.Droid.Activities
 			_listPointType = (Constants.PointType)Intent.GetIntExtra (Constants.Extra.IsShoppingCompany, 0);
 			switch (_listPointType) {
 			case Constants.PointType.Hotel:
-				SetActionbarColor(AthensGuide.Droid.Data.Helpers.GetColorFromResource(this, Resource.Color.blue));
+				SetActionbarColor(AthensGuide.Droid.Helpers.GetColorFromResource(this, Resource.Color.blue));
 				break;
 			case Constants.PointType.Restaurant:
-				SetActionbarColor(AthensGuide.Droid.Data.Helpers.GetColorFromResource(this, Resource.Color.pink));
+				SetActionbarColor(AthensGuide.Droid.Helpers.GetColorFromResource(this, Resource.Color.pink));
 				break;
 			}
 
@@ -70,7 +69,7 @@ namespace AthensGuide.Droid.Activities
 
 		protected override void ShowCurrentItem ()
 		{
-			AthensGuide.Droid.Data.Helpers.BlockUi(this, null);
+			AthensGuide.Droid.Helpers.BlockUi(this, null);
 			// Database reads and extra photo loading run off the UI thread while the UI is
 			// blocked; the view is filled and unblocked on the UI thread.
 			Task.Factory.StartNew (() => {
@@ -101,7 +100,7 @@ namespace AthensGuide.Droid.Activities
 
 				RunOnUiThread (() => {
 					ShowActivity(activity, attrAddress, attrArea, ItemPhoto);
-					AthensGuide.Droid.Data.Helpers.UnBlockUi ();
+					AthensGuide.Droid.Helpers.UnBlockUi ();
 				});
 			});
 		}

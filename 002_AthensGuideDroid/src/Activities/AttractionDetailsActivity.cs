@@ -14,6 +14,7 @@ using AthensGuide.Business.Models;
 using AthensGuide.Droid.Data;
 using AthensGuide.Droid.Activities;
 using AthensGuide.Helpers;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Activities
 {

@@ -12,7 +12,8 @@ using AthensGuide.Helpers;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Constants = AthensGuide.Droid.Data.Constants;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class CompanyDetailsActivity : DetailsActivityBase

@@ -10,7 +10,7 @@ using AthensGuide.Droid.Data;
 using AthensGuide.Data;
 using System.Threading.Tasks;
 using AthensGuide.Helpers;
-using Constants = AthensGuide.Helpers.Constants;
+using Constants = AthensGuide.Droid.Data.Constants;
 using Android.Util;
 using Android.Content.PM;
 using Android.Graphics;
@@ -77,7 +77,7 @@ namespace AthensGuide.Droid.Activities
             Coupon coupon = null;
             Photo qrImage = null;
             var barcode = _itemIds[_itemIndex];
-            AthensGuide.Droid.Data.Helpers.BlockUi(this, null);
+            AthensGuide.Droid.Helpers.BlockUi(this, null);
             Task.Factory.StartNew(() =>
             {
                 using (var db = SqlConnection.GetDatabase())
@@ -96,7 +96,7 @@ namespace AthensGuide.Droid.Activities
             {
                 // Runs whether or not the background task threw, so coupon may still be null here.
                 ShowCoupon(coupon, qrImage, _compTitle);
-                AthensGuide.Droid.Data.Helpers.UnBlockUi();
+                AthensGuide.Droid.Helpers.UnBlockUi();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -160,7 +160,7 @@ namespace AthensGuide.Droid.Activities
             if (qr != null)
             {
 				// The QR image is scaled to 250 dp square using the screen density.
-				using (var bitmap = Bitmap.CreateScaledBitmap(AthensGuide.Droid.Data.Helpers.GetBitmapFromPhoto(Resources, qr, 0, 0, false, AthensGuide.Helpers.Constants.Resource.QrCode),
+				using (var bitmap = Bitmap.CreateScaledBitmap(AthensGuide.Droid.Helpers.GetBitmapFromPhoto(Resources, qr, 0, 0, false, Resource.Drawable.QrCode),
 					AthensGuide.Droid.Data.MapHelpers.toDP(250, _scale), AthensGuide.Droid.Data.MapHelpers.toDP(250, _scale), false))
 					{
 					qrcode.SetImageBitmap(bitmap);
@@ -168,7 +168,7 @@ namespace AthensGuide.Droid.Activities
             }
             else
             {
-                qrcode.SetImageResource(AthensGuide.Helpers.Constants.Resource.QrCode);
+                qrcode.SetImageResource(Resource.Drawable.QrCode);
             }
         }
 
@@ -181,7 +181,7 @@ namespace AthensGuide.Droid.Activities
                 return;
             }
 
-            AthensGuide.Droid.Data.Helpers.BlockUi(this, null);
+            AthensGuide.Droid.Helpers.BlockUi(this, null);
             Task.Factory.StartNew(() =>
             {
                 using (var db = SqlConnection.GetDatabase())
@@ -195,7 +195,7 @@ namespace AthensGuide.Droid.Activities
                 _useCouponButton.SetBackgroundColor(Android.Graphics.Color.ParseColor("#b3b1b1"));
               couponstate.Visibility = ViewStates.Visible;
               _isRedeemed = true;
-                AthensGuide.Droid.Data.Helpers.UnBlockUi();
+                AthensGuide.Droid.Helpers.UnBlockUi();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
     }

@@ -19,7 +19,7 @@ using System.Linq;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = global::AthensGuide.Droid.Data.Helpers;
+    using Helpers = global::AthensGuide.Droid.Helpers;
 
     /// <summary>
     /// Screen for the signed-in user's coupons. It switches between viewing, claiming for a hotel
@@ -639,7 +639,7 @@ namespace AthensGuide.Droid.Activities
                     {
                         // Relative QR paths are turned into absolute URLs before download, so they
                         // can be fetched.
-                        couponItemResponse.QRCode = couponItemResponse.QRCode.Replace("/barcodes/", "https://www.coupon-service.example/barcodes/");
+                        couponItemResponse.QRCode = couponItemResponse.QRCode.Replace("/barcodes/", ServiceUris.CouponBarcodes);
                     }
                     // Existing coupons are matched by barcode; an empty user id is passed because
                     // only the barcode of the converted object is read here.

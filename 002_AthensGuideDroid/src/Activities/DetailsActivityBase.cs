@@ -24,7 +24,8 @@ using Uri = Android.Net.Uri;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Constants = AthensGuide.Droid.Data.Constants;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class DetailsActivityBase : NavDrawerActivityBase, GestureDetector.IOnGestureListener

@@ -16,7 +16,8 @@ using OsmSharp.IO.Json;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Constants = AthensGuide.Droid.Data.Constants;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class EntertainmentActivity : ViewPagerActivityBase<FragmentEntertainment>

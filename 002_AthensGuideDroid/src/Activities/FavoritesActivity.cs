@@ -13,7 +13,7 @@ using AthensGuide.Helpers;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class FavoritesActivity : ViewPagerActivityBase<FragmentFavorite>

@@ -14,7 +14,8 @@ using AthensGuide.Helpers;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Constants = AthensGuide.Droid.Data.Constants;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class FoodFunActivity : ViewPagerActivityBase<FragmentFoodFun>
@@ -58,7 +59,7 @@ namespace AthensGuide.Droid.Activities
                 if (subcategories != null)
                 {
                     var subcategoryIds = subcategories.Select(s => s.CategoryId).ToList();
-                    Helpers.UpdateIndicator(filter, GetListPointType(), FiltersIndicator, subcategoryIds: subcategoryIds);
+                    Helpers.UpdateIndicator(filter, GetListPointType(), FiltersIndicator, subCategories: subcategoryIds);
                 }
             }
         }

@@ -14,11 +14,12 @@ using AthensGuide.Data;
 using AthensGuide.Droid.Data;
 using AthensGuide.Business.Models;
 using AthensGuide.Helpers;
-using AthensGuide.Droid.Controllers;
+using static AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Constants = AthensGuide.Droid.Data.Constants;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class HotelDetailsActivity : DetailsActivityBase

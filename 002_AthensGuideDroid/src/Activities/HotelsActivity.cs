@@ -18,7 +18,8 @@ using Android.Views.InputMethods;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Constants = AthensGuide.Droid.Data.Constants;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class HotelsActivity : ActionBarActivityBase
@@ -103,7 +104,7 @@ namespace AthensGuide.Droid.Activities
                     // Favourites may have changed on the details screen, so they are refreshed on
                     // every resume, even when the list is not rebuilt.
                     var favs = (from f in DataManager.Instance.GetFavorites()
-                                where f.ObjectType == (int)FavoriteType.Hotel
+                                where f.ObjectType == (int)Constants.PointType.Hotel
                                 select f.ObjectId).ToList();
                     adapter.SetFavorites(favs);
                 }
@@ -169,7 +170,7 @@ namespace AthensGuide.Droid.Activities
                             if (hotelsList.Adapter == null)
                             {
                                 var favs = (from f in DataManager.Instance.GetFavorites()
-                                            where f.ObjectType == (int)FavoriteType.Hotel
+                                            where f.ObjectType == (int)Constants.PointType.Hotel
                                             select f.ObjectId).ToList();
                                 var emptyView = FindViewById(Resource.Id.empty_info_layout);
                                 hotelsList.Adapter = new AdapterHotelsList(this, hotels, areas, favs, userTripHotelIds, emptyView, useCityCenter, AthensGuide.Droid.Data.Constants.ListSortOrder.Distance);

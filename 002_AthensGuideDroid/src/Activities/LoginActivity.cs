@@ -12,7 +12,7 @@ using Android.Views;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
 
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class LoginActivity : NavDrawerActivityBase
@@ -75,7 +75,7 @@ namespace AthensGuide.Droid.Activities
             Task.Factory.StartNew(() =>
             {
                 var response = RestWebServices.Login(username, password);
-                if (response.ResponseState == ResponseState.Success && response.ResponseData != null)
+                if (response.ResponseState == (int)Constants.ResponseState.Success && response.ResponseData != null)
                 {
                     // The entered password is passed into the user built from the response.
                     CompleteLogin(response.ResponseData.GetAppUser(password));
@@ -132,7 +132,7 @@ namespace AthensGuide.Droid.Activities
                 // googleId comes before facebookId here, the reverse of this callback's parameter
                 // order.
                 var response = RestWebServices.SocialLogin(email, firstName, lastName, googleId, facebookId);
-                if (response.ResponseState != ResponseState.Success || response.ResponseData == null)
+                if (response.ResponseState != (int)Constants.ResponseState.Success || response.ResponseData == null)
                 {
                     SocialErrorCallback();
                     return;
@@ -207,7 +207,7 @@ namespace AthensGuide.Droid.Activities
                         var response = RestWebServices.RequestPasswordChange(email.Text);
                         RunOnUiThread(() =>
                         {
-                            if (response == null || response.ResponseState != ResponseState.Success)
+                            if (response == null || response.ResponseState != (int)Constants.ResponseState.Success)
                             {
                                 Toast.MakeText(this, Resource.String.error_request_pass_change, ToastLength.Short).Show();
                             }

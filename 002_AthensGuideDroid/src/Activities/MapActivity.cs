@@ -21,7 +21,6 @@ using Android.Widget;
 using AthensGuide.Business.Models;
 using AthensGuide.Data;
 using AthensGuide.Droid.Data;
-using AthensGuide.Droid.Data.DownloaderService;
 using AthensGuide.Droid.Dialogs;
 using AthensGuide.Helpers;
 using OsmSharp.Android.UI;
@@ -39,6 +38,7 @@ using OsmSharp.Units.Angle;
 using Activity = AthensGuide.Business.Models.Activity;
 using File = System.IO.File;
 using Math = System.Math;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Activities
 {
@@ -633,7 +633,7 @@ namespace AthensGuide.Droid.Activities
             // Online is preferred whenever there is a connection. Offline needs the downloaded
             // scene file. If neither is available, the offline-maps dialog is shown and
             // _isBaselayerLoaded stays false.
-            if (Data.Helpers.IsOnline(Android.App.Application.Context))
+            if (Helpers.IsOnline(Android.App.Application.Context))
             {
                 switch (_languageCode)
                 {
@@ -703,7 +703,7 @@ namespace AthensGuide.Droid.Activities
                     }
                     return LayerChangeResult.no_offline_en;
                 case BaseLayer.online_english:
-                    if (Data.Helpers.IsOnline(Android.App.Application.Context))
+                    if (Helpers.IsOnline(Android.App.Application.Context))
                     {
                         var layerOnlineEn = DataManager.Instance.OnlineEnglish;
                         _map.AddLayer(layerOnlineEn);
@@ -725,7 +725,7 @@ namespace AthensGuide.Droid.Activities
                     }
                     return LayerChangeResult.no_offline_gr;
                 case BaseLayer.online_greek:
-                    if (Data.Helpers.IsOnline(Android.App.Application.Context))
+                    if (Helpers.IsOnline(Android.App.Application.Context))
                     {
                         var layerOnlineGr = DataManager.Instance.OnlineGreek;
                         _map.AddLayer(layerOnlineGr);
@@ -1044,7 +1044,7 @@ namespace AthensGuide.Droid.Activities
                 return;
             // When the online layer is showing and the connection is gone, the user is offered the
             // offline map. Choosing "no" closes the screen.
-            if (!Data.Helpers.IsOnline(Android.App.Application.Context) && _isLayerOnline)
+            if (!Helpers.IsOnline(Android.App.Application.Context) && _isLayerOnline)
             {
                 ShowOfflineAlert();
             }
@@ -1260,7 +1260,7 @@ namespace AthensGuide.Droid.Activities
         private void FillMapMarkers()
         {
             _mapView.ClearMarkers();
-            Data.Helpers.BlockUi(this);
+            Helpers.BlockUi(this);
 
             // Database reads run off the UI thread while BlockUi covers the screen. They fill the
             // shared list fields that the continuation then reads.
@@ -1284,7 +1284,7 @@ namespace AthensGuide.Droid.Activities
                     // lists were filled by the background task and are only read here after it
                     // finishes.
                     AddRetrievedMarkers((int)_currentClusterLevel);
-                    Data.Helpers.UnBlockUi();
+                    Helpers.UnBlockUi();
                     // _isMapInitialized is set only after markers exist. Until then
                     // LocationChanged only stores the position and draws nothing, and OnResume
                     // calls FillMap again.
@@ -1336,7 +1336,7 @@ namespace AthensGuide.Droid.Activities
                 _categories = db.GetFoodFunSubcategories(_languageCode).ToList();
                 // One query fills both attractions and activities through ref parameters,
                 // replacing the list instances.
-                db.GetNearbySeeDo(_languageCode, longitude, latitude, 1000, ref _seeDoAttractions, ref _activities);
+                db.GetNearbySeeDo(_languageCode, longitude, latitude, 1000, out _seeDoAttractions, out _activities);
                 _markerKinds.Add(Constants.PointType.SeeDo);
                 _markerKinds.Add(Constants.PointType.Activity);
             }
@@ -1891,7 +1891,7 @@ namespace AthensGuide.Droid.Activities
         {
             // The screen is blocked while markers are rebuilt. It is unblocked 400 ms later on the
             // main looper, which lets the posted marker adds run first.
-            Data.Helpers.BlockUi(this);
+            Helpers.BlockUi(this);
             ResetMap();
             _currentClusterLevel = level;
             // Returning to mid level reuses the first mid-level build. Any other level is rebuilt
@@ -1922,7 +1922,7 @@ namespace AthensGuide.Droid.Activities
             {
                 h.PostDelayed(() =>
                 {
-                    Data.Helpers.UnBlockUi();
+                    Helpers.UnBlockUi();
                 }, 400);
             }
         }
@@ -1988,7 +1988,7 @@ namespace AthensGuide.Droid.Activities
             // fetch.
             if (!_showingNearbyPoints)
             {
-                Data.Helpers.BlockUi(this);
+                Helpers.BlockUi(this);
 
                 Task.Factory.StartNew(() =>
                 {
@@ -1997,7 +1997,7 @@ namespace AthensGuide.Droid.Activities
                     .ContinueWith((task) =>
                     {
                         AddNearbyPoints();
-                        Data.Helpers.UnBlockUi();
+                        Helpers.UnBlockUi();
                         text.Text = GetString(Resource.String.nearby_points_show_close);
                         _showingNearbyPoints = true;
                     }, TaskScheduler.FromCurrentSynchronizationContext());
@@ -2035,7 +2035,7 @@ namespace AthensGuide.Droid.Activities
                 {
                     _nearbyEvents = db.GetNearbyEvents(_languageCode, _visiblePopup.Location.Longitude.ToString(CultureInfo.InvariantCulture), _visiblePopup.Location.Latitude.ToString(CultureInfo.InvariantCulture), 1000).ToList();
                     List<Activity> outAct = new List<Activity>();
-                    db.GetNearbySeeDo(_languageCode, _visiblePopup.Location.Longitude.ToString(CultureInfo.InvariantCulture), _visiblePopup.Location.Latitude.ToString(CultureInfo.InvariantCulture), 1000, ref _nearbyAttractions, ref outAct);
+                    db.GetNearbySeeDo(_languageCode, _visiblePopup.Location.Longitude.ToString(CultureInfo.InvariantCulture), _visiblePopup.Location.Latitude.ToString(CultureInfo.InvariantCulture), 1000, out _nearbyAttractions, out outAct);
                 }
             }
         }
@@ -2184,8 +2184,8 @@ namespace AthensGuide.Droid.Activities
                 else
                 {
                     locationText.Text = GetString(Resource.String.routestop_intermediate);
-                    durationText.Text = Data.Helpers.DurationToString(routeStop.Duration, this);
-                    distanceText.Text = Data.Helpers.DistanceToString(routeStop.Distance, this);
+                    durationText.Text = Helpers.DurationToString(routeStop.Duration, this);
+                    distanceText.Text = Helpers.DistanceToString(routeStop.Distance, this);
                     // Only WALKING and DRIVING have icons. Any other mode leaves the layout's
                     // default image.
                     switch (routeStop.TravelMode)
@@ -2567,7 +2567,7 @@ namespace AthensGuide.Droid.Activities
 
             if (photo != null)
             {
-                using (var bitmap = Data.Helpers.GetBitmapFromPhoto(Resources, photo, 85, 85, false, Resource.Drawable.image_not_available))
+                using (var bitmap = Helpers.GetBitmapFromPhoto(Resources, photo, 85, 85, false, Resource.Drawable.image_not_available))
                 {
                     infobox.FindViewById<ImageView>(Resource.Id.infobox_image).SetImageBitmap(bitmap);
                     // The reference is kept so the next popup switch or map tap can release the

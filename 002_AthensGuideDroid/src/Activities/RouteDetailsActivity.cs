@@ -297,7 +297,7 @@ namespace AthensGuide.Droid.Activities
 			// Passes the route id under the index key, together with the ROUTE kind, for the map
 			// screen.
 			i.PutExtra("trip2athens.extra.ITEM_INDEX", _itemIds[_itemIndex]);
-			i.PutExtra("trip2athens.extra.ITEMS_KIND", new int[] { (int) ItemKind.ROUTE });
+			i.PutExtra("trip2athens.extra.ITEMS_KIND", new int[] { (int) Constants.PointType.Route });
 			this.StartActivity(i);
 		}
 	}

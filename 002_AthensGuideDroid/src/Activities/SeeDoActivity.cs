@@ -16,10 +16,10 @@ using AthensGuide.Droid.Activities;
 using AthensGuide.Droid.Adapters;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
-using AthensGuide.Helpers.Extensions;
 using AthensGuide.Droid.Dialogs;
 using AthensGuide.Droid.Views;
 using AthensGuide.Droid.Fragments;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Activities
 {    

@@ -21,6 +21,7 @@ using AthensGuide.Droid.Data;
 using AthensGuide.Droid.Adapters;
 using AthensGuide.Droid.Views;
 using AthensGuide.Helpers;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Activities
 {

@@ -20,6 +20,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Globalization;
 using AthensGuide.Droid.Adapters;
+using TripDayPlan = AthensGuide.Business.Models.TripDayPlan;
 
 namespace AthensGuide.Droid.Activities
 {
@@ -95,7 +96,7 @@ namespace AthensGuide.Droid.Activities
         private void ShowCurrentItem()
         {
             // The UI stays blocked until the continuation on the UI thread has run.
-            Data.Helpers.BlockUi(this);
+            Helpers.BlockUi(this);
 
             Trip trip = null;
             Tripday tripDay = null;
@@ -132,7 +133,7 @@ namespace AthensGuide.Droid.Activities
 
                 ShowTripDay(tripDay, tripDayPlans, trip);
 
-                Data.Helpers.UnBlockUi();
+                Helpers.UnBlockUi();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -210,14 +211,14 @@ namespace AthensGuide.Droid.Activities
             imm.HideSoftInputFromWindow(note.WindowToken, HideSoftInputFlags.None);
 
             // Editing needs the server; offline, the edit is reverted and not kept locally.
-            if (!Data.Helpers.IsOnline(this))
+            if (!Helpers.IsOnline(this))
             {
                 note.Text = _originalTripNote;
-                Data.Helpers.ShowError(this, "You must be online to edit trip notes");
+                Helpers.ShowError(this, "You must be online to edit trip notes");
                 return;
             }
 
-            Data.Helpers.BlockUi(this);
+            Helpers.BlockUi(this);
             Task.Factory.StartNew(() => {
 
                 var response = RestWebServices.UpdateTripDayComments(tripId, tripDayId, note.Text);
@@ -238,7 +239,7 @@ namespace AthensGuide.Droid.Activities
                         Toast.MakeText(this, GetString(Resource.String.TripDayNoteSaveErrorMessage), ToastLength.Short).Show();
                     }
 
-                    Data.Helpers.UnBlockUi();
+                    Helpers.UnBlockUi();
                 });
             });
         }

@@ -55,7 +55,7 @@ namespace AthensGuide.Droid.Activities
 
         private void ShowTripsList()
         {
-            Data.Helpers.BlockUi(this);
+            Helpers.BlockUi(this);
             Task.Factory.StartNew(() => {
                 using (Database database = SqlConnection.GetDatabase()) {
                     // Loaded off the UI thread; the list view is only touched in the continuation
@@ -78,7 +78,7 @@ namespace AthensGuide.Droid.Activities
 
                 // The "no data" title shows only when the user has no trips.
                 FindViewById(Resource.Id.title_no_data).Visibility = _trips.Any() ? ViewStates.Gone : ViewStates.Visible;
-                Data.Helpers.UnBlockUi();
+                Helpers.UnBlockUi();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 

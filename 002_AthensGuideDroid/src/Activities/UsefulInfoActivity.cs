@@ -18,7 +18,7 @@ using OsmSharp.IO.Json;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
     using PointType = AthensGuide.Helpers.Constants.PointType;
 
     /// <summary>

@@ -13,7 +13,7 @@ using AthensGuide.Helpers;
 
 namespace AthensGuide.Droid.Activities
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
     using PointType = AthensGuide.Helpers.Constants.PointType;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using Android.Content;
 using Android.Views;
 using AthensGuide.Business.Models;
-using AthensGuide.Business.Logic;
 using System.Linq.Expressions;
 using AthensGuide.Helpers;
 using AthensGuide.Droid.Data;

@@ -10,7 +10,6 @@ using Android.Widget;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using AthensGuide.Data;
-using AthensGuide.Business.Logic;
 using static AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Adapters
@@ -139,7 +138,7 @@ namespace AthensGuide.Droid.Adapters
             List<Area> areas, HashSet<int> favIds, string latitude, string longitude, string distanceFormat, bool isRecommended)
         {
 
-            Data.Helpers.ClearImageviewBitmap(_image);
+            Helpers.ClearImageviewBitmap(_image);
 
             // A recycled row may still be loading the previous item's photo. Cancelling it stops
             // that late result from overwriting this one.

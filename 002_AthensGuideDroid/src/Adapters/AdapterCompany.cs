@@ -28,7 +28,7 @@ namespace AthensGuide.Droid.Adapters
 			List<int> favIds,
 			View noResultsView,
 			bool useCityCenter,
-			Data.Constants.ListSortOrder orderingIndex) :
+			Data.Constants.ListSortOrder orderingIndex = Data.Constants.ListSortOrder.Distance) :
 		base (context, companies, favIds, noResultsView, useCityCenter, orderingIndex)
 		{
 			_areas = areas;

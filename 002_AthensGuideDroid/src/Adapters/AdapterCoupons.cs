@@ -12,7 +12,7 @@ using AthensGuide.Business.Models;
 using Java.Lang;
 using Exception = System.Exception;
 using String = System.String;
-using Void = System.Void;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Adapters
 {

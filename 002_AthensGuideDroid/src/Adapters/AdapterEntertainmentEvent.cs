@@ -156,7 +156,7 @@ namespace AthensGuide.Droid.Adapters
                photo = db.GetPhoto(ev.MainPhotoId);
             }
 
-            using (Bitmap bmEvent = Data.Helpers.GetBitmapFromPhoto(context.Resources, photo, 80, 80, false, Resource.Drawable.notext))
+            using (Bitmap bmEvent = Helpers.GetBitmapFromPhoto(context.Resources, photo, 80, 80, false, Resource.Drawable.notext))
             {
                 var eventImage = cell.FindViewById<ImageView>(Resource.Id.event_image);
                 eventImage.SetImageBitmap(bmEvent);

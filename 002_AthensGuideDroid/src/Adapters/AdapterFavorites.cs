@@ -44,7 +44,7 @@ namespace AthensGuide.Droid.Adapters
             // _longitude.
             SetLocation();
             // Sorted nearest first. Coordinates are passed to DistanceTo as strings.
-            _items = favorites.OrderBy(f => Helpers.HelperFunctions.DistanceTo(_latitude, _longitude, f.Latitude, f.Longitude)).ToList();
+            _items = favorites.OrderBy(f => AthensGuide.Helpers.HelperFunctions.DistanceTo(_latitude, _longitude, f.Latitude, f.Longitude)).ToList();
 
             _areas = areas;
             _subCategories = subCats;
@@ -70,7 +70,7 @@ namespace AthensGuide.Droid.Adapters
 
             // This query is lazy, so SequenceEqual and ToList each run the sort and compute the
             // distances again.
-            var ordered = favorites.OrderBy(f => Helpers.HelperFunctions.DistanceTo(_latitude, _longitude, f.Latitude, f.Longitude));
+            var ordered = favorites.OrderBy(f => AthensGuide.Helpers.HelperFunctions.DistanceTo(_latitude, _longitude, f.Latitude, f.Longitude));
             // FavoriteWrapper does not override Equals, so this compares references. A fresh set
             // of wrappers for the same favourites counts as a change.
             if (!hasChangedLocation && ordered.SequenceEqual(_items))

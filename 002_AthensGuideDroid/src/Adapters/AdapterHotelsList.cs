@@ -159,7 +159,7 @@ namespace AthensGuide.Droid.Adapters
             // Clear the old bitmap and cancel the previous load before starting a new one.
             // Otherwise a recycled row could briefly show the last hotel's photo, or a late result
             // could overwrite it.
-            Data.Helpers.ClearImageviewBitmap(Image);
+            Helpers.ClearImageviewBitmap(Image);
             Task?.Cancel(true);
             Task = new LoadImageTask(Image, hotel.MainPhotoId);
             Task.ExecuteOnExecutor(AsyncTask.ThreadPoolExecutor);
@@ -182,7 +182,7 @@ namespace AthensGuide.Droid.Adapters
             else
             {
                 RatingsContainer.Visibility = ViewStates.Visible;
-                RatingsDescription.Text = context.GetString(Data.Helpers.GetRatingDescriptionResource(hotel.Reputation));
+                RatingsDescription.Text = context.GetString(Helpers.GetRatingDescriptionResource(hotel.Reputation));
                 // One decimal in the current culture, e.g. 8.44 shows as "8.4".
                 Rating.Text = hotel.Reputation.ToString("0.0");
             }

@@ -11,6 +11,7 @@ using Android.Util;
 
 using AthensGuide.Business.Models;
 using AthensGuide.Helpers;
+using Activity = Android.App.Activity;
 
 
 namespace AthensGuide.Droid.Adapters

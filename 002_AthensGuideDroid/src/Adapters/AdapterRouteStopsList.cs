@@ -12,6 +12,7 @@ using AthensGuide.Business.Models;
 using AthensGuide.Droid.Data;
 using ImageViews.Rounded;
 using AthensGuide.Data;
+using Activity = Android.App.Activity;
 
 
 namespace AthensGuide.Droid.Adapters
@@ -132,7 +133,7 @@ namespace AthensGuide.Droid.Adapters
                 {
 					// The bitmap is disposed right after being set; this disposes only the managed
 					// wrapper the ImageView is given.
-					using (Bitmap b = Droid.Data.Helpers.GetBitmapFromPhoto(_context.Resources, photo, 0, 0, true, Droid.Resource.Drawable.general_image))
+					using (Bitmap b = Droid.Helpers.GetBitmapFromPhoto(_context.Resources, photo, 0, 0, true, Droid.Resource.Drawable.general_image))
 					{
 						holder.Image.SetImageBitmap(b);
 					}

@@ -9,6 +9,7 @@ using Android.Graphics;
 using Android.Util;
 using AthensGuide.Droid.Data;
 using AthensGuide.Business.Models;
+using Activity = Android.App.Activity;
 
 
 namespace AthensGuide.Droid.Adapters

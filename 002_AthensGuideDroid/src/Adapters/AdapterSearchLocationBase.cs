@@ -6,6 +6,7 @@ using AthensGuide.Business.Models;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using System.Globalization;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Adapters
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Android.Content;
 using Android.Views;
 using AthensGuide.Business.Models;
-using AthensGuide.Business.Logic;
 using AthensGuide.Helpers;
 using System;
 using Android.Util;
@@ -77,7 +76,7 @@ namespace AthensGuide.Droid.Adapters
 
             try
             {
-                Data.Helpers.ClearImageviewBitmap(holder.Image);
+                Helpers.ClearImageviewBitmap(holder.Image);
 
                 Photo photo = null;
                 // The photo is read synchronously on the UI thread for each row bind.
@@ -88,7 +87,7 @@ namespace AthensGuide.Droid.Adapters
 
                 // A null photo is passed through, and the general_image resource is given to the
                 // helper.
-                using (var bitmap = Data.Helpers.GetBitmapFromPhoto(parent.Context.Resources, photo, 0, 0, false, Resource.Drawable.general_image))
+                using (var bitmap = Helpers.GetBitmapFromPhoto(parent.Context.Resources, photo, 0, 0, false, Resource.Drawable.general_image))
                 {
                     holder.Image.SetImageBitmap(bitmap);
                 }

@@ -15,6 +15,7 @@ using AthensGuide.Helpers;
 using ImageViews.Rounded;
 
 using Res = AthensGuide.Helpers.HelperFunctions;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Adapters
 {
@@ -124,7 +125,7 @@ namespace AthensGuide.Droid.Adapters
                     if (photo != null)
                     {
                         // The bitmap wrapper is disposed once it has been handed to the view.
-                        using (var bitmap = Droid.Data.Helpers.GetBitmapFromPhoto(_context.Resources, photo, 80, 80, false, Resource.Drawable.error))
+                        using (var bitmap = Droid.Helpers.GetBitmapFromPhoto(_context.Resources, photo, 80, 80, false, Resource.Drawable.error))
                         {
                             roundView.SetImageBitmap(bitmap);
                             holder.Images.AddView(roundView);

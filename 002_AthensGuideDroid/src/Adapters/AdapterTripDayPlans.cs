@@ -16,6 +16,7 @@ using ImageViews.Rounded;
 
 using Data = AthensGuide.Droid.Data;
 using Res = AthensGuide.Helpers.HelperFunctions;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Adapters
 {
@@ -191,7 +192,7 @@ namespace AthensGuide.Droid.Adapters
                 holder.Description.Text = description;
                 if (photo != null)
                 {
-                    using (var bitmap = Data.Helpers.GetBitmapFromPhoto(_context.Resources, photo, 80, 80, false, Resource.Drawable.error))
+                    using (var bitmap = Helpers.GetBitmapFromPhoto(_context.Resources, photo, 80, 80, false, Resource.Drawable.error))
                     {
                         holder.Image.SetImageBitmap(bitmap);
                     }
@@ -220,8 +221,8 @@ namespace AthensGuide.Droid.Adapters
                             convertView.FindViewById<ImageView>(Resource.Id.travel_mode_image).SetImageResource(Resource.Drawable.walking);
                             break;
                     }
-                    holder.ModeDuration.Text = Data.Helpers.DurationToString(item.Duraction, _context);
-                    holder.ModeDistance.Text = Data.Helpers.DistanceToString(item.Distance, _context);
+                    holder.ModeDuration.Text = Helpers.DurationToString(item.Duraction, _context);
+                    holder.ModeDistance.Text = Helpers.DistanceToString(item.Distance, _context);
                 }
                 else
                 {

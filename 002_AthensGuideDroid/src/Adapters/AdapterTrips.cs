@@ -14,6 +14,7 @@ using ImageViews.Rounded;
 
 using Data = AthensGuide.Data;
 using Res = AthensGuide.Helpers.HelperFunctions;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Adapters
 {

@@ -62,7 +62,7 @@ namespace AthensGuide.Droid.Adapters
 		{
 			// The old bitmap is cleared first so a recycled row does not briefly show the previous
 			// company's photo.
-			Data.Helpers.ClearImageviewBitmap (_image);
+			Helpers.ClearImageviewBitmap (_image);
 
 			if (_task != null) 
 			{

@@ -53,7 +53,7 @@ namespace AthensGuide.Droid.Adapters
         public void FillHolder(Context context, Event ev, List<SubCategory> categories, List<Area> areas, string longitude, string latitude, string distanceFormat, string languageCode, bool isFavVisible)
         {
             // The old bitmap is cleared before loading a new one because rows are reused.
-            Data.Helpers.ClearImageviewBitmap(Image);
+            Helpers.ClearImageviewBitmap(Image);
 
             Photo photo = null;
             // A database connection is opened and disposed for each row bound.
@@ -63,7 +63,7 @@ namespace AthensGuide.Droid.Adapters
             }
             // The bitmap is disposed right after SetImageBitmap, so the image view relies on the
             // underlying Android bitmap staying alive.
-            using (Bitmap bmEvent = Data.Helpers.GetBitmapFromPhoto(context.Resources, photo, 80, 80, false, Resource.Drawable.notext))
+            using (Bitmap bmEvent = Helpers.GetBitmapFromPhoto(context.Resources, photo, 80, 80, false, Resource.Drawable.notext))
             {
                 Image.SetImageBitmap(bmEvent);
             }

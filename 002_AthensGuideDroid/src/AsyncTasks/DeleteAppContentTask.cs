@@ -9,6 +9,7 @@ using Android.Content;
 using AthensGuide.Droid.Activities;
 using System;
 using System.Diagnostics;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.AsyncTasks {
     public class DeleteAppContentTask : AsyncTask {
@@ -23,7 +24,7 @@ namespace AthensGuide.Droid.AsyncTasks {
         protected override void OnPreExecute() {
             Activity con;
             _context.TryGetTarget(out con);
-            Droid.Data.Helpers.BlockUi(con);
+            Droid.Helpers.BlockUi(con);
         }
 
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params) {
@@ -47,7 +48,7 @@ namespace AthensGuide.Droid.AsyncTasks {
         }
 
         protected override void OnPostExecute(Java.Lang.Object result) {
-            Droid.Data.Helpers.UnBlockUi();
+            Droid.Helpers.UnBlockUi();
             Activity con;
             // The activity may already be collected; the UI is still unblocked first.
             if (!_context.TryGetTarget(out con)) {
@@ -56,7 +57,7 @@ namespace AthensGuide.Droid.AsyncTasks {
             Toast.MakeText(con, Resource.String.all_yourownCONTENTHasBeenDeletedMessage, ToastLength.Short).Show();
             if (Data.DataManager.Instance.IsUserLoggedIn)
                 Data.DataManager.Instance.LogOut();
-            Droid.Data.Helpers.SetLocale(con);
+            Droid.Helpers.SetLocale(con);
             var intent = new Intent(con, typeof(MainMenuActivity));
             // ClearTask together with NewTask drops the back stack, so the main menu starts as the
             // only activity.
@@ -107,7 +108,7 @@ namespace AthensGuide.Droid.AsyncTasks {
             }
             // Photos with an empty path have no file to delete.
             foreach (var photo in photos.Where(p => !string.IsNullOrEmpty(p.ImagePath))) {
-                Droid.Data.Helpers.DeleteImage(photo.ImagePath);
+                Droid.Helpers.DeleteImage(photo.ImagePath);
             }
         }
     }

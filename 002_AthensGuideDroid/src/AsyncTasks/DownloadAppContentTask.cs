@@ -11,6 +11,7 @@ using AthensGuide.Droid.Data;
 using AthensGuide.Data;
 using AthensGuide.Helpers;
 using AthensGuide.Services;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.AsyncTasks
 {
@@ -49,7 +50,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				return;
 			}
 
-			if (!Data.Helpers.IsOnline(_context, _context.GetString(Resource.String.no_internet_message)))
+			if (!Helpers.IsOnline(_context, _context.GetString(Resource.String.no_internet_message)))
 			{
 				return;
 			}
@@ -548,7 +549,7 @@ namespace AthensGuide.Droid.AsyncTasks
 					Photo existPhoto = photos.FirstOrDefault(p => p.ObjectId == activity.Id);
 					// The helper receives the database and the existing photo, and a null result
 					// leaves the photo id at 0.
-					Photo dataPhoto = Data.Helpers.DownloadImageInfoPhoto(activity.ImageInfo, existPhoto, activity.Id, Constants.PointType.Activity, imagePath, database);
+					Photo dataPhoto = Helpers.DownloadImageInfoPhoto(activity.ImageInfo, existPhoto, activity.Id, Constants.PointType.Activity, imagePath, database);
 
 					if (dataPhoto != null)
 					{
@@ -617,7 +618,7 @@ namespace AthensGuide.Droid.AsyncTasks
 					}
 
 					Photo existPhoto = photos.FirstOrDefault(p => p.ObjectId == attr.Id);
-					Photo dataPhoto = Data.Helpers.DownloadImageInfoPhoto(attr.ImageInfo, existPhoto, attr.Id, Constants.PointType.Poi, imagePath, database);
+					Photo dataPhoto = Helpers.DownloadImageInfoPhoto(attr.ImageInfo, existPhoto, attr.Id, Constants.PointType.Poi, imagePath, database);
 
 					if (dataPhoto != null)
 					{
@@ -717,7 +718,7 @@ namespace AthensGuide.Droid.AsyncTasks
 						entertainmentCategories.Contains(ownerBaseCategory))
 					{
 						Photo existPhoto = photos.FirstOrDefault(p => p.ObjectId == comp.Id);
-						Photo dataPhoto = Data.Helpers.DownloadImageInfoPhoto(comp.ImageInfo, existPhoto, comp.Id, Constants.PointType.Company, imagePath, database);
+						Photo dataPhoto = Helpers.DownloadImageInfoPhoto(comp.ImageInfo, existPhoto, comp.Id, Constants.PointType.Company, imagePath, database);
 
 						if (dataPhoto != null)
 						{
@@ -771,7 +772,7 @@ namespace AthensGuide.Droid.AsyncTasks
 					}
 
 					Photo existPhoto = photos.FirstOrDefault(p => p.ObjectId == ev.Id);
-					Photo dataPhoto = Data.Helpers.DownloadImageInfoPhoto(ev.ImageInfo, existPhoto, ev.Id, Constants.PointType.Event, imagePath, database);
+					Photo dataPhoto = Helpers.DownloadImageInfoPhoto(ev.ImageInfo, existPhoto, ev.Id, Constants.PointType.Event, imagePath, database);
 
 					if (dataPhoto != null)
 					{
@@ -836,7 +837,7 @@ namespace AthensGuide.Droid.AsyncTasks
 					}
 
 					Photo existPhoto = photos.FirstOrDefault(p => p.ObjectId == hotel.Id);
-					Photo dataPhoto = Data.Helpers.DownloadImageInfoPhoto(hotel.ImageInfo, existPhoto, hotel.Id, Constants.PointType.Hotel, imagePath, database);
+					Photo dataPhoto = Helpers.DownloadImageInfoPhoto(hotel.ImageInfo, existPhoto, hotel.Id, Constants.PointType.Hotel, imagePath, database);
 
 					if (dataPhoto != null)
 					{

@@ -10,6 +10,7 @@ using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using AthensGuide.Services;
 using Constants = AthensGuide.Helpers.Constants;
+using Activity = Android.App.Activity;
 
 
 namespace AthensGuide.Droid.AsyncTasks
@@ -54,7 +55,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				return;
 			}
 
-			if (!Droid.Data.Helpers.IsOnline(_context, _context.GetString(Resource.String.no_connectivity))) return;
+			if (!Droid.Helpers.IsOnline(_context, _context.GetString(Resource.String.no_connectivity))) return;
 
 			Toast.MakeText(_context, _context.GetString(Resource.String.downloading_content), ToastLength.Short).Show();
 
@@ -100,7 +101,7 @@ namespace AthensGuide.Droid.AsyncTasks
 
 			foreach (var photoToDelete in dbPhotos.Where(p => !response.ResponseData.List.Any(r => r.PhotoFile == p.ImageSource)))
 			{
-				Droid.Data.Helpers.DeleteImage(photoToDelete.ImagePath);
+				Droid.Helpers.DeleteImage(photoToDelete.ImagePath);
 			}
 
 			// Duplicate PhotoFile entries collapse to the first, and photos already kept are not
@@ -117,7 +118,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				{
 					var photo = newExtraPhotos[i++];
 
-					var newPhoto = Droid.Data.Helpers.DownloadImageInfoPhoto(new ImageInfoResponse { Image = photo.PhotoFile }, null, _pointId, _pointType, path, db, true, false);
+					var newPhoto = Droid.Helpers.DownloadImageInfoPhoto(new ImageInfoResponse { Image = photo.PhotoFile }, null, _pointId, _pointType, path, db, true, false);
 
 					if (newPhoto != null)
 					{

@@ -42,7 +42,7 @@ namespace AthensGuide.Droid.AsyncTasks
 			// another download runs.
 			if (!_shouldStartDownload) return;
 
-			var path = _languageCode.Equals("el") ? "http://maps.example/userfiles/maps/attiki_offline_gr.map" : "http://maps.example/userfiles/maps/attiki_offline_en.map";
+			var path = _languageCode.Equals("el") ? AthensGuide.Helpers.ServiceUris.OfflineMapGreek : AthensGuide.Helpers.ServiceUris.OfflineMapEnglish;
 
 			// Both handlers are attached before DownloadDataAsync starts the transfer.
 			using (var client = new WebClient())
@@ -69,7 +69,7 @@ namespace AthensGuide.Droid.AsyncTasks
 						return;
 					}
 
-					if (!Droid.Data.Helpers.IsOnline(_context, _context.GetString(Resource.String.no_connectivity))) return;
+					if (!Droid.Helpers.IsOnline(_context, _context.GetString(Resource.String.no_connectivity))) return;
 
 					if (DataManager.Instance.IsDownloadingContent)
 					{

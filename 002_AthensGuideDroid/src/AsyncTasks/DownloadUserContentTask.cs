@@ -10,6 +10,8 @@ using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using AthensGuide.Services;
 using AndroidSupport = Android.Support.V4;
+using Activity = Android.App.Activity;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.AsyncTasks
 {
@@ -43,7 +45,7 @@ namespace AthensGuide.Droid.AsyncTasks
                 Toast.MakeText(_context, _context.GetString(Resource.String.PreviousDownloadNotFinished), ToastLength.Short).Show();
                 return;
             }
-            if (!Data.Helpers.IsOnline(_context, _context.GetString(Resource.String.NoConnectionMessage)))
+            if (!Helpers.IsOnline(_context, _context.GetString(Resource.String.NoConnectionMessage)))
                 return;
 
             Toast.MakeText(_context, _context.GetString(Resource.String.StartDownloadUserContent), ToastLength.Short).Show();
@@ -82,7 +84,7 @@ namespace AthensGuide.Droid.AsyncTasks
 
             var updatedContentResponse = RestWebServices.CheckForUpdatedContent(languageId, _userId);
 
-            if (updatedContentResponse.ResponseState != EnumHelpers.ResponseState.Success)
+            if (updatedContentResponse.ResponseState != (int)Constants.ResponseState.Success)
                 return false;
 
             // Only the first entry of the list is read; it carries the server's per-category
@@ -103,11 +105,11 @@ namespace AthensGuide.Droid.AsyncTasks
             if (!lastSyncDate.HasValue || (tripsModifiedDate.HasValue && tripsModifiedDate.Value > lastSyncDate.Value))
             {
                 userTrips = RestWebServices.GetUserTrips(_userId, lastDate);
-                if (userTrips.ResponseState != EnumHelpers.ResponseState.Success && userTrips.ResponseState != EnumHelpers.ResponseState.NoData)
+                if (userTrips.ResponseState != (int)Constants.ResponseState.Success && userTrips.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
                 // NoData counts as success but leaves nothing to write and nothing to compare for
                 // deletions.
-                if (userTrips.ResponseState == EnumHelpers.ResponseState.NoData)
+                if (userTrips.ResponseState == (int)Constants.ResponseState.NoData)
                     userTrips = null;
             }
 
@@ -117,9 +119,9 @@ namespace AthensGuide.Droid.AsyncTasks
             if (!lastSyncDate.HasValue || (favsModifiedDate.HasValue && favsModifiedDate.Value > lastSyncDate.Value))
             {
                 userFavourites = RestWebServices.GetUserFavourites(_userId, lastDate);
-                if (userFavourites.ResponseState != EnumHelpers.ResponseState.Success && userFavourites.ResponseState != EnumHelpers.ResponseState.NoData)
+                if (userFavourites.ResponseState != (int)Constants.ResponseState.Success && userFavourites.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
-                if (userFavourites.ResponseState == EnumHelpers.ResponseState.NoData)
+                if (userFavourites.ResponseState == (int)Constants.ResponseState.NoData)
                     userFavourites = null;
             }
 
@@ -131,9 +133,9 @@ namespace AthensGuide.Droid.AsyncTasks
                 // Unlike the other categories, coupons are always fetched in full rather than
                 // since the last sync.
                 userCoupons = RestWebServices.GetUserCoupons(_userId, null, languageId);
-                if (userCoupons.ResponseState != EnumHelpers.ResponseState.Success && userCoupons.ResponseState != EnumHelpers.ResponseState.NoData)
+                if (userCoupons.ResponseState != (int)Constants.ResponseState.Success && userCoupons.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
-                if (userCoupons.ResponseState == EnumHelpers.ResponseState.NoData)
+                if (userCoupons.ResponseState == (int)Constants.ResponseState.NoData)
                     userCoupons = null;
             }
 
@@ -143,9 +145,9 @@ namespace AthensGuide.Droid.AsyncTasks
             if (!lastSyncDate.HasValue || (routesModifiedDate.HasValue && routesModifiedDate.Value > lastSyncDate.Value))
             {
                 userRoutes = RestWebServices.GetUserRoutes(_userId, lastDate, languageId);
-                if (userRoutes.ResponseState != EnumHelpers.ResponseState.Success && userRoutes.ResponseState != EnumHelpers.ResponseState.NoData)
+                if (userRoutes.ResponseState != (int)Constants.ResponseState.Success && userRoutes.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
-                if (userRoutes.ResponseState == EnumHelpers.ResponseState.NoData)
+                if (userRoutes.ResponseState == (int)Constants.ResponseState.NoData)
                     userRoutes = null;
             }
 
@@ -290,7 +292,7 @@ namespace AthensGuide.Droid.AsyncTasks
                 {
                     var routeId = r.Id;
                     var exPhoto = existingRoutePhotos.Find(p => p.ObjectType == (int) Constants.PointType.Route && p.ObjectId == routeId);
-                    var routePhoto = Data.Helpers.DownloadImageInfoPhoto(r.ImageInfo, exPhoto, routeId, Constants.PointType.Route, folder, db, false, false);
+                    var routePhoto = Helpers.DownloadImageInfoPhoto(r.ImageInfo, exPhoto, routeId, Constants.PointType.Route, folder, db, false, false);
 
                     // 0 means the route or stop has no photo.
                     int mainPhotoId = 0;
@@ -309,7 +311,7 @@ namespace AthensGuide.Droid.AsyncTasks
                         var imageInfo = string.IsNullOrEmpty(routeStopResponse.Photo)
                             ? null
                             : new ImageInfoResponse {Image = routeStopResponse.Photo};
-                        var stopPhoto = Data.Helpers.DownloadImageInfoPhoto(imageInfo, exStopPhoto, routeStopResponse.StopId, Constants.PointType.RouteStop, folder, db, false, false);
+                        var stopPhoto = Helpers.DownloadImageInfoPhoto(imageInfo, exStopPhoto, routeStopResponse.StopId, Constants.PointType.RouteStop, folder, db, false, false);
                         // The variable is reused for each stop, so it is reset here; otherwise a
                         // stop without a photo would get the previous photo's id.
                         mainPhotoId = 0;
@@ -368,7 +370,7 @@ namespace AthensGuide.Droid.AsyncTasks
                         : new ImageInfoResponse { Image = couponItemResponse.QRCode };
                     // Object id 0 is passed for coupon QR photos. The coupon points to the photo
                     // through PhotoId instead.
-                    var qrPhoto = Data.Helpers.DownloadImageInfoPhoto(imageInfo, exQr, 0, Constants.PointType.Coupon, folder, db, false, true);
+                    var qrPhoto = Helpers.DownloadImageInfoPhoto(imageInfo, exQr, 0, Constants.PointType.Coupon, folder, db, false, true);
                     int photoId = 0;
                     if (qrPhoto != null)
                     {

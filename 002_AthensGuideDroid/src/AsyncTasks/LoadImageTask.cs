@@ -33,7 +33,7 @@ namespace AthensGuide.Droid.AsyncTasks
             // Skips decoding when cancelled, for example when the view has been recycled for
             // another item.
             if (!IsCancelled)
-                return Data.Helpers.GetBitmapFromPhoto(_imageToFill.Context.Resources, photo, 80, 80, false, Resource.Drawable.no_image);
+                return Helpers.GetBitmapFromPhoto(_imageToFill.Context.Resources, photo, 80, 80, false, Resource.Drawable.no_image);
 
             return null;
         }

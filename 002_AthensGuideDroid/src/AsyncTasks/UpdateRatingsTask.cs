@@ -30,10 +30,10 @@ namespace AthensGuide.Droid.AsyncTasks
 			var result = RestWebServices.GetRatings (lastSyncDate);
 
 			// NotFound is not treated as a failure, and the stored sync date stays unchanged.
-			if (result.ResponseState == AthensGuide.Helpers.Constants.ResponseState.NotFound)
+			if (result.ResponseState == (int)AthensGuide.Helpers.Constants.ResponseState.NotFound)
 				return null; // no ratings have been posted since the date of last sync
 
-			if (result.ResponseState != AthensGuide.Helpers.Constants.ResponseState.Succeed)
+			if (result.ResponseState != (int)AthensGuide.Helpers.Constants.ResponseState.Succeed)
 			{
 				Android.Util.Log.Error ("UpdateRatingsTask", "request failed");
 				return null;
@@ -41,14 +41,14 @@ namespace AthensGuide.Droid.AsyncTasks
 
 			// Groups object ids by point type so each table is read once; ratings whose type is
 			// not in ObjectTypeNames are dropped here and again in the second loop.
-			var types = new Dictionary <Helpers.Constants.PointType, List <int>> ();
+			var types = new Dictionary <AthensGuide.Helpers.Constants.PointType, List <int>> ();
 
 			foreach (var rating in result.ResponseData.List)
 			{
-				if (!Helpers.Constants.ObjectTypeNames.ContainsKey (rating.ObjectType))
+				if (!AthensGuide.Helpers.Constants.ObjectTypeNames.ContainsKey (rating.ObjectType))
 					continue;
 
-				var pointType = Helpers.Constants.ObjectTypeNames [rating.ObjectType];
+				var pointType = AthensGuide.Helpers.Constants.ObjectTypeNames [rating.ObjectType];
 
 				if (types.ContainsKey (pointType))
 					types [pointType].Add (rating.ObjectId);
@@ -65,24 +65,24 @@ namespace AthensGuide.Droid.AsyncTasks
 			// rows.
 			using (AthensGuide.Data.Database db = SqlConnection.GetDatabase ())
 			{
-				if (types.ContainsKey (Helpers.Constants.PointType.Hotel))
-					hotels = db.GetHotels (types [Helpers.Constants.PointType.Hotel]).ToList ();
+				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.Hotel))
+					hotels = db.GetHotels (types [AthensGuide.Helpers.Constants.PointType.Hotel]).ToList ();
 
-				if (types.ContainsKey (Helpers.Constants.PointType.Attraction))
-					attractions = db.GetAttractions (types [Helpers.Constants.PointType.Attraction]).ToList ();
+				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.Attraction))
+					attractions = db.GetAttractions (types [AthensGuide.Helpers.Constants.PointType.Attraction]).ToList ();
 
-				if (types.ContainsKey (Helpers.Constants.PointType.ActionNow))
-					events = db.GetEvents (types [Helpers.Constants.PointType.ActionNow]).ToList ();
+				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.ActionNow))
+					events = db.GetEvents (types [AthensGuide.Helpers.Constants.PointType.ActionNow]).ToList ();
 
-				if (types.ContainsKey (Helpers.Constants.PointType.FoodFun))
-					companies = db.GetCompanies (types [Helpers.Constants.PointType.FoodFun]).ToList ();
+				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.FoodFun))
+					companies = db.GetCompanies (types [AthensGuide.Helpers.Constants.PointType.FoodFun]).ToList ();
 			}
 
 			foreach (var ratingResponse in result.ResponseData.List)
 			{
-				Helpers.Constants.PointType type;
+				AthensGuide.Helpers.Constants.PointType type;
 
-				if (!Helpers.Constants.ObjectTypeNames.TryGetValue (ratingResponse.ObjectType, out type))
+				if (!AthensGuide.Helpers.Constants.ObjectTypeNames.TryGetValue (ratingResponse.ObjectType, out type))
 					continue;
 
 				int objectId = ratingResponse.ObjectId;
@@ -90,18 +90,18 @@ namespace AthensGuide.Droid.AsyncTasks
 
 				switch (type)
 				{
-				case Helpers.Constants.PointType.Hotel:
+				case AthensGuide.Helpers.Constants.PointType.Hotel:
 					// Every loaded row with a matching id gets the rating; if the response repeats
 					// an id, the later entry wins.
 					hotels.Where(h => h.HotelId == objectId).ToList().ForEach(h => h.Reputation = objectRating);
 					break;
-				case Helpers.Constants.PointType.Attraction:
+				case AthensGuide.Helpers.Constants.PointType.Attraction:
 					attractions.Where (h => h.AttractionId == ratingResponse.ObjectId).ToList ().ForEach (a => a.Rating = objectRating);
 					break;
-				case Helpers.Constants.PointType.ActionNow:
+				case AthensGuide.Helpers.Constants.PointType.ActionNow:
 					events.Where (h => h.EventId == ratingResponse.ObjectId).ToList ().ForEach (e => e.Rating = objectRating);
 					break;
-				case Helpers.Constants.PointType.FoodFun:
+				case AthensGuide.Helpers.Constants.PointType.FoodFun:
 					companies.Where (h => h.CompanyId == ratingResponse.ObjectId).ToList ().ForEach (c => c.Rating = objectRating);
 					break;
 				}

@@ -9,6 +9,7 @@ using AthensGuide.Helpers;
 using AthensGuide.Business.Models;
 using AthensGuide.Droid.Data;
 using AthensGuide.Services;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.AsyncTasks
 {
@@ -23,14 +24,14 @@ namespace AthensGuide.Droid.AsyncTasks
 		private readonly Activity _context;
 
 		private bool _shouldStartDownload;
-		private Helpers.Constants.ResponseState _responseState;
+		private AthensGuide.Helpers.Constants.ResponseState _responseState;
 
 		public UpdateWeatherTask (string languageCode, Activity context, Action callback)
 		{
 			_languageCode = languageCode;
 			_context = context;
 			_callback = callback;
-			_responseState = Helpers.Constants.ResponseState.None;
+			_responseState = AthensGuide.Helpers.Constants.ResponseState.None;
 		}
 
 		protected override void OnPreExecute ()
@@ -45,7 +46,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				return;
 			}
 
-			if (!Data.Helpers.IsOnline (_context, _context.GetString (Resource.String.internet_message)))
+			if (!Helpers.IsOnline (_context, _context.GetString (Resource.String.internet_message)))
 				return;
 
 			Toast.MakeText (_context, _context.GetString (Resource.String.downloading_weather), ToastLength.Short).Show ();
@@ -79,7 +80,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				// worker.
 				_context.RunOnUiThread (() => Toast.MakeText (_context, _context.GetString (Resource.String.weather_downloaded_error), ToastLength.Short).Show ());
 				DataManager.Instance.IsWeatherUpToDate = false;
-				_responseState = Helpers.Constants.ResponseState.Error;
+				_responseState = AthensGuide.Helpers.Constants.ResponseState.Error;
 				return false;
 			}
 
@@ -115,7 +116,7 @@ namespace AthensGuide.Droid.AsyncTasks
 			}
 
 			DataManager.Instance.IsWeatherUpToDate = true;
-			_responseState = Helpers.Constants.ResponseState.Succeed;
+			_responseState = AthensGuide.Helpers.Constants.ResponseState.Succeed;
 
 			return null;
 		}
@@ -125,7 +126,7 @@ namespace AthensGuide.Droid.AsyncTasks
 			if (!_shouldStartDownload)
 				return;
 
-			if (_responseState == Helpers.Constants.ResponseState.Succeed)
+			if (_responseState == AthensGuide.Helpers.Constants.ResponseState.Succeed)
 				Toast.MakeText (_context, _context.GetString (Resource.String.weather_downloaded_successfully), ToastLength.Short).Show ();
 
 			// The callback is skipped when the activity is closing so it does not touch a

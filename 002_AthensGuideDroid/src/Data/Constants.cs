@@ -2,7 +2,7 @@ using AthensGuide.Helpers;
 
 namespace AthensGuide.Droid.Data
 {
-	public class Constants
+	public class Constants : AthensGuide.Helpers.Constants
 	{
 		/// <summary>
 		/// Extra keys are shared between activities; changing a string breaks reading extras put by
@@ -30,7 +30,60 @@ namespace AthensGuide.Droid.Data
 		/// </summary>
 		public const string ExtrasKeyDetailsPointType = "garmelor.extra.IS_SHOPPING_COMPANY";
 
-		public enum ListSortOrder { Recommended, Distance }
+		public enum ListSortOrder { Recommended, Distance, ByRecommendation = Recommended }
+
+		// Other names of the extra keys above, as senders and readers spell them.
+		public const string EXTRA_IS_SHOPPING_COMPANY = ExtrasKeyDetailsPointType;
+		public const string EXTRA_ITEM_INDEX = ExtrasKeyItemIndex;
+		public const string EXTRA_ITEMS_LIST = ExtrasKeyItemsList;
+		public const string EXTRA_ITEMS_KIND = ExtrasKeyItemsType;
+		public const string EXTRA_IS_TOP = ExtrasKeyisTopAttractions;
+		public const string EXTRA_FILTERS_STARTED_FROM_LIST = ExtrasKeyFiltersStartedFromList;
+		public const string EXTRA_FILTERS_SHOW_CATEGORIES = ExtrasKeyFitlersShowCategories;
+		public const string IS_SHOPPING_COMPANY = ExtrasKeyDetailsPointType;
+		public const string ITEM_INDEX = ExtrasKeyItemIndex;
+		public const string ITEMS_LIST = ExtrasKeyItemsList;
+		public const string ITEMS_KIND = ExtrasKeyItemsType;
+		public const string IS_TOP = ExtrasKeyisTopAttractions;
+		public const string MAP_MAIN = ExtrasKeyMainMap;
+		public const string DIALOG_RESULT = ExtrasKeyDialogResult;
+		public const string FILTERS_STARTED_FROM_LIST = ExtrasKeyFiltersStartedFromList;
+		public const string ExtraItemIndex = ExtrasKeyItemIndex;
+		public const string ExtraNameItemIndex = ExtrasKeyItemIndex;
+		public const string ExtraNameItemList = ExtrasKeyItemsList;
+		public const string ExtraNameItemKindList = ExtrasKeyItemsType;
+
+		public static class Extra
+		{
+			public const string IsShoppingCompany = ExtrasKeyDetailsPointType;
+			public const string ITEMINDEX = ExtrasKeyItemIndex;
+			public const string ItemsList = ExtrasKeyItemsList;
+			public const string ItemsListKind = ExtrasKeyItemsType;
+		}
+
+		public static class Extras
+		{
+			public const string ItemIndex = ExtrasKeyItemIndex;
+			public const string ItemTypes = ExtrasKeyItemsType;
+			public const string ItemId = ExtrasKeyItemId;
+			public const string Result = "result";
+		}
+
+		/// <summary>
+		/// The list a details screen is opened from, sent under ExtrasKeyDetailsPointType and read
+		/// back as the point type that colours the screen.
+		/// </summary>
+		public enum DetailsType
+		{
+			AttractionCompanyShopping = (int)PointType.SeeAndDo,
+			ActivityCompanyShopping = (int)PointType.SeedoActivity,
+			AttractionCompanyUsefulInfo = (int)PointType.Sightseeing,
+			CompanyUsefulInfo = (int)PointType.Service,
+			ActivityCompanyEntertainment = (int)PointType.EntertainmentActivity,
+			EventCompanyEntertainment = (int)PointType.EntertainmentEvent,
+			CompanyCompanyEntertainment = (int)PointType.GoOut,
+			CompanyFoodFun = (int)PointType.FoodAndFun
+		}
 
 		public const int RequestLocationId = 0;
 

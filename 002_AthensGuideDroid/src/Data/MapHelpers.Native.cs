@@ -11,7 +11,7 @@ namespace AthensGuide.Droid.Data
     using OsmSharp.Android.UI;
     using OsmSharp.Math.Geo;
     using Android.Graphics;
-    using AthensGuide.Helpers.Constants;
+    using static AthensGuide.Helpers.Constants;
 
     public class MapHelpers
     {

@@ -24,7 +24,7 @@ namespace AthensGuide.Droid.Data
     {
         public static ResponseBase Signup(string username, string password, string name, string surname, string nickName, bool male, string birthdate, string avatar)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/SignUp", Method.POST);
             request.RequestFormat = DataFormat.Json;
 
@@ -59,7 +59,7 @@ namespace AthensGuide.Droid.Data
 
         public static LoginResponse Login(string username, string password)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/Login", Method.POST);
             request.RequestFormat = DataFormat.Json;
             
@@ -87,7 +87,7 @@ namespace AthensGuide.Droid.Data
 
         public static ResponseBase ChangePassword(string username, string oldPassword, string newPassword)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/ChangePassword", Method.POST);
             request.RequestFormat = DataFormat.Json;
 
@@ -114,7 +114,7 @@ namespace AthensGuide.Droid.Data
 
         public static ResponseBase ChangeProfile(string oldUsername, string password, string firstname, string lastname, string nickname, string facebookId, string twitterId, string googleId)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/UpdateUserInfo", Method.POST);
             request.RequestFormat = DataFormat.Json;
 
@@ -148,7 +148,7 @@ namespace AthensGuide.Droid.Data
 
         public static ResponseBase RequestPasswordChange(string username)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/RequestPasswordChange", Method.GET);
             request.RequestFormat = DataFormat.Json;
 
@@ -166,9 +166,9 @@ namespace AthensGuide.Droid.Data
             }
         }
 
-        public static UpdatedContentResponse CheckForUpdatedContent(int languageCode, string userId)
+        public static UpdatedContentResponse CheckForUpdatedContent(int languageCode, string userId = null)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Mobile/GetSyncContext", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -188,7 +188,7 @@ namespace AthensGuide.Droid.Data
 
         public static RatingsListResponse GetRatings(string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("TourismObjects/GetRatings", Method.GET);
 
             request.AddParameter("modifiedSince", modifiedSince);
@@ -207,7 +207,7 @@ namespace AthensGuide.Droid.Data
 
         public static UserTripsResponse GetUserTrips(string userId, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("UserTrips/Synchronize", Method.GET);
 
             request.AddParameter("userId", userId);
@@ -226,7 +226,7 @@ namespace AthensGuide.Droid.Data
 
         public static FavouritesResponse GetUserFavourites(string userId, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Favorites/Synchronize", Method.GET);
 
             request.AddParameter("userId", userId);
@@ -245,7 +245,7 @@ namespace AthensGuide.Droid.Data
 
         public static CouponsResponse GetUserCoupons(string userId, string modifiedSince, int languageCode)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("UserCoupons/Synchronize", Method.GET);
 
             request.AddParameter("userId", userId);
@@ -265,7 +265,7 @@ namespace AthensGuide.Droid.Data
 
         public static RoutesResponse GetUserRoutes(string userId, string modifiedSince, int languageCode)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Routes/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -285,7 +285,7 @@ namespace AthensGuide.Droid.Data
 
         public static WeatherResponse GetWeatherReport(string languageCode)
         {
-            var client = new RestClient("http://api.openweathermap.org/data/2.5/");
+            var client = new RestClient(ServiceUris.Weather);
             var request = new RestRequest("forecast/daily", Method.GET);
 
             request.AddParameter("q", "Athens,Gr");
@@ -312,7 +312,7 @@ namespace AthensGuide.Droid.Data
 
         public static CategoryListResponse GetCategories(int languageCode, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Categories/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -330,9 +330,9 @@ namespace AthensGuide.Droid.Data
             }
         }
 
-        public static AreaListResponse GetAreaList(int languageCode, string modifiedSince)
+        public static AreaListResponse GetAreaList(int languageCode, string modifiedSince = null)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Regions/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -352,7 +352,7 @@ namespace AthensGuide.Droid.Data
 
         public static ActivitiesListResponse GetActivitiesList(int languageCode, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Activities/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -372,7 +372,7 @@ namespace AthensGuide.Droid.Data
 
         public static AttractionListResponse GetAttractions(int languageCode, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Attractions/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -392,7 +392,7 @@ namespace AthensGuide.Droid.Data
 
         public static CompanyListResponse GetCompanies(int languageCode, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Business/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -412,7 +412,7 @@ namespace AthensGuide.Droid.Data
 
         public static EventsListResponse GetEvents(int languageCode, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Events/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -432,7 +432,7 @@ namespace AthensGuide.Droid.Data
 
         public static HotelsListResponse GetHotel(int languageCode, string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Hotel/Synchronize", Method.GET);
 
             request.AddParameter("lang", languageCode);
@@ -452,7 +452,7 @@ namespace AthensGuide.Droid.Data
 
         public static DeletedListResponse GetDeleted(string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("TourismObject/GetDeleted", Method.GET);
 
             if (!String.IsNullOrEmpty(modifiedSince))
@@ -474,7 +474,7 @@ namespace AthensGuide.Droid.Data
 
         public static List<int> GetTopIds(int languageId, Constants.PointType pointType)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("TourismObject/TopTen", Method.GET);
 
             request.AddParameter("objectType", Constants.GetObjectTypeName(pointType));
@@ -496,7 +496,7 @@ namespace AthensGuide.Droid.Data
 
         public static List<AthensGuide.Business.Models.Review> GetReviews(int objectId, Constants.PointType pointType)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("TourismObjects/GetReviews", Method.GET);
 
             string objectType = Constants.GetObjectTypeName(pointType);
@@ -510,7 +510,7 @@ namespace AthensGuide.Droid.Data
                 JsonDeserializer deserializer = new JsonDeserializer();
                 var reviewResponse = deserializer.Deserialize<ResponseBase>(response);
 
-                if (reviewResponse.ResponseState != (int)ResponseType.Success)
+                if (reviewResponse.ResponseState != (int)Constants.ResponseState.Success)
                 {
                     return null;
                 }
@@ -579,7 +579,7 @@ namespace AthensGuide.Droid.Data
         public static ResponseBase WriteReview(string username, string password, string facebookId, string twitterId, string googleId, int objectId, 
             Constants.PointType objectType, int rating, string title, string comment, string pros, string cons)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/CreateUserReview", Method.POST);
             request.RequestFormat = DataFormat.Json;
 
@@ -618,7 +618,7 @@ namespace AthensGuide.Droid.Data
 
         public static HotelCouponListResponse GetHotelCoupons(string modifiedSince)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("Hotel/CouponStatus", Method.GET);
 
             request.AddParameter("modifiedSince", modifiedSince);
@@ -637,7 +637,7 @@ namespace AthensGuide.Droid.Data
 
         public static AvailableCouponsResponseBase GetAvailableCouponsForCode(int languageCode, string userId, int hotelCouponCode, int daysRemaining)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("UserCoupons/Available", Method.GET);
 
             request.AddParameter("userId", userId);
@@ -659,7 +659,7 @@ namespace AthensGuide.Droid.Data
 
         public static CouponsResponse ClaimCoupon(int languageCode, string userId, int hotelCouponCode, string[] claimedCouponIds)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest(string.Format("UserCoupons/Claim?lang={0}&userId={1}&code={2}", languageCode, userId, hotelCouponCode), Method.POST);
             request.AddHeader("Accept", "application/json");
             request.Parameters.Clear();
@@ -682,7 +682,7 @@ namespace AthensGuide.Droid.Data
 
         public static CouponsResponse ReleaseCoupon(int languageCode, string userId, int hotelCouponCode, string[] releasedCouponIds)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest(string.Format("UserCoupons/Release?lang={0}&userId={1}&code={2}", languageCode, userId, hotelCouponCode), Method.POST);
             request.AddHeader("Accept", "application/json");
             request.Parameters.Clear();
@@ -705,7 +705,7 @@ namespace AthensGuide.Droid.Data
 
         public static ExtraPhotosListResponse GetExtraPhotos(int languageId, int objectId, Constants.PointType objectType)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("TourismObjects/GetPhotos", Method.GET);
 
             string objectTypeName = Constants.GetObjectTypeName(objectType);
@@ -808,7 +808,7 @@ namespace AthensGuide.Droid.Data
                     { "fields", "id,first_name,last_name,email" }
                 };
 
-                var request = new OAuth2Request("GET", new Uri("https://graph.facebook.com/me"), queryParameters, args.Account);
+                var request = new OAuth2Request("GET", new Uri(ServiceUris.FacebookProfile), queryParameters, args.Account);
                 request.GetResponseAsync().ContinueWith(t =>
                 {
                     bool isAuthenticated = false;
@@ -850,7 +850,7 @@ namespace AthensGuide.Droid.Data
 
         public static void GetGoogleAccount(string accessToken, out string email, out string googleId, out string firstName, out string lastName, out string gender)
         {
-            var client = new RestClient("https://www.googleapis.com");
+            var client = new RestClient(ServiceUris.GoogleProfile);
             var request = new RestRequest(String.Format("oauth2/v1/userinfo?access_token={0}", accessToken));
             var response = client.Execute(request) as RestResponse;
 
@@ -874,7 +874,7 @@ namespace AthensGuide.Droid.Data
 
         public static SocialLoginResponse SocialLogin(string email, string firstName, string lastName, string googleId, string facebookId)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("PortalUser/LoginSocial", Method.POST);
             request.RequestFormat = DataFormat.Json;
 
@@ -922,7 +922,7 @@ namespace AthensGuide.Droid.Data
 
         public static ResponseBase UpdateTripDayComments(int tripId, int tripDayId, string comment)
         {
-            var client = new RestClient("https://www.city-guide.example/Services/MobileService.svc/srv/");
+            var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest("UserTrips/UpdateTripDayComments", Method.POST);
             request.RequestFormat = DataFormat.Json;
 

@@ -12,6 +12,7 @@ using AthensGuide.Data;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using Filter = AthensGuide.Business.Models.Filter;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Dialogs
 {

@@ -10,6 +10,7 @@ using Android.Widget;
 using AthensGuide.Business.Models;
 using AthensGuide.Data;
 using AthensGuide.Droid.Data;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Dialogs
 {

@@ -12,6 +12,8 @@ using AthensGuide.Helpers;
 using Java.Lang;
 using System.Threading.Tasks;
 using Task = System.Threading.Tasks.Task;
+using Activity = Android.App.Activity;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Dialogs
 {
@@ -58,7 +60,7 @@ namespace AthensGuide.Droid.Dialogs
 		private void GetTrip(){
 			// The UI stays blocked until the continuation below unblocks it; the database read
 			// runs off the UI thread.
-			Data.Helpers.BlockUi (Activity: this);
+			Helpers.BlockUi (this);
 			Trip trip = null;
 			Task.Factory.StartNew(()=>{
 				using(var db = SqlConnection.GetDatabase()){
@@ -67,7 +69,7 @@ namespace AthensGuide.Droid.Dialogs
 				}
 			}).ContinueWith((task) => {
 				ShowDirections(trip);
-				Data.Helpers.UnBlockUi();
+				Helpers.UnBlockUi();
 			}, TaskScheduler.FromCurrentSynchronizationContext());
 		}
 		private void ShowDirections(Trip trip){

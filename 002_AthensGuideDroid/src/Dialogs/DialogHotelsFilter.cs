@@ -12,7 +12,6 @@ using Android.Widget;
 using AthensGuide.Business.Models;
 using AthensGuide.Data;
 using AthensGuide.Droid.Data;
-using AthensGuide.Extensions;
 using AthensGuide.Helpers;
 using Java.Lang;
 using RangeSlider;

@@ -21,6 +21,7 @@ using Android.Widget;
 using static AthensGuide.Helpers.Constants;
 using Android.Views;
 using Filter = AthensGuide.Business.Models.Filter;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Dialogs
 {

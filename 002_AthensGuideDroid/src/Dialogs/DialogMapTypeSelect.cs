@@ -14,6 +14,7 @@ using AthensGuide.Data;
 using AthensGuide.Droid.Dialogs;
 using AthensGuide.Droid.Data;
 using Constants = AthensGuide.Helpers.Constants;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Dialogs
 {

@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using AthensGuide.Business.Models;
 using AthensGuide.Data;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Dialogs
 {

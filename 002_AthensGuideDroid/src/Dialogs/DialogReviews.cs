@@ -12,6 +12,7 @@ using AthensGuide.Droid.Adapters;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 using Constants = AthensGuide.Helpers.Constants;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Dialogs
 {
@@ -39,7 +40,7 @@ namespace AthensGuide.Droid.Dialogs
             Constants.PointType pointType = (Constants.PointType)pointKind;
 
             // The UI stays blocked until UpdateUi runs on the UI thread, which unblocks it.
-            Data.Helpers.BlockUi(this);
+            Helpers.BlockUi(this);
 
             Task.Factory.StartNew(() =>
             {
@@ -89,7 +90,7 @@ namespace AthensGuide.Droid.Dialogs
             {
                 listView.Adapter = new AdapterReview(this, reviews);
             }
-            Data.Helpers.UnBlockUi();
+            Helpers.UnBlockUi();
         }
 
         private void UpdateItemTotalReviews(Constants.PointType pointType, int pointId, int totalReviews)

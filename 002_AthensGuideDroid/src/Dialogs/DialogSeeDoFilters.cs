@@ -63,10 +63,10 @@ namespace AthensGuide.Droid.Dialogs
             SelectedDistance = (filter.SeeDoDistance);
             ApplyFilterDistance();
 
-            SelectedAreaIds = Helpers.HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
+            SelectedAreaIds = AthensGuide.Helpers.HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
             UpdateAreasUi();
 
-            _selectedCategoryIds = Helpers.HelperFunctions.CommaSepStringToList(filter.SeeDoActivityCategories);
+            _selectedCategoryIds = AthensGuide.Helpers.HelperFunctions.CommaSepStringToList(filter.SeeDoActivityCategories);
             UpdateCategoriesUi();
         }
 

@@ -11,6 +11,7 @@ using AthensGuide.Business.Models;
 using AthensGuide.Data;
 using AthensGuide.Droid.AsyncTasks;
 using AthensGuide.Droid.Data;
+using Activity = Android.App.Activity;
 
 namespace AthensGuide.Droid.Dialogs
 {
@@ -59,14 +60,14 @@ namespace AthensGuide.Droid.Dialogs
                 var langName = langView.FindViewById<TextView>(Resource.Id.SelectLanguageItemName);
                 // Name and flag resources are found by language code; when none exists the layout
                 // defaults stay.
-                int resId = Data.Helpers.GetStringResourceIdentifier("select_lang_name_" + lang.LanguageCode);
+                int resId = Helpers.GetStringResourceIdentifier("select_lang_name_" + lang.LanguageCode);
                 if (resId > 0)
                     langName.SetText(resId);
 
                 var flagView = langView.FindViewById<ImageView>(Resource.Id.SelectLanguageCountryFlagImage);
                 // Width read before layout, so it may still be 0 here.
                 flagView.SetMinimumWidth(langName.Width);
-                int flag = Data.Helpers.GetDrawableResourceIdentifier("flag_" + lang.LanguageCode );
+                int flag = Helpers.GetDrawableResourceIdentifier("flag_" + lang.LanguageCode );
                 if (flag > 0)
                     flagView.SetImageResource(flag);
 
@@ -88,7 +89,7 @@ namespace AthensGuide.Droid.Dialogs
             if(selected.IsDownloaded == 0 && DataManager.Instance.IsDownloadingContent)
                 return;   
 
-            if(selected.IsDownloaded == 0 && !Data.Helpers.IsOnline(this, GetString(Resource.String.SelectLanguageErrorDontHaveItInternet)))
+            if(selected.IsDownloaded == 0 && !Helpers.IsOnline(this, GetString(Resource.String.SelectLanguageErrorDontHaveItInternet)))
                 return;
 
             ImageView checkbox = langView.FindViewById<ImageView>(Resource.Id.SelectLanguageCheck);
@@ -112,7 +113,7 @@ namespace AthensGuide.Droid.Dialogs
                     progressLayout.SetMinimumWidth((int)(0.9f * _screenWidth));
 
              
-                    int resId = Data.Helpers.GetStringResourceIdentifier("select_lang_message_" + selected.LanguageCode);
+                    int resId = Helpers.GetStringResourceIdentifier("select_lang_message_" + selected.LanguageCode);
                     progressLayout.FindViewById<TextView>(Resource.Id.SelectLanguageDialogProgressLabel).SetText(resId);
 
                     var dialog = new AlertDialog.Builder(this).SetView(progressLayout).Create();
@@ -140,9 +141,9 @@ namespace AthensGuide.Droid.Dialogs
                 db.SetLanguageSelected(languageId);
             }
 
-            Data.Helpers.SetLocale(this);
+            Helpers.SetLocale(this);
 
-            if (Data.Helpers.IsOnline(this))
+            if (Helpers.IsOnline(this))
             {
                 DataManager.Instance.CheckForUpdatedContent();
             }

@@ -17,7 +17,8 @@ using Task = System.Threading.Tasks.Task;
 
 namespace AthensGuide.Droid.Dialogs
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Activity = Android.App.Activity;
 
     /// <summary>
     /// Settings menu shown as a full-screen dialog; entries that need a logged-in user are hidden

@@ -16,7 +16,8 @@ using AthensGuide.Droid.AsyncTasks;
 
 namespace AthensGuide.Droid.Dialogs
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Activity = Android.App.Activity;
 
     /// <summary>
     /// Lists the stored languages; picking one that is not on the device downloads its content

@@ -13,7 +13,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace AthensGuide.Droid.Dialogs
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
 
     /// <summary>
     /// Sends the old and new password to the server and, on success, stores the new one locally.
@@ -81,7 +81,7 @@ namespace AthensGuide.Droid.Dialogs
                 bool success = false;
                 // If the request threw, response is still null here and this line throws inside
                 // the continuation.
-                if (response.ResponseState == AthensGuideResponseState.Success)
+                if (response.ResponseState == (int)Constants.ResponseState.Success)
                 {
                     var appuser = DataManager.Instance.LoggedInUser;
                     // The local copy is updated only after the server accepts the change, so the

@@ -13,7 +13,8 @@ using Task = System.Threading.Tasks.Task;
 
 namespace AthensGuide.Droid.Dialogs
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
+    using Activity = Android.App.Activity;
 
     /// <summary>
     /// Edits the logged-in user's names; social ids and password are sent back unchanged.
@@ -88,7 +89,7 @@ namespace AthensGuide.Droid.Dialogs
                                                 lastname, nickname, _loggedInUser.FacebookId,
                                                 _loggedInUser.TwitterId, _loggedInUser.GoogleId);
                 // Save in client too
-                if (response.ResponseState == AthensGuideResponseState.Success)
+                if (response.ResponseState == (int)Constants.ResponseState.Success)
                 {
                     _loggedInUser.FirstName = firstname;
                     _loggedInUser.LastName = lastname;
@@ -102,7 +103,7 @@ namespace AthensGuide.Droid.Dialogs
             .ContinueWith(task =>
             {
                 Helpers.UnBlockUi();
-                if (response.ResponseState == AthensGuideResponseState.Success)
+                if (response.ResponseState == (int)Constants.ResponseState.Success)
                 {
                     Toast.MakeText(this, Resource.String.success, ToastLength.Short).Show();
                     Finish();

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AthensGuide.Data;
+using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
 
 namespace AthensGuide.Droid.Dialogs

@@ -10,7 +10,7 @@ using AthensGuide.Droid.Data;
 
 namespace AthensGuide.Droid.Dialogs
 {
-    using Helpers = AthensGuide.Droid.Data.Helpers;
+    using Helpers = AthensGuide.Droid.Helpers;
 
     /// <summary>
     /// Offers to download updated content; the intent extra chooses user content over app content.

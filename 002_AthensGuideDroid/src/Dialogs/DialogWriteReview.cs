@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using AthensGuide.Droid.Data;
 using AthensGuide.Helpers;
-using Point = AthensGuide.Business.Models.Point;
 using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Dialogs
@@ -85,7 +84,7 @@ namespace AthensGuide.Droid.Dialogs
 
 	    private void SubmitReview()
 	    {
-	        if (!Data.Helpers.IsOnline(this, GetString(Resource.String.dialog_write_review_no_connection)))
+	        if (!Helpers.IsOnline(this, GetString(Resource.String.dialog_write_review_no_connection)))
 	            return;
 
 	        // Title and review share one error message; pros and cons pass null, so they are
@@ -109,7 +108,7 @@ namespace AthensGuide.Droid.Dialogs
 
 	        // The UI stays blocked until the web call returns; UnBlockUi runs on the UI thread in
 	        // every outcome.
-	        Data.Helpers.BlockUi(this, null);
+	        Helpers.BlockUi(this, null);
 
 	        Task.Factory.StartNew(() =>
 	        {
@@ -117,7 +116,7 @@ namespace AthensGuide.Droid.Dialogs
 	            var response = RestWebServices.WriteReview(user.Username, user.Password, user.FacebookId, user.TwitterId, user.GoogleId, _pointId, _pointType, _rating, title, review, pros, cons);
 	            RunOnUiThread(() =>
 	            {
-	                Data.Helpers.UnBlockUi();
+	                Helpers.UnBlockUi();
 	                // A Warning response state is what counts as success here; any other state
 	                // shows the failure toast and keeps the form open.
 	                bool isWarn = (response.ResponseState == (int) Services.ResponseBase.ResponseType.Warning);

@@ -62,7 +62,7 @@ namespace AthensGuide.Droid.Fragments
 			_category = JsonConvert.DeserializeObject<GeneralCategory>(Arguments.GetString("category"));
 			_languageCode = GetString(Resource.String.language_code);
 			View view;
-			if (_category.PointType == Helpers.Constants.PointType.Event)
+			if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Event)
 			{
 				view = inflater.Inflate(Resource.Layout.fragment_entertainment_events, container, false);
 				_eventsContainer = view.FindViewById(Resource.Id.events_list);
@@ -151,12 +151,12 @@ namespace AthensGuide.Droid.Fragments
 				var location = LocationListenerSingleton.Instance.CurrentLocation;
 				// With no usable location, longitude and latitude stay null and the queries fall
 				// back to the city centre.
-				var shouldUseCityCenter = Data.Helpers.ShouldUseCityCenter(location);
+				var shouldUseCityCenter = Helpers.ShouldUseCityCenter(location);
 				// Invariant culture keeps a dot as the decimal separator, so the coordinates do
 				// not depend on the device locale.
 				string longi = shouldUseCityCenter ? (string) null : location.Longitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
 				string lat = shouldUseCityCenter ? (string) null : location.Latitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
-				if (_category.PointType == Helpers.Constants.PointType.Activity)
+				if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Activity)
 				{
 					List<Activity> activities;
 					List<SubCategory> subCategories;
@@ -181,7 +181,7 @@ namespace AthensGuide.Droid.Fragments
 							_adapterActivity.SetItems(activities, shouldUseCityCenter);
 					});
 				}
-				else if (_category.PointType == Helpers.Constants.PointType.Company)
+				else if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Company)
 				{
 					List<Company> companies;
 					List<CategoryFoodFun> subCategories;
@@ -211,7 +211,7 @@ namespace AthensGuide.Droid.Fragments
 				List<SubCategory> subCategories;
 				_isReloadingData = true;
 				var location = LocationListenerSingleton.Instance.CurrentLocation;
-				var shouldUseCityCenter = Data.Helpers.ShouldUseCityCenter(location);
+				var shouldUseCityCenter = Helpers.ShouldUseCityCenter(location);
 				string longi = shouldUseCityCenter ? (string) null : location.Longitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
 				string lat = shouldUseCityCenter ? (string) null : location.Latitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
 				using (var db = SqlConnection.GetDatabase())
@@ -276,7 +276,7 @@ namespace AthensGuide.Droid.Fragments
 			if (Activity == null)
 				return;
 			var favIds = DataManager.Instance.GetFavorites().Where(f => f.ObjectType == (int) _category.PointType).Select(a => a.ObjectId).ToList();
-			if (_category.PointType == Helpers.Constants.PointType.Event)
+			if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Event)
 				UpdateEvents(favIds);
 			else
 				UpdateList(favIds);
@@ -288,7 +288,7 @@ namespace AthensGuide.Droid.Fragments
 				return;
 			// Event categories show a calendar, not a list, so they keep whatever title is already
 			// set.
-			if (_category != null && _category.PointType == Helpers.Constants.PointType.Event)
+			if (_category != null && _category.PointType == AthensGuide.Helpers.Constants.PointType.Event)
 				return;
 			// Until the adapter exists or while a reload runs, the title update is retried every
 			// 300 ms on a background thread; this repeats with no limit while the condition holds.
@@ -321,13 +321,13 @@ namespace AthensGuide.Droid.Fragments
 
 				switch (_category.PointType)
 				{
-				case Helpers.Constants.PointType.Event:
+				case AthensGuide.Helpers.Constants.PointType.Event:
 					pointsType = new[] {20};
 					// Only the sub-categories selected in the saved filter that also belong to
 					// this category are passed to the map.
 					ids = filter.EntertainmentEventCats.CommaSepStringToList().Intersect(_category.SubCategories).ToList();
 					break;
-				case Helpers.Constants.PointType.Activity:
+				case AthensGuide.Helpers.Constants.PointType.Activity:
 					// Activities pass an empty id list, so no sub-category restriction is saved
 					// for them.
 					pointsType = new[] { 19 };
@@ -356,7 +356,7 @@ namespace AthensGuide.Droid.Fragments
 				// Returns null, not an empty filter, when nothing has been saved.
 				if (f == null)
 					return null;
-				if (_category.PointType == Helpers.Constants.PointType.Company)
+				if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Company)
 					f.EntertainmentCompanyCats = f.EntertainmentCompanyCats.CommaSepStringToList().Intersect(_category.SubCategories).ToList().ListToCommaSepString();
 				return f;
 			}

@@ -14,8 +14,8 @@ using AthensGuide.Data;
 using AthensGuide.Droid.Activities;
 using AthensGuide.Droid.Adapters;
 using AthensGuide.Droid.Data;
-using AthensGuide.Droid.Data.Constants;
-using AthensGuide.Helpers.Constants;
+using static AthensGuide.Droid.Data.Constants;
+using static AthensGuide.Helpers.Constants;
 
 namespace AthensGuide.Droid.Fragments
 {

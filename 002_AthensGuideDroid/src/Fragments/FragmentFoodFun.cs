@@ -15,9 +15,9 @@ using AthensGuide.Data;
 using AthensGuide.Droid.Activities;
 using AthensGuide.Droid.Adapters;
 using AthensGuide.Droid.Data;
-using AthensGuide.Droid.Data.Constants;
+using static AthensGuide.Droid.Data.Constants;
 using AthensGuide.Helpers;
-using AthensGuide.Helpers.Constants;
+using static AthensGuide.Helpers.Constants;
 
 using OsmSharp.IO.Json;
 
@@ -74,7 +74,7 @@ namespace AthensGuide.Droid.Fragments
 			List<CategoryFoodFun> categories;
 
 			var location = LocationListenerSingleton.Instance.CurrentLocation;
-			var useCityCenter = AthensGuide.Droid.Data.Helpers.ShouldUseCityCenter(location);
+			var useCityCenter = AthensGuide.Droid.Helpers.ShouldUseCityCenter(location);
 
 			// Coordinates are formatted with the invariant culture so the decimal point does not
 			// become a comma under locales that use one.
@@ -164,7 +164,7 @@ namespace AthensGuide.Droid.Fragments
 
 					// get list of companies - run custom query
 					var location = LocationListenerSingleton.Instance.CurrentLocation;
-					var useCityCenter = AthensGuide.Droid.Data.Helpers.ShouldUseCityCenter(location);
+					var useCityCenter = AthensGuide.Droid.Helpers.ShouldUseCityCenter(location);
 
 					var locLong = useCityCenter
 						? null

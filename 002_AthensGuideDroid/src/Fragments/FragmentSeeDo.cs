@@ -8,9 +8,9 @@ using AthensGuide.Data;
 using AthensGuide.Droid.Activities;
 using AthensGuide.Droid.Adapters;
 using AthensGuide.Droid.Data;
-using AthensGuide.Droid.Data.Constants;
+using static AthensGuide.Droid.Data.Constants;
 using AthensGuide.Helpers;
-using AthensGuide.Helpers.Constants;
+using static AthensGuide.Helpers.Constants;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -20,8 +20,9 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using OsmSharp.IO.Json;
-using DroidHelpers = AthensGuide.Droid.Data.Helpers;
+using DroidHelpers = AthensGuide.Droid.Helpers;
 using Activity = Android.App.Activity;
+using Constants = AthensGuide.Droid.Data.Constants;
 
 namespace AthensGuide.Droid.Fragments
 {

@@ -107,7 +107,7 @@ namespace AthensGuide.Droid.Fragments
             // With no usable location, both coordinates are passed as null and the query and
             // adapters order by the city centre. Coordinates are formatted with the invariant
             // culture so a decimal comma never reaches the query.
-            var useCityCenter = Data.Helpers.ShouldUseCityCenter(curLocation);
+            var useCityCenter = Helpers.ShouldUseCityCenter(curLocation);
             var long2 = useCityCenter ? null : curLocation.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
             var lat2 = useCityCenter ? null : curLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
             var favIds = DataManager.Instance.GetFavorites().Where(f => f.ObjectType == (int)_category.PointType).Select(a => a.ObjectId).ToList();
@@ -202,7 +202,7 @@ namespace AthensGuide.Droid.Fragments
             {
                 // Retrieve current location
                 var curLocation = LocationListenerSingleton.Instance.CurrentLocation;
-                var useCityCenter = Data.Helpers.ShouldUseCityCenter(curLocation);
+                var useCityCenter = Helpers.ShouldUseCityCenter(curLocation);
                 var long2 = useCityCenter ? null : curLocation.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 var lat2 = useCityCenter ? null : curLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
 

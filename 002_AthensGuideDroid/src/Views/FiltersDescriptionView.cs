@@ -725,7 +725,7 @@ namespace AthensGuide.Droid.Views
                 if (convertView == null)
                 {
                     // Drop-down rows get 10 dp of padding on every side and 15 sp text.
-                    convertView = textView = CreateTextView(parent.Context, Data.Helpers.ToDp(10),15);
+                    convertView = textView = CreateTextView(parent.Context, Helpers.ToDp(10),15);
                     RemoveDivider(parent);
                 }
                 else

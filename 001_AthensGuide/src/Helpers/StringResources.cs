@@ -1,4 +1,4 @@
-namespace AthensGuide.Resources
+namespace AthensGuide.Helpers
 {
     /// <summary>
     /// Texts of the trip days' headers.
