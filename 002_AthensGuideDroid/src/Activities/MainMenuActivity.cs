@@ -444,7 +444,7 @@ namespace AthensGuide.Droid.Activities
 				DataManager.Instance.IsUserContentDialogShown = true;
 				var myIntent = new Intent(this, typeof(DialogUpdatedContent));
 				// This extra switches the shared update dialog into its user content mode.
-				myIntent.PutExtra("trip2athens.extra.USER_CONTENT_DIALOG", true);
+				myIntent.PutExtra(Constants.ExtrasKeyUserContentDialog, true);
 				StartActivity(myIntent);
 			}
 		}

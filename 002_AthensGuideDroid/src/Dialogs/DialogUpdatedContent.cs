@@ -27,7 +27,7 @@ namespace AthensGuide.Droid.Dialogs
             Window.SetLayout(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 
             // Absent extra means app content.
-            _isUserContent = Intent.GetBooleanExtra("garmelor.extra.USER_CONTENT_DIALOG", false);
+            _isUserContent = Intent.GetBooleanExtra(Constants.ExtrasKeyUserContentDialog, false);
 
             UiBindings();
         }

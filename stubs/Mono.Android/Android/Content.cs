@@ -364,7 +364,7 @@ namespace Android.Content
 
 namespace Android.Content.Res
 {
-    // Resource lookups are served by the host runtime; until it fills these bodies they answer
+    // Resource lookups are served by the host runtime's resource table; before it is loaded they answer
     // "nothing" (empty string, 0, null). Inside this class `System` is the property: write global::System.
     public partial class Resources
     {
@@ -402,28 +402,46 @@ namespace Android.Content.Res
 
         public virtual string GetString(int id)
         {
-            return string.Empty;
+            return Table == null ? string.Empty : Table.GetString(id);
         }
 
         public virtual int GetColor(int id)
         {
-            return 0;
+            return Table == null ? 0 : Table.GetColor(id);
         }
 
         public virtual float GetDimension(int id)
         {
-            return 0f;
+            return Table == null ? 0f : Table.GetDimension(id);
         }
 
         // 0 means "no such resource", as on Android.
         public virtual int GetIdentifier(string name, string defType, string defPackage)
         {
-            return 0;
+            return Table == null ? 0 : Table.GetIdentifier(name, defType);
         }
 
         public virtual global::System.IO.Stream OpenRawResource(int id)
         {
-            return null;
+            return Table == null ? null : Table.OpenRawResource(id);
+        }
+
+        public virtual Android.Graphics.Drawables.Drawable GetDrawable(int id)
+        {
+            return Table == null ? null : Table.GetDrawable(id, this);
+        }
+
+        // The app's resource files, once the host runtime has loaded them.
+        private static Android.Runtime.ResourceTable Table
+        {
+            get { return Android.Runtime.ResourceTable.Current; }
+        }
+
+        public class NotFoundException : global::System.Exception
+        {
+            public NotFoundException(string message) : base(message)
+            {
+            }
         }
     }
 

@@ -24,16 +24,6 @@ namespace Android.Views
     {
     }
 
-    // Until Resources has GetDrawable(int) (an instance method, which then takes precedence over this),
-    // views find no drawable for a resource id.
-    internal static class PendingResourcesDrawable
-    {
-        internal static Drawable GetDrawable(this Android.Content.Res.Resources resources, int id)
-        {
-            return null;
-        }
-    }
-
     public partial class View
     {
         public const int NoId = -1;
