@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading;
+using AthensGuide.Helpers;
+using CityGuide.Server;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+namespace AthensGuide.Tests
+{
+    /// <summary>
+    /// The replacement server on a free loopback port, and the setting that points the app at it.
+    /// </summary>
+    public sealed class ServerFixture : IDisposable
+    {
+        private readonly WebApplication _server;
+
+        public ServerFixture()
+        {
+            _server = ServerApp.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            _server.StartAsync().GetAwaiter().GetResult();
+            Url = _server.Urls.First();
+            Environment.SetEnvironmentVariable(ServiceUris.ServerVariable, Url);
+        }
+
+        public string Url { get; }
+
+        public void Dispose()
+        {
+            _server.StopAsync().GetAwaiter().GetResult();
+        }
+    }
+
+    [CollectionDefinition("device", DisableParallelization = true)]
+    public class DeviceCollection : ICollectionFixture<ServerFixture>
+    {
+    }
+
+    /// <summary>
+    /// The app on the device, in this process: each session loads the app and its host into a
+    /// context of their own, so it starts as a new process would.
+    /// </summary>
+    public sealed class AppSession
+    {
+        private readonly object _phone;
+        private readonly MethodInfo _run;
+
+        private AppSession(string dataDirectory)
+        {
+            DataDirectory = dataDirectory;
+            var context = new AppContext(System.AppContext.BaseDirectory);
+            var phoneType = context.LoadFromAssemblyName(new AssemblyName("Device")).GetType("Device.Phone");
+            _phone = phoneType.GetMethod("Start").Invoke(null, new object[] { dataDirectory });
+            _run = phoneType.GetMethod("Run");
+            Screen = Run("screen");
+        }
+
+        public string DataDirectory { get; }
+
+        // The screen after the last command.
+        public string Screen { get; private set; }
+
+        public static AppSession Start(string dataDirectory = null)
+        {
+            return new AppSession(dataDirectory ?? Path.Combine(Path.GetTempPath(), "cityguide-test-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public string Run(params string[] commands)
+        {
+            foreach (var command in commands)
+                Screen = (string)_run.Invoke(_phone, new object[] { command });
+            return Screen;
+        }
+
+        // The app's database, for checking what a job stored.
+        public string DatabasePath
+        {
+            get { return Path.Combine(DataDirectory, "Documents", "athensguidedb.db3"); }
+        }
+
+        private sealed class AppContext : AssemblyLoadContext
+        {
+            private readonly string _directory;
+
+            public AppContext(string directory) : base(true)
+            {
+                _directory = directory;
+            }
+
+            // Every assembly of the app and its host comes fresh from the output folder; the
+            // framework's are shared.
+            protected override Assembly Load(AssemblyName name)
+            {
+                var path = Path.Combine(_directory, name.Name + ".dll");
+                if (!File.Exists(path) || name.Name.StartsWith("xunit") || name.Name.StartsWith("Microsoft.") || name.Name.StartsWith("System."))
+                    return null;
+                return LoadFromAssemblyPath(path);
+            }
+        }
+    }
+}
