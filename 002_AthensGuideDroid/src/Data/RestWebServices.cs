@@ -662,7 +662,6 @@ namespace AthensGuide.Droid.Data
             var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest(string.Format("UserCoupons/Claim?lang={0}&userId={1}&code={2}", languageCode, userId, hotelCouponCode), Method.POST);
             request.AddHeader("Accept", "application/json");
-            request.Parameters.Clear();
             request.RequestFormat = DataFormat.Json;
             var arr = new RestSharp.JsonArray();
             arr.AddRange(claimedCouponIds);
@@ -685,7 +684,6 @@ namespace AthensGuide.Droid.Data
             var client = new RestClient(ServiceUris.WebService);
             var request = new RestRequest(string.Format("UserCoupons/Release?lang={0}&userId={1}&code={2}", languageCode, userId, hotelCouponCode), Method.POST);
             request.AddHeader("Accept", "application/json");
-            request.Parameters.Clear();
             request.RequestFormat = DataFormat.Json;
             var arr = new RestSharp.JsonArray();
             arr.AddRange(releasedCouponIds);
