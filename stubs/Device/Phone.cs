@@ -204,15 +204,24 @@ namespace Device
             }
             var items = new List<View>();
             var raw = list.RawAdapter;
-            for (int i = 0; raw != null && i < raw.Count; i++)
-            {
-                var item = raw.GetView(i, null, list);
-                items.Add(item);
-                text.AppendLine(new string(' ', depth * 2) + "[" + i + "]" + (list is Spinner && ((Spinner)list).SelectedItemPosition == i ? " (selected)" : string.Empty));
-                if (item != null)
-                    Print(item, depth + 1, text);
-            }
             _itemViews[list] = items;
+            try
+            {
+                // The list asks its adapter for the item views as it is laid out; what the app's
+                // adapter throws there is a crash of the app.
+                for (int i = 0; raw != null && i < raw.Count; i++)
+                {
+                    var item = raw.GetView(i, null, list);
+                    items.Add(item);
+                    text.AppendLine(new string(' ', depth * 2) + "[" + i + "]" + (list is Spinner && ((Spinner)list).SelectedItemPosition == i ? " (selected)" : string.Empty));
+                    if (item != null)
+                        Print(item, depth + 1, text);
+                }
+            }
+            catch (Exception e)
+            {
+                Host.Report(e);
+            }
         }
 
         private void PrintDialog(Dialog dialog, StringBuilder text)
@@ -222,7 +231,7 @@ namespace Device
                 + (dialog is ProgressDialog ? " (working)" : string.Empty));
             if (alert != null)
             {
-                for (int i = 0; i < alert.Items.Count; i++)
+                for (int i = 0; alert.Items != null && i < alert.Items.Count; i++)
                     text.AppendLine("  [" + i + "] " + alert.Items[i] + (alert.CheckedItems.Count > i && alert.CheckedItems[i] ? " [x]" : " [ ]"));
                 foreach (var button in alert.Buttons)
                     text.AppendLine("  button: " + button.Text);
