@@ -148,6 +148,8 @@ namespace Device
                     line.Append(textView.Text.Length > 0 ? " \"" + textView.Text + "\"" : string.IsNullOrEmpty(textView.Hint) ? string.Empty : " (" + textView.Hint + ")");
                 if (compound != null)
                     line.Append(compound.Checked ? " [x]" : " [ ]");
+                if (textView != null && !string.IsNullOrEmpty(textView.Error))
+                    line.Append(" ! " + textView.Error);
                 if (!view.Enabled)
                     line.Append(" (disabled)");
                 text.AppendLine(line.ToString());

@@ -34,6 +34,9 @@ namespace CityGuide.Server
                     return Token(store, fields);
                 }
             });
+            // The providers' sign-in pages: the sign-in form posts here and gets the provider's token.
+            app.MapPost("/o/oauth2/auth", async (HttpRequest r) => SignIn(store, await ReadFields(r), "google"));
+            app.MapPost("/dialog/oauth/", async (HttpRequest r) => SignIn(store, await ReadFields(r), "facebook"));
             app.MapGet("/oauth2/v1/userinfo", (HttpRequest r) =>
             {
                 lock (store.Sync)
@@ -209,6 +212,15 @@ namespace CityGuide.Server
                 }
             }
             return fields;
+        }
+
+        private static IResult SignIn(Store store, Dictionary<string, string> fields, string provider)
+        {
+            fields["provider"] = provider;
+            lock (store.Sync)
+            {
+                return Token(store, fields);
+            }
         }
 
         private static IResult Token(Store store, Dictionary<string, string> fields)

@@ -28,6 +28,12 @@ namespace AthensGuide.Tests
 
         public string Url { get; }
 
+        // The server's state, for checking what a job sent it.
+        public Store Store
+        {
+            get { return (Store)_server.Services.GetService(typeof(Store)); }
+        }
+
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();
@@ -63,15 +69,50 @@ namespace AthensGuide.Tests
         // The screen after the last command.
         public string Screen { get; private set; }
 
+        private static string _englishChosen;
+
         public static AppSession Start(string dataDirectory = null)
         {
-            return new AppSession(dataDirectory ?? Path.Combine(Path.GetTempPath(), "cityguide-test-" + Guid.NewGuid().ToString("N")));
+            return new AppSession(dataDirectory ?? NewDirectory());
+        }
+
+        // A start after an earlier one chose English and downloaded its content: at the walkthrough.
+        public static AppSession StartWithEnglish()
+        {
+            if (_englishChosen == null)
+            {
+                var first = Start();
+                first.Run("item LanguageList 0");
+                _englishChosen = first.DataDirectory;
+            }
+            var copy = NewDirectory();
+            foreach (var file in Directory.GetFiles(_englishChosen, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(copy, Path.GetRelativePath(_englishChosen, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            return Start(copy);
+        }
+
+        private static string NewDirectory()
+        {
+            return Path.Combine(Path.GetTempPath(), "cityguide-test-" + Guid.NewGuid().ToString("N"));
         }
 
         public string Run(params string[] commands)
         {
             foreach (var command in commands)
                 Screen = (string)_run.Invoke(_phone, new object[] { command });
+            return Screen;
+        }
+
+        // Declines the offer of updated content that the main menu makes when the server's content
+        // changed since the download (other tests change it).
+        public string SkipUpdateOffer()
+        {
+            while (Screen.StartsWith("== DialogUpdatedContent"))
+                Run("tap skip_button");
             return Screen;
         }
 

@@ -16,7 +16,9 @@ namespace AthensGuide.Helpers
 
         public static readonly string WebService = Resolve("https://www.city-guide.example/Services/MobileService.svc/srv/");
         public static readonly string Weather = Resolve("http://api.openweathermap.org/data/2.5/");
+        public static readonly string GoogleSignIn = Resolve("https://accounts.google.com/o/oauth2/auth");
         public static readonly string GoogleProfile = Resolve("https://www.googleapis.com");
+        public static readonly string FacebookSignIn = Resolve("https://m.facebook.com/dialog/oauth/");
         public static readonly string FacebookProfile = Resolve("https://graph.facebook.com/me");
         public static readonly string OfflineMapEnglish = Resolve("http://maps.example/userfiles/maps/attiki_offline_en.map");
         public static readonly string OfflineMapGreek = Resolve("http://maps.example/userfiles/maps/attiki_offline_gr.map");

@@ -142,7 +142,7 @@ namespace AthensGuide.Droid.Activities
             });
         }
 
-        private void SocialSuccessCallback(string email, string firstName, string lastName, string googleId, string facebookId)
+        private void SocialSuccessCallback(string email, string firstName, string lastName, string facebookId, string googleId)
         {
             RunOnUiThread(() =>
                 {

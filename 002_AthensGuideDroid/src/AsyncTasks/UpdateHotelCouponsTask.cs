@@ -14,7 +14,7 @@ namespace AthensGuide.Droid.AsyncTasks
     /// </summary>
     public class UpdateHotelCouponsTask : AsyncTask
     {
-        private const string CouponsSyncDateKey = "LastCouponsSyncDate";
+        private const string CouponsSyncDateKey = "LastCouponSyncDate";
 
         protected override Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params)
         {

@@ -746,7 +746,7 @@ namespace AthensGuide.Droid.Data
             var auth = new OAuth2Authenticator(
                 clientId: "YOUR_GOOGLE_CLIENT_ID",
                 scope: "https://www.googleapis.com/auth/userinfo.email",
-                authorizeUrl: new Uri("https://accounts.google.com/o/oauth2/auth"),
+                authorizeUrl: new Uri(ServiceUris.GoogleSignIn),
                 redirectUrl: new Uri("https://sso.city-guide.example/c/portal/google_login?cmd=token"),
                 getUsernameAsync: null);
 
@@ -786,7 +786,7 @@ namespace AthensGuide.Droid.Data
             var auth = new OAuth2Authenticator(
                 clientId: "YOUR_FACEBOOK_APP_ID",
                 scope: "email",
-                authorizeUrl: new Uri("https://m.facebook.com/dialog/oauth/"),
+                authorizeUrl: new Uri(ServiceUris.FacebookSignIn),
                 redirectUrl: new Uri("http://www.facebook.com/connect/login_success.html"),
                 getUsernameAsync: null);
 

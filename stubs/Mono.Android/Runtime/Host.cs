@@ -3,7 +3,9 @@
 // lifecycle, results and Back on the main looper's thread.
 using System;
 using System.Collections.Generic;
+using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.Linq;
+using System.Threading;
 using System.Reflection;
 using Android.App;
 using Android.Content;
@@ -28,6 +30,7 @@ namespace Android.Runtime
         private static readonly List<Activity> Stack = new List<Activity>();
         private static readonly Dictionary<Activity, Caller> Callers = new Dictionary<Activity, Caller>();
         private static readonly List<string> Events = new List<string>();
+        private static int _requestsInFlight;
 
         public static Assembly App { get; private set; }
 
@@ -56,6 +59,21 @@ namespace Android.Runtime
             Context.RegisterSystemService(Context.InputMethodService, new InputMethodManager());
             Context.RegisterSystemService(Context.TelephonyService, new TelephonyManager());
             Context.RegisterSystemService(Context.WindowService, new WindowManagerImpl());
+            DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(CountRequests));
+        }
+
+        // The app's web requests in flight, so that Settle waits for the answers as a user would.
+        private static void CountRequests(DiagnosticListener listener)
+        {
+            if (listener.Name != "HttpHandlerDiagnosticListener")
+                return;
+            listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
+            {
+                if (e.Key == "System.Net.Http.Request")
+                    Interlocked.Increment(ref _requestsInFlight);
+                else if (e.Key == "System.Net.Http.Response")
+                    Interlocked.Decrement(ref _requestsInFlight);
+            }), (name, request, context) => true);
         }
 
         // The activity the app marks [Activity(MainLauncher = true)].
@@ -116,7 +134,7 @@ namespace Android.Runtime
                 }
                 bool changed = ProcessStarts() | ProcessFinishes() | AnswerPermissions();
                 long now = SystemClock.UptimeMillis();
-                if (ran > 0 || changed || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0)
+                if (ran > 0 || changed || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0 || _requestsInFlight > 0)
                     quietSince = now;
                 else if (now - quietSince >= quietMs)
                     return;
@@ -259,6 +277,29 @@ namespace Android.Runtime
                 Report(e);
             }
             return true;
+        }
+    }
+
+    internal sealed class Observer<T> : IObserver<T>
+    {
+        private readonly Action<T> _next;
+
+        public Observer(Action<T> next)
+        {
+            _next = next;
+        }
+
+        public void OnNext(T value)
+        {
+            _next(value);
+        }
+
+        public void OnError(Exception error)
+        {
+        }
+
+        public void OnCompleted()
+        {
         }
     }
 
