@@ -77,8 +77,6 @@ namespace CityGuide.Server
             app.MapGet("/qr/{name}", (string name) => QrCode(store, name));
             app.MapGet("/barcodes/{name}", (string name) => QrCode(store, name));
 
-            app.MapPost("/_admin/touch", (HttpRequest r) => Admin(store, r, false));
-            app.MapPost("/_admin/delete", (HttpRequest r) => Admin(store, r, true));
         }
 
         private static IResult NotFound(string message)
@@ -296,29 +294,6 @@ namespace CityGuide.Server
                 }
             }
             return Results.Bytes(Png.Code(barcode), "image/png");
-        }
-
-        private static IResult Admin(Store store, HttpRequest r, bool delete)
-        {
-            int id;
-            int.TryParse(r.Query["id"], NumberStyles.Integer, CultureInfo.InvariantCulture, out id);
-            lock (store.Sync)
-            {
-                var place = store.FindPlace(Store.Kind(r.Query["type"]), id);
-                if (place == null)
-                {
-                    return NotFound("No such item.");
-                }
-                if (delete)
-                {
-                    store.DeletePlace(place);
-                }
-                else
-                {
-                    store.TouchPlace(place);
-                }
-                return ServerApp.Json(new { type = place.Kind, id = place.Id, deleted = delete, date = delete ? store.Content.Deleted.Last().Date : place.Modified });
-            }
         }
     }
 

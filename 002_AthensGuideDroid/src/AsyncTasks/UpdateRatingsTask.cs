@@ -71,11 +71,11 @@ namespace AthensGuide.Droid.AsyncTasks
 				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.Attraction))
 					attractions = db.GetAttractions (types [AthensGuide.Helpers.Constants.PointType.Attraction]).ToList ();
 
-				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.ActionNow))
-					events = db.GetEvents (types [AthensGuide.Helpers.Constants.PointType.ActionNow]).ToList ();
+				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.Event))
+					events = db.GetEvents (types [AthensGuide.Helpers.Constants.PointType.Event]).ToList ();
 
-				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.FoodFun))
-					companies = db.GetCompanies (types [AthensGuide.Helpers.Constants.PointType.FoodFun]).ToList ();
+				if (types.ContainsKey (AthensGuide.Helpers.Constants.PointType.Company))
+					companies = db.GetCompanies (types [AthensGuide.Helpers.Constants.PointType.Company]).ToList ();
 			}
 
 			foreach (var ratingResponse in result.ResponseData.List)
@@ -98,10 +98,10 @@ namespace AthensGuide.Droid.AsyncTasks
 				case AthensGuide.Helpers.Constants.PointType.Attraction:
 					attractions.Where (h => h.AttractionId == ratingResponse.ObjectId).ToList ().ForEach (a => a.Rating = objectRating);
 					break;
-				case AthensGuide.Helpers.Constants.PointType.ActionNow:
+				case AthensGuide.Helpers.Constants.PointType.Event:
 					events.Where (h => h.EventId == ratingResponse.ObjectId).ToList ().ForEach (e => e.Rating = objectRating);
 					break;
-				case AthensGuide.Helpers.Constants.PointType.FoodFun:
+				case AthensGuide.Helpers.Constants.PointType.Company:
 					companies.Where (h => h.CompanyId == ratingResponse.ObjectId).ToList ().ForEach (c => c.Rating = objectRating);
 					break;
 				}

@@ -1,0 +1,169 @@
+using System.IO;
+using System.Linq;
+using AthensGuide.Data;
+using SQLite.Net.Platform.XamarinAndroid;
+using Xunit;
+
+namespace AthensGuide.Tests
+{
+    /// <summary>
+    /// The content jobs: sync, user content, ratings, weather, language, offline map, deleting.
+    /// </summary>
+    [Collection("device")]
+    public class ContentTests
+    {
+        private readonly ServerFixture _server;
+
+        public ContentTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        private static Database Open(AppSession app)
+        {
+            return new Database(new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath));
+        }
+
+        private static AppSession AtMainMenu()
+        {
+            var app = AppSession.StartWithEnglish();
+            app.Run("tap textviewsecSkipButton");
+            app.SkipUpdateOffer();
+            return app;
+        }
+
+        [Fact]
+        public void TheOfferedUpdateBringsTheServersChangeAndDeletion()
+        {
+            var before = AtMainMenu();
+            lock (_server.Store.Sync)
+            {
+                var hotel = _server.Store.FindPlace("hotel", 2004);
+                hotel.Name["en"] = "Hotel Lycabettus View";
+                _server.Store.TouchPlace(hotel);
+                _server.Store.DeletePlace(_server.Store.FindPlace("activity", 804));
+            }
+
+            var app = AppSession.Start(before.DataDirectory);
+            app.Run("tap textviewsecSkipButton");
+            Assert.StartsWith("== DialogUpdatedContent", app.Screen);
+            app.Run("tap sign_in_button");
+
+            using (var db = Open(app))
+            {
+                Assert.Equal("Hotel Lycabettus View", db.GetHotel(2004, "en").Title);
+                Assert.DoesNotContain(db.GetActivities(new System.Collections.Generic.List<int> { 804 }), a => a.LanguageCode == "en");
+                Assert.Contains(db.GetHotels("en"), h => h.HotelId == 2001);
+            }
+        }
+
+        [Fact]
+        public void TheUsersContentIsDownloadedFromTheDrawer()
+        {
+            var app = AtMainMenu();
+            app.Run("tap menu_button", "tap nav_drawer_login", "type login_username_textfield demo@example.org",
+                "type login_password_textfield demo1234", "tap login_login_button");
+            app.SkipUpdateOffer();
+
+            app.Run("tap menu_button", "tap nav_drawer_update_content");
+
+            Assert.Contains("toast: Your content has been downloaded.", app.Screen);
+            using (var db = Open(app))
+            {
+                var user = db.GetApplicationSetting("AppUserLoggedInUserKey").Description;
+                Assert.Equal(2, db.GetUserTrips(user).Count());
+                Assert.NotEmpty(db.GetUserRoutes(user));
+                Assert.NotEmpty(db.GetUserCoupons(user));
+            }
+        }
+
+        [Fact]
+        public void RatingsOfEventsAndCompaniesAreApplied()
+        {
+            var app = AppSession.StartWithEnglish();
+            // Reviews written after the content was downloaded change the two ratings on the server.
+            Droid.Data.RestWebServices.WriteReview("demo@example.org", "demo1234", null, null, null, 1002, Helpers.Constants.PointType.Event, 1, "Too loud", "Loud.", "Music", "Queue");
+            Droid.Data.RestWebServices.WriteReview("demo@example.org", "demo1234", null, null, null, 902, Helpers.Constants.PointType.Company, 1, "Cold food", "Slow.", "View", "Prices");
+            using (var db = Open(app))
+                db.UpsertLastRatingsSyncDate(string.Empty);
+
+            app = AppSession.Start(app.DataDirectory);
+
+            var rated = Droid.Data.RestWebServices.GetRatings(null).ResponseData.List;
+            using (var db = Open(app))
+            {
+                Assert.Equal(rated.Single(r => r.ObjectType == "event" && r.ObjectId == 1002).Rating, db.GetEvents(new System.Collections.Generic.List<int> { 1002 }).First().Rating);
+                Assert.Equal(rated.Single(r => r.ObjectType == "business" && r.ObjectId == 902).Rating, db.GetCompanies(new System.Collections.Generic.List<int> { 902 }).First().Rating);
+            }
+        }
+
+        [Fact]
+        public void TheMainMenuShowsTheStoredFourDayWeather()
+        {
+            var app = AtMainMenu();
+
+            Assert.Contains("text_view_temperature TextView \"", app.Screen);
+            Assert.Contains("text_view_widget_temp_3 TextView \"", app.Screen);
+            using (var db = Open(app))
+                Assert.Equal(4, db.GetWeatherDays().Count());
+        }
+
+        [Fact]
+        public void ALanguageChosenLaterIsDownloadedAndSelected()
+        {
+            var app = AtMainMenu();
+
+            app.Run("tap menu_button", "tap nav_drawer_settings", "tap change_language", "item languages_list_layout 1");
+
+            Assert.StartsWith("== MainMenuActivity", app.Screen);
+            using (var db = Open(app))
+            {
+                Assert.Equal("el", db.GetLanguageSelected().LanguageCode);
+                Assert.NotEmpty(db.GetHotels("el"));
+            }
+        }
+
+        [Fact]
+        public void TheOfflineMapIsDownloadedOnlyWhenOnline()
+        {
+            var app = AtMainMenu();
+            var map = Path.Combine(app.DataDirectory, "Documents", "files", "attiki_offline_en.map");
+            app.Run("tap menu_button", "tap nav_drawer_settings", "network off", "tap download_map");
+            Assert.False(File.Exists(map));
+
+            app.Run("network on", "tap download_map");
+
+            Assert.Contains("toast: The download completed successfully.", app.Screen);
+            Assert.True(File.Exists(map));
+        }
+
+        [Fact]
+        public void DeletingTheContentLogsOutAndForgetsTheUsers()
+        {
+            var app = AtMainMenu();
+            app.Run("tap menu_button", "tap nav_drawer_login", "type login_username_textfield demo@example.org",
+                "type login_password_textfield demo1234", "tap login_login_button");
+            app.SkipUpdateOffer();
+
+            app.Run("tap menu_button", "tap nav_drawer_settings", "tap delete_content");
+
+            Assert.Contains("toast: All your downloaded content has been deleted.", app.Screen);
+            using (var db = Open(app))
+            {
+                Assert.Empty(db.GetSavedAppUsers());
+                Assert.Null(db.GetApplicationSetting("AppUserLoggedInUserKey"));
+                Assert.Equal("en", db.GetLanguageSelected().LanguageCode);
+            }
+        }
+
+        [Fact]
+        public void TheLocationSwitchOpensTheSystemSettings()
+        {
+            var app = AtMainMenu();
+
+            app.Run("tap menu_button", "tap nav_drawer_settings", "tap linear_layout_location_status");
+
+            Assert.Contains("intent: Intent { act=android.settings.LOCATION_SOURCE_SETTINGS }", app.Screen);
+        }
+    }
+}
