@@ -117,7 +117,9 @@ namespace AthensGuide.Tests
         {
             var app = SignedUp(NewEmail("logout"), "secret12");
 
-            app.Run("tap menu_button", "tap nav_drawer_logout", "tap menu_button");
+            app.Run("tap menu_button", "tap nav_drawer_logout");
+            app.SkipUpdateOffer();
+            app.Run("tap menu_button");
 
             Assert.Contains("nav_drawer_login", app.Screen);
             using (var db = Open(app))

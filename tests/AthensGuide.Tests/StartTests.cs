@@ -44,7 +44,7 @@ namespace AthensGuide.Tests
             var app = AppSession.Start();
 
             app.Run("item LanguageList 0", "tap textviewsecSkipButton");
-            Assert.StartsWith("== MainMenuActivity", app.Screen);
+            Assert.StartsWith("== MainMenuActivity", app.SkipUpdateOffer());
             Assert.Contains("text_view_temperature TextView \"", app.Screen);
             Assert.DoesNotContain("nav_drawer_hotels_section", app.Screen);
 
