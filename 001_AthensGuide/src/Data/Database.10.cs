@@ -516,7 +516,7 @@ namespace AthensGuide.Data
             // Area and subcategory filters are always applied once the filter is on, so an empty
             // area or subcategory selection yields no results.
             return att
-                .Where(a => selectedAreas.Contains(a.AreaId))
+                .Where(a => selectedAreas.Contains(a.MainAreaId))
                 .Where(a => selectedSubCategories.Contains(a.SubCategoryId));
         }
 
@@ -560,7 +560,7 @@ namespace AthensGuide.Data
             var selectedSubCategories = HelperFunctions.CommaSepStringToList(filters.UsefulInfoCompanyCategories);
 
             return com
-                .Where(a => selectedAreas.Contains(a.AreaId))
+                .Where(a => selectedAreas.Contains(a.MainAreaId))
                 .Where(a => selectedSubCategories.Contains(a.SubCategoryId));
         }
         #endregion

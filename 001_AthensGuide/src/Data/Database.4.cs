@@ -262,7 +262,7 @@ namespace AthensGuide.Data
                     
                     // Price bounds are inclusive. A free signal of 0 means any; otherwise the
                     // item's IsFreeOfCharge must equal whether the signal is IsFree.
-                    return data.Where(a => areas.Contains(a.AreaId) && a.Price >= filter.EntertainmentPriceMin && a.Price <= filter.EntertainmentPriceMax && (filter.EntertainmentIsFreeSignal == 0 || a.IsFreeOfCharge == (filter.EntertainmentIsFreeSignal == Constants.IsFreeSignal.IsFree)));
+                    return data.Where(a => areas.Contains(a.MainAreaId) && a.Price >= filter.EntertainmentPriceMin && a.Price <= filter.EntertainmentPriceMax && (filter.EntertainmentIsFreeSignal == 0 || a.IsFreeOfCharge == (filter.EntertainmentIsFreeSignal == Constants.IsFreeSignal.IsFree)));
                 }
                 catch (Exception ex)
                 {
@@ -302,7 +302,7 @@ namespace AthensGuide.Data
                     // An empty saved event category string leaves no event matching once leisure
                     // filters are on, and the same holds for areas.
                     var eventCategories = HelperFunctions.CommaSepStringToList(filter.EntertainmentEventCats);
-                    return data.Where(a => areas.Contains(a.AreaId)
+                    return data.Where(a => areas.Contains(a.MainAreaId)
                     && eventCategories.Contains(a.SubCategoryId)
                     && a.MinPrice >= filter.EntertainmentPriceMin
                     && a.MinPrice <= filter.EntertainmentPriceMax
@@ -357,7 +357,7 @@ namespace AthensGuide.Data
                             .ToList();
 
 
-                    return data.Where(a => areas.Contains(a.AreaId));
+                    return data.Where(a => areas.Contains(a.MainAreaId));
                 }
                 catch (Exception ex)
                 {

@@ -129,7 +129,7 @@ namespace AthensGuide.Data
 							// An event passes only if its area and its kind are both in the saved
 							// lists, so an empty area or kind list drops every event once event
 							// filters are set.
-							return eventAreas.Contains(e.AreaId)
+							return eventAreas.Contains(e.MainAreaId)
 							       && eventKinds.Contains(e.SubCategoryId)
 							       &&
 							       (String.IsNullOrEmpty(filter.EventFromDate) || dateFromDeviceCulture.Date >= HelperFunctions.DateTimeFromString(filter.EventFromDate).GetValueOrDefault().Date)

@@ -328,11 +328,11 @@ namespace AthensGuide.Data
                     var hotelCategories = HelperFunctions.CommaSepStringToList(filter.HotelCategories);
 
                     // An empty HotelAreas or HotelCategories list filters out every hotel, because
-                    // a hotel is kept only when its AreaId is in the area list and at least one of
-                    // its comma separated categories is in the category list. The result is lazy,
+                    // a hotel is kept only when its main area is in the area list and its star
+                    // class is in the category list. The result is lazy,
                     // so these checks run when the caller enumerates it, after the lock is
                     // released.
-                    return result.Where(h => hotelAreas.Contains(h.AreaId)).Where(h => hotelCategories.Contains(h.Stars));
+                    return result.Where(h => hotelAreas.Contains(h.MainAreaId)).Where(h => hotelCategories.Contains(h.Stars));
                 }
                 catch (Exception)
                 {

@@ -168,7 +168,7 @@ namespace AthensGuide.Data
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
                     var categories = HelperFunctions.CommaSepStringToList(filter.SeeDoCategories);
 
-                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.AreaId)) && (categories.Contains(attr.SubCategoryId)));
+                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.MainAreaId)) && (categories.Contains(attr.SubCategoryId)));
                 }
                 catch (Exception exception)
                 {
@@ -196,7 +196,7 @@ namespace AthensGuide.Data
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
 
-                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.AreaId)));
+                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.MainAreaId)));
                 }
                 catch (Exception exception)
                 {
@@ -224,7 +224,7 @@ namespace AthensGuide.Data
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
                     var categories = HelperFunctions.CommaSepStringToList(filter.SeeDoActivityCategories);
 
-                    return activities.Where(attr => (areas.Select(i => i).Contains(attr.AreaId))
+                    return activities.Where(attr => (areas.Select(i => i).Contains(attr.MainAreaId))
                         && (categories.Select(i => i).Contains(attr.SubCategoryId)));
                 }
                 catch (Exception exception)

@@ -206,9 +206,9 @@ namespace AthensGuide.Droid.Activities
             // ReorderToFront brings an existing details activity forward instead of stacking a new
             // copy.
             intent.SetFlags(Android.Content.ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", position);
+            intent.PutExtra(Constants.ExtrasKeyItemIndex, position);
             var hotelIds = hotels.Select(h => h.HotelId).ToArray();
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", hotelIds);
+            intent.PutExtra(Constants.ExtrasKeyItemsList, hotelIds);
             StartActivity(intent);
         }
 
