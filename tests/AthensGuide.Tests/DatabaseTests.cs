@@ -102,7 +102,7 @@ namespace AthensGuide.Tests
             }
         }
 
-        private static Hotel Hotel(string languageCode, int hotelId, int stars, int areaId)
+        private static Hotel Hotel(string languageCode, int hotelId, int stars, int mainAreaId)
         {
             return new Hotel
             {
@@ -111,7 +111,7 @@ namespace AthensGuide.Tests
                 LanguageCode = languageCode,
                 Title = "Hotel " + hotelId,
                 Stars = stars,
-                AreaId = areaId,
+                MainAreaId = mainAreaId,
                 Latitude = "37.9760",
                 Longitude = "23.7350"
             };

@@ -226,7 +226,7 @@ namespace AthensGuide.Droid.Activities
         protected override void ShowFilters()
         {
             var intent = new Android.Content.Intent(this, typeof(DialogHotelsFilter));
-            intent.PutExtra("trip2athens.extra.FILTERS_STARTED_FROM_LIST", true);
+            intent.PutExtra(Data.Constants.ExtrasKeyFiltersStartedFromList, true);
             StartActivity(intent);
         }
 
@@ -235,7 +235,7 @@ namespace AthensGuide.Droid.Activities
             // open map
             var intent = new Android.Content.Intent(this, typeof(MapActivity));
             // The map receives an array of point kinds, here holding only hotels.
-            intent.PutExtra("trip2athens.extra.ITEMS_KIND", new[] { (int)AthensGuide.Helpers.Constants.PointType.Hotel });
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsType, new[] { (int)AthensGuide.Helpers.Constants.PointType.Hotel });
             StartActivity(intent);
         }
         /// <summary>

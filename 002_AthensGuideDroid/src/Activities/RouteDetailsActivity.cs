@@ -56,8 +56,8 @@ namespace AthensGuide.Droid.Activities
 		protected override void OnNewIntent (Intent intent)
 		{
 			base.OnNewIntent (intent);
-			_itemIndex = intent.GetIntExtra("trip2athens.extra.ITEM_INDEX", 0);
-			_itemIds = intent.GetIntArrayExtra ("trip2athens.extra.ITEMS_LIST");
+			_itemIndex = intent.GetIntExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+			_itemIds = intent.GetIntArrayExtra (Data.Constants.ExtrasKeyItemsList);
 			// A missing list or an index past its end ends the screen, since GetRoute indexes the
 			// array without further checks.
 			if (_itemIds == null || _itemIds.Length <= _itemIndex) {
@@ -296,8 +296,8 @@ namespace AthensGuide.Droid.Activities
 			i.SetFlags(ActivityFlags.ReorderToFront);
 			// Passes the route id under the index key, together with the ROUTE kind, for the map
 			// screen.
-			i.PutExtra("trip2athens.extra.ITEM_INDEX", _itemIds[_itemIndex]);
-			i.PutExtra("trip2athens.extra.ITEMS_KIND", new int[] { (int) Constants.PointType.Route });
+			i.PutExtra(Data.Constants.ExtrasKeyItemIndex, _itemIds[_itemIndex]);
+			i.PutExtra(Data.Constants.ExtrasKeyItemsType, new int[] { (int) Constants.PointType.Route });
 			this.StartActivity(i);
 		}
 	}

@@ -101,9 +101,9 @@ namespace AthensGuide.Droid.Activities
 			i.SetFlags (ActivityFlags.ReorderToFront);
 			// The list position is used as the index into the id array, so both must be built from
 			// the same _routes.
-			i.PutExtra ("trip2athens.extra.ITEM_INDEX", position);
+			i.PutExtra (Data.Constants.ExtrasKeyItemIndex, position);
 			var ids = _routes.Select (h => h.Id).ToArray ();
-			i.PutExtra ("trip2athens.extra.ITEMS_LIST", ids);
+			i.PutExtra (Data.Constants.ExtrasKeyItemsList, ids);
 			this.StartActivity(i);
 		}
 	}

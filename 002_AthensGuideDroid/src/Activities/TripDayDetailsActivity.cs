@@ -69,8 +69,8 @@ namespace AthensGuide.Droid.Activities
         {
             base.OnNewIntent(intent);
 
-            _itemIndex = intent.GetIntExtra("trip2athens.extra.ITEM_INDEX", -1);
-            _itemIds = intent.GetIntArrayExtra("trip2athens.extra.ITEMS_LIST");
+            _itemIndex = intent.GetIntExtra(Data.Constants.ExtrasKeyItemIndex, -1);
+            _itemIds = intent.GetIntArrayExtra(Data.Constants.ExtrasKeyItemsList);
 
             // The index must lie in 0..length-1 of a non-null id array; otherwise the screen
             // closes.
@@ -252,8 +252,8 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(RouteDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", 0);
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", new int[] {id});
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
         }
 
@@ -261,8 +261,8 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(HotelDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", 0);
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", new int[] {id});
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
         }
 
@@ -270,8 +270,8 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(EventDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", 0);
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", new int[] {id});
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
         }
 
@@ -279,9 +279,9 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(AttractionDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.IS_SHOPPING_COMPANY", 17);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", 0);
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", new int[] {id});
+            intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, 17);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
         }
 
@@ -289,9 +289,9 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(ActivityDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.IS_SHOPPING_COMPANY", 18);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", 0);
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", new int[] {id});
+            intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, 18);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
         }
 
@@ -299,8 +299,8 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(CompanyDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", 0);
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", new int[] {id});
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
         }
 

@@ -87,7 +87,7 @@ namespace AthensGuide.Droid.Activities
             Intent intent = new Intent (this, typeof(TripsDailyActivity));
             intent.SetFlags (ActivityFlags.ReorderToFront);
             // The daily screen gets the trip id, not a list index like the detail screens do.
-            intent.PutExtra ("trip2athens.extra.ITEM_ID", _trips[position].Id);
+            intent.PutExtra (Data.Constants.ExtrasKeyItemId, _trips[position].Id);
             StartActivity (intent);
         }
     }

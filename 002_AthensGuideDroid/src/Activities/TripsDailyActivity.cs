@@ -76,7 +76,7 @@ namespace AthensGuide.Droid.Activities
             // Reads the activity's Intent property rather than the intent parameter, so a
             // re-delivered intent only counts if Intent has already been replaced with it. The
             // default of 0 is used when the extra is absent.
-            _tripId = Intent.GetIntExtra("trip2athens.extra.ITEM_ID", 0);
+            _tripId = Intent.GetIntExtra(Data.Constants.ExtrasKeyItemId, 0);
             GetTrip();
         }
 
@@ -188,11 +188,11 @@ namespace AthensGuide.Droid.Activities
         {
             var intent = new Intent(this, typeof(TripDayDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", position);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, position);
             // Day ids go along with the tapped index so the details screen can page through every
             // day. A null Id is sent as 0.
             var idsList = _tripDays.Select(day => day.Id.GetValueOrDefault(0)).ToArray();
-            intent.PutExtra("trip2athens.extra.ITEMS_LIST", idsList);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemsList, idsList);
             StartActivity(intent);
         }
 
@@ -214,7 +214,7 @@ namespace AthensGuide.Droid.Activities
         void GetToAthens(int tripid)
         {
             var intent = new Intent(this, typeof(DialogGetToAthens));
-            intent.PutExtra("trip2athens.extra.ITEM_INDEX", tripid);
+            intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, tripid);
             StartActivity(intent);
         }
 

@@ -81,9 +81,9 @@ namespace AthensGuide.Droid.Activities
         protected override void ShowFilters()
         {
             var intent = new Intent(this, typeof (DialogUsefulInfoFilters));
-            intent.PutExtra("trip2athens.extra.FILTERS_STARTED_FROM_LIST", true);
+            intent.PutExtra(Data.Constants.ExtrasKeyFiltersStartedFromList, true);
             // The current category is passed to the filter dialog as serialized JSON.
-            intent.PutExtra("trip2athens.extra.FILTERS_SHOW_CATEGORIES", JsonConvert.SerializeObject(_categories[ViewPager.CurrentItem]));
+            intent.PutExtra(Data.Constants.ExtrasKeyFitlersShowCategories, JsonConvert.SerializeObject(_categories[ViewPager.CurrentItem]));
             StartActivity(intent);
         }
     }

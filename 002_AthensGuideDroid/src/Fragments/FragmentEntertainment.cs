@@ -118,11 +118,11 @@ namespace AthensGuide.Droid.Fragments
 			}
 			var intent = new Intent(Context, detailsType);
 			intent.SetFlags(ActivityFlags.ReorderToFront);
-			intent.PutExtra("trip2athens.extra.IS_SHOPPING_COMPANY", itemKind);
+			intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, itemKind);
 			// Details screens get the whole id list plus the tapped position, so they can page
 			// through neighbours in the current list order.
-			intent.PutExtra("trip2athens.extra.ITEM_INDEX", position);
-			intent.PutExtra("trip2athens.extra.ITEMS_LIST", itemIds);
+			intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, position);
+			intent.PutExtra(Data.Constants.ExtrasKeyItemsList, itemIds);
 			StartActivity(intent);
 		}
 
@@ -343,7 +343,7 @@ namespace AthensGuide.Droid.Fragments
 				db.SaveUsefullInfoFiltersForCategory(_category, filter.EntertainmentDistance, filter.EntertainmentAreas.CommaSepStringToList(), ids);
 
 			}
-			intent.PutExtra("trip2athens.extra.ITEMS_KIND", pointsType);
+			intent.PutExtra(Data.Constants.ExtrasKeyItemsType, pointsType);
 			// The category is sent as a one-element string array holding its JSON.
 			intent.PutExtra("ent_category", new[] {JsonConvert.SerializeObject(_category)});
 			StartActivity(intent);
