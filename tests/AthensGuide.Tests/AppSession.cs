@@ -82,7 +82,8 @@ namespace AthensGuide.Tests
             if (_englishChosen == null)
             {
                 var first = Start();
-                first.Run("item LanguageList 0");
+                // The start's own background work (ratings, coupons, weather) ends before the copy.
+                first.Run("item LanguageList 0", "wait 3000");
                 _englishChosen = first.DataDirectory;
             }
             var copy = NewDirectory();

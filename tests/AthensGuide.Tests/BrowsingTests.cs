@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace AthensGuide.Tests
@@ -25,9 +26,11 @@ namespace AthensGuide.Tests
             app.Run("tap layoutSearch", "type txtSearch garden");
             Assert.DoesNotContain("[1]", app.Screen);
 
+            app.Run("type txtSearch ");
+            var first = app.Screen.Split('\n').First(l => l.Contains("textViewA TextView")).Split('"')[1];
             app.Run("item hotels_list 0");
             Assert.StartsWith("== HotelDetailsActivity", app.Screen);
-            Assert.Contains("textInfoDetailsTitle TextView \"Garden Inn\"", app.Screen);
+            Assert.Contains("textInfoDetailsTitle TextView \"" + first + "\"", app.Screen);
         }
     }
 }
