@@ -61,7 +61,8 @@ namespace Device
                     case "screen":
                         break;
                     case "wait":
-                        Looper.MainLooper.RunFor(int.Parse(args[0], CultureInfo.InvariantCulture));
+                        // The app runs for the time given, starting and finishing activities as it asks.
+                        Host.Settle(int.Parse(args[0], CultureInfo.InvariantCulture), int.MaxValue);
                         break;
                     case "back":
                         Host.Back();
@@ -100,7 +101,7 @@ namespace Device
                 error = "usage: " + verb + " " + rest;
             }
             if (error == null)
-                Host.Settle(verb == "wait" ? 0 : CommandTimeoutMs);
+                Host.Settle(CommandTimeoutMs);
             var screen = Screen();
             return error == null ? screen : "error: " + error + "\n" + screen;
         }
