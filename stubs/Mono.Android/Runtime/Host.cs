@@ -34,11 +34,6 @@ namespace Android.Runtime
 
         public static Assembly App { get; private set; }
 
-        public static IReadOnlyList<Activity> Activities
-        {
-            get { return Stack.ToList(); }
-        }
-
         public static Activity Current
         {
             get { return Stack.LastOrDefault(); }

@@ -107,12 +107,6 @@ namespace Android.Runtime
             return null;
         }
 
-        public string GetName(int id)
-        {
-            string kind;
-            return GetName(id, out kind);
-        }
-
         // GetIdentifier: 0 when the resource does not exist in the app's files.
         public int GetIdentifier(string name, string kind)
         {
