@@ -167,13 +167,13 @@ namespace AthensGuide.Droid
 			switch (pointType)
 			{
 				case Constants.PointType.FoodFun: show = filters == null || HelperFunctions.IsFoodFunCategoryEmpty(subCategories, filters); break;
-				case Constants.PointType.TourFood: show = filters == null || HelperFunctions.IsSeeDoEmpty(filters, false); break;
-				case Constants.PointType.TourFun: show = filters == null || HelperFunctions.IsSeeDoEmpty(filters, true); break;
-				case Constants.PointType.UsefulInfoPin: show = filters == null || HelperFunctions.IsUsefulInfoCategoryEmpty(category, filters); break;
-				case Constants.PointType.TransportationPin: show = filters == null || HelperFunctions.IsUsefulInfoCategoryEmpty(category, filters); break;
-				case Constants.PointType.Lounge: show = filters == null || HelperFunctions.IsEntertainmentCategoryEmpty(category, filters); break;
-				case Constants.PointType.LoungeDetailed: show = filters == null || HelperFunctions.IsEntertainmentCategoryEmpty(category, filters); break;
-				case Constants.PointType.EventPin: show = filters == null || HelperFunctions.IsEventFiltersEmpty(filters); break;
+				case Constants.PointType.SeeDoAttraction: show = filters == null || HelperFunctions.IsSeeDoEmpty(filters, false); break;
+				case Constants.PointType.SeeDoActivity: show = filters == null || HelperFunctions.IsSeeDoEmpty(filters, true); break;
+				case Constants.PointType.UsefulInfoAttraction: show = filters == null || HelperFunctions.IsUsefulInfoCategoryEmpty(category, filters); break;
+				case Constants.PointType.UsefulInfoCompany: show = filters == null || HelperFunctions.IsUsefulInfoCategoryEmpty(category, filters); break;
+				case Constants.PointType.EntertainmentCompany: show = filters == null || HelperFunctions.IsEntertainmentCategoryEmpty(category, filters); break;
+				case Constants.PointType.EntertainmentActivity: show = filters == null || HelperFunctions.IsEntertainmentCategoryEmpty(category, filters); break;
+				case Constants.PointType.EntertainmentEvent: show = filters == null || HelperFunctions.IsEventFiltersEmpty(filters); break;
 			}
 			// The indicator is hidden when there are no filters or the category's filters count as
 			// empty, and shown otherwise.

@@ -76,18 +76,19 @@ namespace AthensGuide.Droid.Activities
 
         /// <summary>
         /// Maps the selected category to the point type the list and filter indicator use:
-        /// FoodAndFun becomes GoOut, Sports becomes GoActive, anything else Entertainment.
+        /// Company becomes EntertainmentCompany, Activity EntertainmentActivity, anything else
+        /// EntertainmentEvent.
         /// </summary>
         protected override Constants.PointType GetListPointType()
         {
             switch (_categories[ViewPager.CurrentItem].PointType)
             {
-                case Constants.PointType.FoodAndFun:
-                    return Constants.PointType.GoOut;
-                case Constants.PointType.Sports:
-                    return Constants.PointType.GoActive;
+                case Constants.PointType.Company:
+                    return Constants.PointType.EntertainmentCompany;
+                case Constants.PointType.Activity:
+                    return Constants.PointType.EntertainmentActivity;
                 default:
-                    return Constants.PointType.Entertainment;
+                    return Constants.PointType.EntertainmentEvent;
             }
         }
 

@@ -54,7 +54,7 @@ namespace AthensGuide.Droid.Activities
             {
                 // The filter indicator needs the subcategory ids of the current main category; if
                 // none are returned the indicator is not updated.
-                var subcategories = database.GetFoodFunSubcategories(GetString(Resource.String.api_PointType_FoodAndFun), _categories[ViewPager.CurrentItem].CategoryId);
+                var subcategories = database.GetFoodFunSubcategories(GetString(Resource.String.App_Full_Language_Code), _categories[ViewPager.CurrentItem].CategoryId);
 
                 if (subcategories != null)
                 {

@@ -107,14 +107,13 @@ namespace AthensGuide.Droid.Activities
 
         protected override Constants.PointType GetListPointType()
         {
-            // The last page is treated as the day trip list, so it reports trip points instead of
-            // see-and-do points.
+            // The last page is the day trip (activities) list; the others list attractions.
             if (ViewPager.CurrentItem == PagerAdapter.Count - 1)
             {
-                return Constants.PointType.TripPoints;
+                return Constants.PointType.SeeDoActivity;
             }
 
-            return Constants.PointType.SeeAndDo;
+            return Constants.PointType.SeeDoAttraction;
         }
 
         protected override void UpdateFilterIndicator()

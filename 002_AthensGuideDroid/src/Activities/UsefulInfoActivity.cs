@@ -71,11 +71,10 @@ namespace AthensGuide.Droid.Activities
 
         protected override PointType GetListPointType()
         {
-            // The culture category is listed as tourism objects. Every other category counts as
-            // useful info.
-            if (_categories[ViewPager.CurrentItem].PointType == PointType.CULTURE)
-                return PointType.TOURISMOOBJECTS;
-            return PointType.USEFULINFO;
+            // The attraction categories list useful-info attractions, the others companies.
+            if (_categories[ViewPager.CurrentItem].PointType == PointType.Attraction)
+                return PointType.UsefulInfoAttraction;
+            return PointType.UsefulInfoCompany;
         }
 
         protected override void ShowFilters()

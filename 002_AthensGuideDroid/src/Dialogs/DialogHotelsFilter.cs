@@ -81,12 +81,12 @@ namespace AthensGuide.Droid.Dialogs
 
             // section 1
             var selectedStarIds = new List<int>();
-            // Star checkbox index i maps to star class i + 1, so index 0 saves as 1.
+            // The star buttons run from five stars to one, so index 0 saves as 5.
             for (var i = 0; i < SelectedStars.Length; i++)
             {
                 if (SelectedStars[i])
                 {
-                    selectedStarIds.Add(i + 1);
+                    selectedStarIds.Add(StarIds.Length - i);
                 }
             }
 
@@ -136,7 +136,7 @@ namespace AthensGuide.Droid.Dialogs
              var starIds = HelperFunctions.CommaSepStringToList(filter.HotelCategories);
              for (var i = 0; i < StarIds.Length; i++)
              {
-                 var selected = starIds.Contains(i+1);
+                 var selected = starIds.Contains(StarIds.Length - i);
                  SelectedStars[i] = selected;
                  ToggleStarSelect(FindViewById<ImageButton>(StarIds[i]), i, selected);
              }

@@ -145,7 +145,7 @@ namespace AthensGuide.Droid.Dialogs
             {
                 using (var db = SqlConnection.GetDatabase())
                 {
-                    _categories = db.GetSubCategories(GetString(Resource.String.CategoriesRestaurants), Constants.CategoryIds.SeeDo)
+                    _categories = db.GetSubCategories(GetString(Resource.String.App_Full_Language_Code), Constants.CategoryIds.SeeDo)
                         .ToList();
                 }  
             }

@@ -146,7 +146,7 @@ namespace AthensGuide.Droid.Dialogs
             List<CategoryFoodFun> categories;
             using (var db = SqlConnection.GetDatabase())
             {
-                categories = db.GetShoppingSubcategories(GetString(Resource.String.shopping_other_category)).ToList();
+                categories = db.GetShoppingSubcategories(GetString(Resource.String.App_Full_Language_Code)).ToList();
             }
 
             var dialog = new AlertDialog.Builder(this);

@@ -340,7 +340,7 @@ namespace AthensGuide.Droid.Fragments
 
 				// The map reads its filter from the database, so it is saved before the map screen
 				// starts.
-				db.SaveUsefullInfoFiltersForCategory(_category, filter.EntertainmentDistance, filter.EntertainmentAreas.CommaSepStringToList(), ids);
+				db.SaveEntertainmentFiltersForCategory(_category, filter.EntertainmentDistance, filter.EntertainmentAreas.CommaSepStringToList(), ids);
 
 			}
 			intent.PutExtra(Data.Constants.ExtrasKeyItemsType, pointsType);

@@ -31,6 +31,7 @@ namespace Android.Runtime
         private static readonly Dictionary<Activity, Caller> Callers = new Dictionary<Activity, Caller>();
         private static readonly List<string> Events = new List<string>();
         private static int _requestsInFlight;
+        private static readonly AppTaskScheduler Tasks = new AppTaskScheduler();
 
         public static Assembly App { get; private set; }
 
@@ -110,26 +111,33 @@ namespace Android.Runtime
         }
 
         // Runs the looper, starting and finishing the activities the app asks for, until the app has
-        // been quiet (no message due, no task in flight) for quietMs, or until maxMs passed.
+        // been quiet (no message due, no task in flight) for quietMs, or until maxMs passed. The looper
+        // runs as a task of the app's scheduler, so the tasks its messages start are counted too.
         public static void Settle(int maxMs, int quietMs = 300)
         {
             long end = SystemClock.UptimeMillis() + maxMs;
             long quietSince = SystemClock.UptimeMillis();
             while (SystemClock.UptimeMillis() < end)
             {
-                int ran = 0;
-                try
+                bool ran;
+                var pump = new System.Threading.Tasks.Task<bool>(() =>
                 {
-                    ran = Looper.MainLooper.RunFor(20);
-                }
-                catch (Exception e)
-                {
-                    Report(e);
-                    ran = 1;
-                }
-                bool changed = ProcessStarts() | ProcessFinishes() | AnswerPermissions();
+                    int messages;
+                    try
+                    {
+                        messages = Looper.MainLooper.RunFor(20);
+                    }
+                    catch (Exception e)
+                    {
+                        Report(e);
+                        messages = 1;
+                    }
+                    return (ProcessStarts() | ProcessFinishes() | AnswerPermissions()) || messages > 0;
+                });
+                pump.RunSynchronously(Tasks);
+                ran = pump.Result;
                 long now = SystemClock.UptimeMillis();
-                if (ran > 0 || changed || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0 || _requestsInFlight > 0)
+                if (ran || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0 || _requestsInFlight > 0 || Tasks.InFlightCount > 0)
                     quietSince = now;
                 else if (now - quietSince >= quietMs)
                     return;
@@ -272,6 +280,45 @@ namespace Android.Runtime
                 Report(e);
             }
             return true;
+        }
+    }
+
+    // The scheduler of the tasks the app starts from its UI thread (Task.Factory.StartNew and
+    // ContinueWith take the current task's scheduler): it runs them on the thread pool and counts
+    // those not yet finished.
+    internal sealed class AppTaskScheduler : System.Threading.Tasks.TaskScheduler
+    {
+        private int _inFlight;
+
+        public int InFlightCount
+        {
+            get { return Volatile.Read(ref _inFlight); }
+        }
+
+        protected override void QueueTask(System.Threading.Tasks.Task task)
+        {
+            Interlocked.Increment(ref _inFlight);
+            ThreadPool.UnsafeQueueUserWorkItem(_ =>
+            {
+                try
+                {
+                    TryExecuteTask(task);
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref _inFlight);
+                }
+            }, null);
+        }
+
+        protected override bool TryExecuteTaskInline(System.Threading.Tasks.Task task, bool taskWasPreviouslyQueued)
+        {
+            return !taskWasPreviouslyQueued && TryExecuteTask(task);
+        }
+
+        protected override IEnumerable<System.Threading.Tasks.Task> GetScheduledTasks()
+        {
+            return Enumerable.Empty<System.Threading.Tasks.Task>();
         }
     }
 

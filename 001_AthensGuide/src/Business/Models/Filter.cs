@@ -68,7 +68,7 @@ namespace AthensGuide.Business.Models
         public string EntertainmentCompanyCats { get; set; }
         public string EntertainmentActivityCats { get; set; }
         public float EntertainmentPriceMin { get; set; }
-        public float EntertainmentPriceMax { get; set; }
+        public float EntertainmentPriceMax { get; set; } = float.MaxValue;
         public Constants.IsFreeSignal EntertainmentIsFreeSignal { get; set; }
         public string LanguageCode { get; set; }
     }
