@@ -1,6 +1,6 @@
 // The launcher (the device's part of the host): starts the app's MainLauncher activity on the stand-in
 // host, prints the screen as text and carries out typed commands — tap, type, check, item, child,
-// back, wait, location, network, marker, screen.
+// back, wait, location, network, marker, swipe, screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -90,6 +90,9 @@ namespace Device
                         break;
                     case "marker":
                         error = Marker(int.Parse(args[0], CultureInfo.InvariantCulture));
+                        break;
+                    case "swipe":
+                        error = Swipe(args[0]);
                         break;
                     default:
                         error = "unknown command: " + verb;
@@ -425,6 +428,22 @@ namespace Device
             {
                 marker.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, 0));
                 marker.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0));
+            });
+            return null;
+        }
+
+        // A fling across the middle of the screen, below its header photo: "left" moves the finger
+        // from right to left.
+        private string Swipe(string direction)
+        {
+            var activity = Host.Current;
+            if (activity == null || (direction != "left" && direction != "right"))
+                return "usage: swipe left|right";
+            float from = direction == "left" ? 800 : 200, to = direction == "left" ? 200 : 800;
+            Host.Post(() =>
+            {
+                activity.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, from, 1500, 0));
+                activity.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Up, to, 1500, 0));
             });
             return null;
         }

@@ -19,7 +19,7 @@ namespace AthensGuide.Tests
         }
 
         // The titles a list shows, in order.
-        private static string[] Titles(AppSession app, string titleId)
+        internal static string[] Titles(AppSession app, string titleId)
         {
             return app.Screen.Split('\n').Where(l => l.Contains(titleId + " TextView")).Select(l => l.Split('"')[1]).ToArray();
         }

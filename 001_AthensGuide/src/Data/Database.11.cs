@@ -16,8 +16,7 @@ namespace AthensGuide.Data
         {
             List<Attraction> attractions = new List<Attraction>();
 
-            // A null or empty id list returns an empty result before any category lookup or lock;
-            // the ids are otherwise not used to filter.
+            // A null or empty id list returns an empty result before any category lookup or lock.
             if (attractionIds == null || !attractionIds.Any())
                 return attractions;
 
@@ -33,8 +32,8 @@ namespace AthensGuide.Data
                     {
                         // The whole Attraction table is loaded once per category and filtered in
                         // memory; an attraction whose main category matches several useful-info
-                        // categories is added once per match.
-                        attractions.AddRange(_sqlConnection.Table<Attraction>().ToList().Where(a => a.LanguageCode == languageCode && a.MainCategoryId == categories[i].BaseCategoryId));
+                        // categories is kept once, below.
+                        attractions.AddRange(_sqlConnection.Table<Attraction>().ToList().Where(a => a.LanguageCode == languageCode && attractionIds.Contains(a.AttractionId) && a.MainCategoryId == categories[i].BaseCategoryId));
                     }
                 }
                 catch (Exception ex)
@@ -45,7 +44,7 @@ namespace AthensGuide.Data
                 }
             }
 
-            return attractions;
+            return attractions.GroupBy(a => a.AttractionId).Select(g => g.First());
         }
 
         public IEnumerable<Company> GetUsefulInfoCompanies(string languageCode, List<int> companyIds)
@@ -65,7 +64,7 @@ namespace AthensGuide.Data
                         // Companies are filtered by BaseCategoryId, not a main category, so one
                         // company can match more than one category; the Distinct below removes
                         // those repeats.
-                        companies.AddRange(_sqlConnection.Table<Company>().ToList().Where(c => c.LanguageCode == languageCode && c.BaseCategoryId == categories[i].BaseCategoryId));
+                        companies.AddRange(_sqlConnection.Table<Company>().ToList().Where(c => c.LanguageCode == languageCode && companyIds.Contains(c.CompanyId) && c.BaseCategoryId == categories[i].BaseCategoryId));
                     }
                 }
                 catch (Exception ex)

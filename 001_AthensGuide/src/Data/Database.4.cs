@@ -387,10 +387,9 @@ namespace AthensGuide.Data
                 {
                     int id = categories[i].BaseCategoryId;
 
-                    // Activities are matched when any of their subcategories is in ids; an
-                    // activity can appear under more than one base category, so the collection is
-                    // made distinct before returning.
-                    var data = _sqlConnection.Table<Activity>().Where(a => a.LanguageCode == languageCode && a.MainCategoryId == id).ToList().Where(p => ids.Contains(p.SubCategoryId));                  
+                    // Activities are matched by id, each under the category that lists its
+                    // subcategory, so one shared base category does not repeat them.
+                    var data = _sqlConnection.Table<Activity>().Where(a => a.LanguageCode == languageCode && a.MainCategoryId == id).ToList().Where(p => ids.Contains(p.ActivityId) && categories[i].SubCategories.Contains(p.SubCategoryId));
                     collection.AddRange(data);
                 }
                 return collection.Distinct();

@@ -44,9 +44,9 @@ namespace AthensGuide.Droid.Activities
                     break;
             }
 
-            // ItemKind stays FoodAndFun for favourites lookup whatever _listPointType is; the list
-            // type only affects colour and map markers.
-            ItemKind = Constants.PointType.FoodAndFun;
+            // ItemKind is Company for favourites, reviews and photos whatever _listPointType is; the
+            // list type only affects colour and map markers.
+            ItemKind = Constants.PointType.Company;
             OnNewIntent(Intent);
             ToggleExtraPhotos(false);
         }

@@ -238,10 +238,10 @@ namespace AthensGuide.Droid.Activities
             var contactEmailView = FindViewById(Resource.Id.relativeContactEmail);
             if (contactEmailView != null)
                 contactEmailView.Click += (sender, args) => EmailItem();
-            var contactWebsiteView = FindViewById(Resource.Id.relativeContactWebite);
+            var contactWebsiteView = FindViewById(Resource.Id.relativeContactWebsite);
             if (contactWebsiteView != null)
                 contactWebsiteView.Click += (sender, args) => WebVisitItem();
-            var contactDirectionsView = FindViewById(Resource.Id.relativeContactDirections);
+            var contactDirectionsView = FindViewById(Resource.Id.relativeContactDirection);
             if (contactDirectionsView != null)
                 contactDirectionsView.Click += (sender, args) => ShowDirectionsToItem();
         }

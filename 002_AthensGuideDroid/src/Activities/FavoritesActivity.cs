@@ -24,12 +24,12 @@ namespace AthensGuide.Droid.Activities
         /// </summary>
         public static List<Constants.PointType> FavoriteFragmentTypes = new List<Constants.PointType>
         {
-            Constants.PointType.Monument,
-            Constants.PointType.Museum,
-            Constants.PointType.Venue,
-            Constants.PointType.City,
-            Constants.PointType.Shopping,
-            Constants.PointType.Island
+            Constants.PointType.Hotel,
+            Constants.PointType.SeeDoFavourites,
+            Constants.PointType.FoodFunFavourites,
+            Constants.PointType.EntertainmentFavourites,
+            Constants.PointType.ShoppingFavourites,
+            Constants.PointType.UsefulInfoFavourites
         };
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -64,7 +64,7 @@ namespace AthensGuide.Droid.Activities
                 Resource.Drawable.icon_favorites_see_island_selected
             };
 
-            Tabs.SetItems(iconResourcesList, selectedIconResourcesList, ScreenSize.X);
+            Tabs.SetItems(selectedIconResourcesList, iconResourcesList, ScreenSize.X);
         }
 
         protected override void ShowMap()

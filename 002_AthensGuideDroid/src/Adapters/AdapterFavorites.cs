@@ -134,7 +134,7 @@ namespace AthensGuide.Droid.Adapters
                     hotelVh?.FillHolder(context, _items[position].Hotel, _areas, _longitude, _latitude,
                                 _distanceFormat, _priceFormat, null, null);
                     break;
-                case (int)Constants.PointType.FoodFun:
+                case (int)Constants.PointType.Company:
                     CompanyViewHolder companyVh;
                     if (convertView == null)
                     {
@@ -285,7 +285,7 @@ namespace AthensGuide.Droid.Adapters
 
         public FavoriteWrapper(Company item)
         {
-            PointType = Constants.PointType.FoodFun;
+            PointType = Constants.PointType.Company;
             ItemId = item.CompanyId;
             Longitude = item.Longitude;
             Latitude = item.Latitude;
