@@ -168,6 +168,9 @@ namespace Device
             var map = view as MapView;
             if (map != null)
             {
+                if (map.MapCenter != null)
+                    text.AppendLine(new string(' ', depth * 2) + "centre " + map.MapCenter.Latitude.ToString("0.0000", CultureInfo.InvariantCulture)
+                        + "," + map.MapCenter.Longitude.ToString("0.0000", CultureInfo.InvariantCulture) + " zoom " + map.MapZoom.ToString("0.#", CultureInfo.InvariantCulture));
                 for (int i = 0; i < map.Markers.Count; i++)
                     text.AppendLine(new string(' ', depth * 2) + "marker " + i + " " + map.Markers[i].Location.Latitude.ToString("0.0000", CultureInfo.InvariantCulture)
                         + "," + map.Markers[i].Location.Longitude.ToString("0.0000", CultureInfo.InvariantCulture));
@@ -426,8 +429,9 @@ namespace Device
             var marker = map.Markers[index].View;
             Host.Post(() =>
             {
-                marker.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, 0));
-                marker.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0));
+                long now = SystemClock.UptimeMillis();
+                marker.DispatchTouchEvent(MotionEvent.Obtain(now, now, MotionEventActions.Down, 0, 0, 0));
+                marker.DispatchTouchEvent(MotionEvent.Obtain(now, now + 50, MotionEventActions.Up, 0, 0, 0));
             });
             return null;
         }

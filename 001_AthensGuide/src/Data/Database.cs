@@ -168,7 +168,7 @@ namespace AthensGuide.Data
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
                     var categories = HelperFunctions.CommaSepStringToList(filter.SeeDoCategories);
 
-                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.MainAreaId)) && (categories.Contains(attr.SubCategoryId)));
+                    return attractions.Where(attr => (string.IsNullOrEmpty(filter.SeeDoAreas) || areas.Contains(attr.MainAreaId)) && (categories.Contains(attr.SubCategoryId)));
                 }
                 catch (Exception exception)
                 {
@@ -196,7 +196,7 @@ namespace AthensGuide.Data
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
 
-                    return attractions.Where(attr => (areas.Select(i => i).Contains(attr.MainAreaId)));
+                    return attractions.Where(attr => (string.IsNullOrEmpty(filter.SeeDoAreas) || areas.Contains(attr.MainAreaId)));
                 }
                 catch (Exception exception)
                 {
@@ -224,8 +224,8 @@ namespace AthensGuide.Data
                     var areas = HelperFunctions.CommaSepStringToList(filter.SeeDoAreas);
                     var categories = HelperFunctions.CommaSepStringToList(filter.SeeDoActivityCategories);
 
-                    return activities.Where(attr => (areas.Select(i => i).Contains(attr.MainAreaId))
-                        && (categories.Select(i => i).Contains(attr.SubCategoryId)));
+                    return activities.Where(attr => (string.IsNullOrEmpty(filter.SeeDoAreas) || areas.Contains(attr.MainAreaId))
+                        && (string.IsNullOrEmpty(filter.SeeDoActivityCategories) || categories.Contains(attr.SubCategoryId)));
                 }
                 catch (Exception exception)
                 {

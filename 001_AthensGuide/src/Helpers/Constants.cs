@@ -231,9 +231,6 @@ namespace AthensGuide.Helpers
             EntertainmentEvent,
             EntertainmentCompany,
             Restaurant,
-            Service,
-            Sightseeing,
-            GoOut,
             Tour,
             ToursExcursions,
             EssentialServices,
@@ -272,7 +269,10 @@ namespace AthensGuide.Helpers
             EntertainmentAct = EntertainmentActivity,
             ActivityEntertainment = EntertainmentActivity,
             EventEntertainment = EntertainmentEvent,
-            BusinessEntertainment = EntertainmentCompany
+            BusinessEntertainment = EntertainmentCompany,
+            Sightseeing = UsefulAttraction,
+            Service = UsefulCompany,
+            GoOut = EntertainmentCompany
         }
 
         #endregion

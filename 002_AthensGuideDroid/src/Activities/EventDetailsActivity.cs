@@ -180,7 +180,7 @@ namespace AthensGuide.Droid.Activities
             intent.SetFlags(ActivityFlags.ReorderToFront);
             // The item id, not the list position, is sent under the ITEM_INDEX key.
             intent.PutExtra("garmelor.extra.ITEM_INDEX", ItemIds[ItemIndex]);
-            intent.PutExtra("garmelor.extra.ITEMS_KIND", new[] { (int)Constants.PointType.Event });
+            intent.PutExtra("garmelor.extra.ITEMS_KIND", new[] { (int)Constants.PointType.EntertainmentEvent });
             StartActivity(intent);
         }
     }

@@ -316,15 +316,12 @@ namespace AthensGuide.Droid.Activities
                 case 1:
                     if (resultCode == Result.Ok)
                     {
-                        // Request 1 is the offline-maps dialog. Both answers close this screen.
+                        // Request 1 is the offline-maps dialog. Skipping closes this screen; a
+                        // download keeps it open.
                         if (data.GetStringExtra(Constants.DIALOG_RESULT).Equals("skip"))
                         {
                             Finish();
                             return;
-                        }
-                        else
-                        {
-                            Finish();
                         }
                     }
                     break;
@@ -3095,7 +3092,7 @@ namespace AthensGuide.Droid.Activities
                     intent = new Intent(this, typeof(ShoppingActivity));
                     break;
                 case Constants.PointType.Activity:
-                    intent = new Intent(this, typeof(Business.Models.ActivityActivity));
+                    intent = new Intent(this, typeof(SeeDoActivity));
                     break;
                 case Constants.PointType.UsefulAttraction:
                     intent = new Intent(this, typeof(UsefulInfoActivity));

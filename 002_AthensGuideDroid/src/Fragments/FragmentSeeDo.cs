@@ -110,11 +110,11 @@ namespace AthensGuide.Droid.Fragments
                     // This cast holds only while the adapter has been set; a tap before loading
                     // ends would find no adapter.
                     items = ((AdapterSearchLocationBase<Attraction>) _listView.Adapter).Items.Select(a => a.AttractionId).ToArray();
-                    pointType = PointType.SeeDoAttraction;
+                    pointType = PointType.SeeDo;
                     break;
                 case SeeDoFragmentType.Activity:
                     items = ((AdapterSearchLocationBase<Business.Models.Activity>) _listView.Adapter).Items.Select(a => a.ActivityId).ToArray();
-                    pointType = PointType.SeeDoActivity;
+                    pointType = PointType.Activity;
                     break;
             }
 
@@ -358,10 +358,10 @@ namespace AthensGuide.Droid.Fragments
             {
                 case SeeDoFragmentType.Top:
                     intent.PutExtra(Constants.EXTRA_IS_TOP, true);
-                    intent.PutExtra(Constants.EXTRA_ITEMS_KIND, new[] {(int) PointType.SeeDoAttraction});
+                    intent.PutExtra(Constants.EXTRA_ITEMS_KIND, new[] {(int) PointType.SeeDo});
                     break;
                 case SeeDoFragmentType.SubCategory:
-                    intent.PutExtra(Constants.EXTRA_ITEMS_KIND, new[] {(int) PointType.SeeDoAttraction});
+                    intent.PutExtra(Constants.EXTRA_ITEMS_KIND, new[] {(int) PointType.SeeDo});
                     // Before opening the map, the saved See & Do filter is rewritten to keep the
                     // stored distance and areas but restrict the categories to this subcategory.
                     using (var db = SqlConnection.GetDatabase())
@@ -373,7 +373,7 @@ namespace AthensGuide.Droid.Fragments
                     }
                     break;
                 case SeeDoFragmentType.Activity:
-                    intent.PutExtra(Constants.EXTRA_ITEMS_KIND, new[] {(int) PointType.SeeDoActivity});
+                    intent.PutExtra(Constants.EXTRA_ITEMS_KIND, new[] {(int) PointType.Activity});
                     break;
             }
             StartActivity(intent);

@@ -1,0 +1,64 @@
+using System.Linq;
+using Xunit;
+
+namespace AthensGuide.Tests
+{
+    /// <summary>
+    /// The map screens: the main map of the chosen kinds and a list's map.
+    /// </summary>
+    [Collection("device")]
+    public class MapTests
+    {
+        private static AppSession AtMainMenu()
+        {
+            var app = AppSession.StartWithEnglish();
+            app.Run("tap textviewsecSkipButton");
+            app.SkipUpdateOffer();
+            return app;
+        }
+
+        // The index of the marker the map shows at the coordinates given.
+        private static string MarkerAt(AppSession app, string coordinates)
+        {
+            return app.Screen.Split('\n').Select(l => l.Trim()).First(l => l.StartsWith("marker ") && l.EndsWith(" " + coordinates)).Split(' ')[1];
+        }
+
+        [Fact]
+        public void TheMainMapShowsTheChosenKindAndAMarkerOpensItsPopupAndDetails()
+        {
+            var app = AtMainMenu();
+            app.Run("tap gomap_button");
+            Assert.StartsWith("== DialogMapTypeSelect", app.Screen);
+            Assert.Contains("dialog_select_map_type_apply_button Button (disabled)", app.Screen);
+
+            app.Run("item dialog_select_map_type_listview 0");
+            Assert.StartsWith("== DialogHotelsFilter", app.Screen);
+            app.Run("tap filter_stars_5", "tap dialog_filter_all_areas_btn", "item dialog 0", "tap Done", "tap dialog_filter_hotels_btn",
+                "tap dialog_select_map_type_apply_button");
+            Assert.StartsWith("== MapActivity", app.Screen);
+
+            // The hotel is in a cluster until the cluster is tapped.
+            app.Run("marker 0");
+            app.Run("marker " + MarkerAt(app, "37.9757,23.7352"));
+            Assert.Contains("infobox_title TextView \"Square Grand Hotel\"", app.Screen);
+            app.Run("tap infobox_linearLayout");
+            Assert.StartsWith("== HotelDetailsActivity", app.Screen);
+            Assert.Contains("textInfoDetailsTitle TextView \"Square Grand Hotel\"", app.Screen);
+        }
+
+        [Fact]
+        public void AListsMapShowsItsItemsZoomsAndCentresOnMyLocation()
+        {
+            var app = AtMainMenu();
+            app.Run("tap button_see_do", "item viewpager 1", "tap gomap_button");
+            Assert.StartsWith("== MapActivity", app.Screen);
+            Assert.Equal(2, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+            app.Run("marker " + MarkerAt(app, "37.9715,23.7290"));
+            Assert.Contains("infobox_title TextView \"Museum of Ancient Pottery\"", app.Screen);
+
+            Assert.Contains("zoom 14", app.Run("tap map_zoomin"));
+            app.Run("location 37.9750 23.7300", "tap map_gps_button");
+            Assert.Contains("centre 37.9750,23.7300", app.Screen);
+        }
+    }
+}
