@@ -223,7 +223,7 @@ namespace AthensGuide.Droid.Dialogs
             if (_showingHotels)
                 listTypes.Add(Constants.PointType.Hotel);
             if (_showingAttraction)
-                listTypes.Add(Constants.PointType.Attraction);
+                listTypes.Add(Constants.PointType.SeeDo);
             if (_showingEvents)
             {
                 // When entertainment is on but no subcategory is picked, all three entertainment
@@ -634,9 +634,9 @@ namespace AthensGuide.Droid.Dialogs
             var hotelCategoryIds = HelperFunctions.CommaSepStringToList(filters.HotelCategories);
             for (int i = 0; i < StarIds.Length; i++)
             {
-                // Star index i stands for category i + 1. For example, a stored "1,3" selects
-                // indices 0 and 2.
-                var isSelected = hotelCategoryIds.Contains(i + 1);
+                // The star buttons run from five stars to one, so index i stands for class 5 - i.
+                // For example, a stored "5,3" selects indices 0 and 2.
+                var isSelected = hotelCategoryIds.Contains(StarIds.Length - i);
                 SelectedStars[i] = isSelected;
                 ToggleStarSelect(FindViewById<ImageButton>(StarIds[i]), i, isSelected);
             }
@@ -1623,8 +1623,8 @@ namespace AthensGuide.Droid.Dialogs
                 if (SelectedStars[i])
                 {
                     // This is the reverse of the retrieve mapping: index i is saved as star value
-                    // i + 1.
-                    stars.Add(i + 1);
+                    // 5 - i.
+                    stars.Add(StarIds.Length - i);
                 }
             }
             var amen = _amenitiesSelected[Resource.Id.hotel_filter_amen];
