@@ -37,6 +37,7 @@ namespace AthensGuide.Droid.Activities
         private string _tripDayDurationMinsFormat;
         private CultureInfo _culture;
         private int _currentTripDayId;
+        private EventHandler<AdapterView.ItemClickEventArgs> _planClick;
         private List<Photo> _photos;
         private List<Company> _companies;
         private string _originalTripNote;
@@ -414,10 +415,12 @@ namespace AthensGuide.Droid.Activities
                     tripDayPlanListView.SetSelectionAfterHeaderView();
                 }
 
-                tripDayPlanListView.ItemClick += (sender, args) => {
-                    // Clicks use the sorted list, so positions match the rows the adapter shows.
-                    ShowDescription(args.Position, tripDayPlans);
-                };
+                // Only the shown day's handler stays subscribed. Clicks use the sorted list, so
+                // positions match the rows the adapter shows.
+                if (_planClick != null)
+                    tripDayPlanListView.ItemClick -= _planClick;
+                _planClick = (sender, args) => ShowDescription(args.Position, tripDayPlans);
+                tripDayPlanListView.ItemClick += _planClick;
             }
         }
 

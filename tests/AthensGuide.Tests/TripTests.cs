@@ -1,0 +1,75 @@
+using System.Linq;
+using Xunit;
+
+namespace AthensGuide.Tests
+{
+    /// <summary>
+    /// A logged-in user's trips, as the replacement server holds them.
+    /// </summary>
+    [Collection("device")]
+    public class TripTests
+    {
+        private readonly ServerFixture _server;
+
+        public TripTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        // The demo user, logged in, at the first day of the first trip's plan.
+        private static AppSession AtFirstTripDay()
+        {
+            var app = AppSession.StartWithEnglish();
+            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
+                "tap login_login_button");
+            while (app.Screen.StartsWith("== DialogUpdatedContent"))
+                app.Run("tap sign_in_button");
+            app.Run("tap menu_button", "tap nav_drawer_trips");
+            Assert.StartsWith("== TripsActivity", app.Screen);
+            Assert.Equal(2, BrowsingTests.Titles(app, "trip_item_title").Length);
+            app.Run("item my_trips_list_view 0");
+            return app;
+        }
+
+        [Fact]
+        public void ATripShowsItsDaysAndItsFlight()
+        {
+            var app = AtFirstTripDay();
+            Assert.StartsWith("== TripsDailyActivity", app.Screen);
+            Assert.Equal(new[] { "Day 1", "Day 2", "Day 3" }, BrowsingTests.Titles(app, "daily_trip_day"));
+
+            app.Run("tap frameFlightInfo");
+            Assert.StartsWith("== DialogGetToAthens", app.Screen);
+            Assert.Contains("direction_flight_number TextView \"XA123\"", app.Screen);
+        }
+
+        [Fact]
+        public void APlanItemOpensItsDetailsOnceAfterTheDayChanges()
+        {
+            var app = AtFirstTripDay();
+            app.Run("item tripsDaily_list 0", "tap navigation_next", "tap navigation_previous");
+            var plans = BrowsingTests.Titles(app, "triplist_plans_title");
+            Assert.Equal("Olive Tree Hotel", plans[0]);
+
+            foreach (var (index, screen) in new[] { (0, "HotelDetailsActivity"), (1, "CompanyDetailsActivity"), (2, "ActivityDetailsActivity") })
+            {
+                app.Run("item trip_day_plan_list_view " + index);
+                Assert.StartsWith("== " + screen, app.Screen);
+                Assert.Contains("textInfoDetailsTitle TextView \"" + plans[index] + "\"", app.Screen);
+                Assert.StartsWith("== TripDayDetailsActivity", app.Run("back"));
+            }
+        }
+
+        [Fact]
+        public void ATripDaysNoteIsStoredByTheServer()
+        {
+            var app = AtFirstTripDay();
+            app.Run("item tripsDaily_list 0", "type trip_day_note_text_view Museum first, then lunch.");
+
+            lock (_server.Store.Sync)
+                Assert.Contains(_server.Store.Trips.SelectMany(t => t.TripDays), d => d.Notes == "Museum first, then lunch.");
+            app.Run("back", "item tripsDaily_list 0");
+            Assert.Contains("trip_day_note_text_view EditText \"Museum first, then lunch.\"", app.Screen);
+        }
+    }
+}
