@@ -24,6 +24,7 @@ namespace AthensGuide.Droid.Activities
         int _itemIndex;
         string _compTitle;
         Button _useCouponButton;
+        EventHandler _useCouponClick;
         TextView couponstate;
         bool _isRedeemed;
 		float _scale;
@@ -134,13 +135,16 @@ namespace AthensGuide.Droid.Activities
             couponstate = FindViewById<TextView>(Resource.Id.couponstate);
             couponstate.Text = GetString(Resource.String.couponUsed);
 
-            // A handler is added on every ShowCoupon call, so each new intent adds one more.
-            _useCouponButton.Click += (sender, args) =>
+            // Only the shown coupon's handler stays subscribed across new intents.
+            if (_useCouponClick != null)
+                _useCouponButton.Click -= _useCouponClick;
+            _useCouponClick = (sender, args) =>
             {
                 // The stored redemption date is passed, or the default DateTime when none is
                 // stored; "hh" is the 12-hour clock.
                 UseCoupon(redemptionDate.GetValueOrDefault().ToString("yyyyMMddhhmmss"), coupon.Barcode);
             };
+            _useCouponButton.Click += _useCouponClick;
             // A coupon counts as redeemed once a redemption date parses.
             if (redemptionDate != null)
             {
