@@ -266,11 +266,16 @@ namespace Device
             View view;
             if (steps.Length == 3)
             {
-                var list = Find(steps[0]) as AdapterView;
+                var parent = Find(steps[0]);
+                var list = parent as AdapterView;
+                var container = parent as ViewGroup;
+                int index = int.Parse(steps[1]);
                 List<View> items;
-                if (list == null || !_itemViews.TryGetValue(list, out items) || int.Parse(steps[1]) >= items.Count)
+                if (list == null)
+                    return container == null || index >= container.ChildCount ? null : FindByName(container.GetChildAt(index), steps[2]);
+                if (!_itemViews.TryGetValue(list, out items) || index >= items.Count)
                     return null;
-                view = FindByName(items[int.Parse(steps[1])], steps[2]);
+                view = FindByName(items[index], steps[2]);
                 return view;
             }
             var top = Dialog.Shown.LastOrDefault();

@@ -1,0 +1,37 @@
+using System.Linq;
+using SQLite.Net.Platform.XamarinAndroid;
+using Xunit;
+
+namespace AthensGuide.Tests
+{
+    /// <summary>
+    /// A logged-in user's routes: the list, a route's stops and the route on the map.
+    /// </summary>
+    [Collection("device")]
+    public class RouteTests
+    {
+        [Fact]
+        public void ARoutesStopIsMarkedVisitedAndTheRouteShowsItsStopsOnTheMap()
+        {
+            var app = AppSession.StartWithEnglish();
+            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
+                "tap login_login_button");
+            while (app.Screen.StartsWith("== DialogUpdatedContent"))
+                app.Run("tap sign_in_button");
+            app.Run("tap menu_button", "tap nav_drawer_routes");
+            Assert.StartsWith("== RoutesActivity", app.Screen);
+            var title = BrowsingTests.Titles(app, "Route_Title")[0];
+
+            app.Run("item RouteList 0");
+            Assert.Contains("chosen_route_title TextView \"" + title + "\"", app.Screen);
+            var stops = BrowsingTests.Titles(app, "RouteStopTitle");
+            app.Run("tap RouteStopList/0/RouteStopVisitedButton", "back", "item RouteList 0");
+            using (var db = new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath))
+                Assert.Equal(new[] { true }, db.Table<AthensGuide.Business.Models.RouteStop>().ToList().Where(s => s.Name == stops[0]).Select(s => s.Visited));
+
+            app.Run("tap showMapOnCard");
+            Assert.StartsWith("== MapActivity", app.Screen);
+            Assert.Equal(stops.Length, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+        }
+    }
+}
