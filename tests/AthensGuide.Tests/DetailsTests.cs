@@ -92,6 +92,11 @@ namespace AthensGuide.Tests
             app.Run("marker 0");
             Assert.StartsWith("== MapActivity", app.Screen);
             Assert.Contains("marker 0 37.9757,23.7352", app.Screen);
+
+            // The hotel's own popup shows the places within a kilometre.
+            app.Run("marker 0", "tap infobox_nearby_points");
+            Assert.Contains("infobox_nearby_points TextView \"Hide nearby places\"", app.Screen);
+            Assert.Contains("marker 1 ", app.Screen);
         }
     }
 }

@@ -60,5 +60,20 @@ namespace AthensGuide.Tests
             app.Run("location 37.9750 23.7300", "tap map_gps_button");
             Assert.Contains("centre 37.9750,23.7300", app.Screen);
         }
+    
+        [Fact]
+        public void TheMapFiltersNarrowItsMarkersAndTheListButtonOpensTheList()
+        {
+            var app = AtMainMenu();
+            app.Run("tap button_see_do", "item viewpager 4", "tap gomap_button");
+            Assert.Equal(6, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+
+            app.Run("tap showfilter_button", "tap areaLayout", "item dialog 0", "tap Done", "tap showResButton");
+            Assert.StartsWith("== MapActivity", app.Screen);
+            Assert.Equal(3, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+
+            app.Run("tap golist_button");
+            Assert.StartsWith("== SeeDoActivity", app.Screen);
+        }
     }
 }

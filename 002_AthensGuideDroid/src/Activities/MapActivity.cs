@@ -416,8 +416,8 @@ namespace AthensGuide.Droid.Activities
 
         private void HideBottomMenuButtons()
         {
-            // A route map hides list, filter and map buttons. A single kind keeps the filter
-            // button. Several kinds show neither list nor filter.
+            // A route map hides list, filter and map buttons. A single kind keeps the list and
+            // filter buttons. Several kinds show neither list nor filter.
             if (_markerKinds.Contains(Constants.PointType.Route))
             {
                 FindViewById(Resource.Id.list_btn).Visibility = ViewStates.Gone;
@@ -427,7 +427,7 @@ namespace AthensGuide.Droid.Activities
             }
             if (_markerKinds.Count == 1)
             {
-                FindViewById(Resource.Id.list_btn).Visibility = ViewStates.Gone;
+                FindViewById(Resource.Id.list_btn).Visibility = ViewStates.Visible;
                 FindViewById(Resource.Id.filter_btn).Visibility = ViewStates.Visible;
             }
             else
