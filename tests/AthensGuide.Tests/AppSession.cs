@@ -96,6 +96,26 @@ namespace AthensGuide.Tests
             return Start(copy);
         }
 
+        // An English start that skipped the walkthrough: at the main menu.
+        public static AppSession AtMainMenu()
+        {
+            var app = StartWithEnglish();
+            app.Run("tap textviewsecSkipButton");
+            app.SkipUpdateOffer();
+            return app;
+        }
+
+        // An English start logged in as the server's demo user, with the user's content downloaded.
+        public static AppSession LoggedIn()
+        {
+            var app = StartWithEnglish();
+            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
+                "tap login_login_button");
+            while (app.Screen.StartsWith("== DialogUpdatedContent"))
+                app.Run("tap sign_in_button");
+            return app;
+        }
+
         private static string NewDirectory()
         {
             return Path.Combine(Path.GetTempPath(), "cityguide-test-" + Guid.NewGuid().ToString("N"));
@@ -115,6 +135,12 @@ namespace AthensGuide.Tests
             while (Screen.StartsWith("== DialogUpdatedContent"))
                 Run("tap skip_button");
             return Screen;
+        }
+
+        // The texts the screen shows under one view id, in order.
+        public string[] Titles(string titleId)
+        {
+            return Screen.Split('\n').Where(l => l.Contains(titleId + " TextView")).Select(l => l.Split('"')[1]).ToArray();
         }
 
         // The app's database, for checking what a job stored.

@@ -10,36 +10,22 @@ namespace AthensGuide.Tests
     [Collection("device")]
     public class BrowsingTests
     {
-        private static AppSession AtMainMenu()
-        {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecSkipButton");
-            app.SkipUpdateOffer();
-            return app;
-        }
-
-        // The titles a list shows, in order.
-        internal static string[] Titles(AppSession app, string titleId)
-        {
-            return app.Screen.Split('\n').Where(l => l.Contains(titleId + " TextView")).Select(l => l.Split('"')[1]).ToArray();
-        }
-
         [Fact]
         public void HotelsAreFilteredByMainAreaAndStarsSearchedAndOpened()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_container_hotels", "tap filter_stars_4", "tap filter_stars_5",
                 "tap dialog_filter_all_areas_btn", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done", "tap dialog_filter_hotels_btn");
 
             Assert.StartsWith("== HotelsActivity", app.Screen);
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 3 areas, 5*, 4*\"", app.Screen);
-            Assert.Equal(new[] { "Olive Tree Hotel", "Square Grand Hotel" }, Titles(app, "textViewA").OrderBy(t => t));
+            Assert.Equal(new[] { "Olive Tree Hotel", "Square Grand Hotel" }, app.Titles("textViewA").OrderBy(t => t));
 
             app.Run("tap layoutSearch", "type txtSearch grand");
-            Assert.Equal(new[] { "Square Grand Hotel" }, Titles(app, "textViewA"));
+            Assert.Equal(new[] { "Square Grand Hotel" }, app.Titles("textViewA"));
 
             app.Run("type txtSearch ");
-            var first = Titles(app, "textViewA")[0];
+            var first = app.Titles("textViewA")[0];
             app.Run("item hotels_list 0");
             Assert.StartsWith("== HotelDetailsActivity", app.Screen);
             Assert.Contains("textInfoDetailsTitle TextView \"" + first + "\"", app.Screen);
@@ -48,25 +34,25 @@ namespace AthensGuide.Tests
         [Fact]
         public void SeeDoDayTripsAreSortedByDistanceFilteredByCategorySearchedAndOpened()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_see_do", "item viewpager 4");
-            var recommendedFirst = Titles(app, "Attraction_Activity_Title");
+            var recommendedFirst = app.Titles("Attraction_Activity_Title");
             Assert.Equal(6, recommendedFirst.Length);
 
             app.Run("item FiltersDescriptionSortSpin 1");
-            var byDistance = Titles(app, "Attraction_Activity_Title");
-            var distances = Titles(app, "Attraction_Activity_Distance").Select(d => double.Parse(d.Split(' ')[0], CultureInfo.InvariantCulture)).ToArray();
+            var byDistance = app.Titles("Attraction_Activity_Title");
+            var distances = app.Titles("Attraction_Activity_Distance").Select(d => double.Parse(d.Split(' ')[0], CultureInfo.InvariantCulture)).ToArray();
             Assert.Equal(recommendedFirst.OrderBy(t => t), byDistance.OrderBy(t => t));
             Assert.NotEqual(recommendedFirst, byDistance);
             Assert.Equal(distances.OrderBy(d => d), distances);
 
             app.Run("tap showfilter_button", "tap DialogFiltersAreasButton", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done",
                 "tap DialogSeeDoCategoryButton", "item dialog 2", "tap OK", "tap dialog_select_map_type_apply_button");
-            Assert.Equal(new[] { "Old Town Walking Tour", "Street Food Tour" }, Titles(app, "Attraction_Activity_Title"));
+            Assert.Equal(new[] { "Old Town Walking Tour", "Street Food Tour" }, app.Titles("Attraction_Activity_Title"));
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 3 areas, 1 category\"", app.Screen);
 
             app.Run("tap layoutSearch", "type txtSearch food");
-            Assert.Equal(new[] { "Street Food Tour" }, Titles(app, "Attraction_Activity_Title"));
+            Assert.Equal(new[] { "Street Food Tour" }, app.Titles("Attraction_Activity_Title"));
             app.Run("type txtSearch ", "item listview 1");
             Assert.StartsWith("== ActivityDetailsActivity", app.Screen);
             Assert.Contains("textInfoDetailsTitle TextView \"Street Food Tour\"", app.Screen);
@@ -75,21 +61,21 @@ namespace AthensGuide.Tests
         [Fact]
         public void FoodFunIsFilteredByAreaClearedSearchedAndOpened()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_food");
-            var all = Titles(app, "header");
+            var all = app.Titles("header");
             Assert.True(all.Length >= 2);
 
             app.Run("tap showfilter_button", "tap filters_areas", "item dialog 0", "tap Done", "tap filters_apply");
-            Assert.Equal(new[] { "Three Brothers Taverna" }, Titles(app, "header"));
+            Assert.Equal(new[] { "Three Brothers Taverna" }, app.Titles("header"));
 
             app.Run("tap showfilter_button", "tap filters_clear", "tap filters_apply");
-            Assert.Equal(all, Titles(app, "header"));
+            Assert.Equal(all, app.Titles("header"));
 
             app.Run("tap layoutSearch", "type txtSearch fish");
-            Assert.Equal(new[] { "Blue Fish Seafood" }, Titles(app, "header"));
+            Assert.Equal(new[] { "Blue Fish Seafood" }, app.Titles("header"));
             app.Run("type txtSearch ");
-            Assert.Equal(all, Titles(app, "header"));
+            Assert.Equal(all, app.Titles("header"));
 
             app.Run("item list_hr 1");
             Assert.StartsWith("== CompanyDetailsActivity", app.Screen);
@@ -99,20 +85,20 @@ namespace AthensGuide.Tests
         [Fact]
         public void ShoppingIsFilteredByCategoryClearedSearchedAndOpened()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_shopping");
-            var all = Titles(app, "header");
+            var all = app.Titles("header");
             Assert.True(all.Length >= 2);
 
             app.Run("tap showfilter_button", "tap categories", "item dialog 1", "tap OK", "tap apply_filters");
-            Assert.Equal(new[] { "Souvenir Corner" }, Titles(app, "header"));
+            Assert.Equal(new[] { "Souvenir Corner" }, app.Titles("header"));
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 1 category\"", app.Screen);
 
             app.Run("tap showfilter_button", "tap clear_filters", "tap apply_filters");
-            Assert.Equal(all, Titles(app, "header"));
+            Assert.Equal(all, app.Titles("header"));
 
             app.Run("tap layoutSearch", "type txtSearch sandal");
-            Assert.Equal(new[] { "Leather Sandals Workshop" }, Titles(app, "header"));
+            Assert.Equal(new[] { "Leather Sandals Workshop" }, app.Titles("header"));
 
             app.Run("type txtSearch ", "item lvFavorites 0");
             Assert.StartsWith("== CompanyDetailsActivity", app.Screen);
@@ -122,15 +108,15 @@ namespace AthensGuide.Tests
         [Fact]
         public void UsefulInfoTabsListTheirPlacesAndAreFilteredByCategory()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_useful_info");
-            Assert.True(Titles(app, "header").Length >= 2);
+            Assert.True(app.Titles("header").Length >= 2);
 
             app.Run("item viewpager 1");
-            Assert.True(Titles(app, "Attraction_Activity_Title").Length >= 2);
+            Assert.True(app.Titles("Attraction_Activity_Title").Length >= 2);
             app.Run("tap showfilter_button", "tap btn_useful_info_filters_category", "item dialog 1", "tap OK",
                 "tap btn_useful_info_filters_area", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done", "tap btn_useful_info_filters_apply");
-            Assert.Equal(new[] { "Old Town Pharmacy" }, Titles(app, "Attraction_Activity_Title"));
+            Assert.Equal(new[] { "Old Town Pharmacy" }, app.Titles("Attraction_Activity_Title"));
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 3 areas, 1 category\"", app.Screen);
 
             app.Run("item FragmentUsefulInfo_listView 0");
@@ -141,16 +127,16 @@ namespace AthensGuide.Tests
         [Fact]
         public void EntertainmentTabsListTheirPlacesAndAreFilteredByArea()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_entertainment");
             foreach (var page in new[] { 0, 1, 2, 4, 5 })
             {
                 app.Run("item viewpager " + page);
-                Assert.Equal(2, Titles(app, page < 3 ? "Attraction_Activity_Title" : "header").Length);
+                Assert.Equal(2, app.Titles(page < 3 ? "Attraction_Activity_Title" : "header").Length);
             }
 
             app.Run("item viewpager 4", "tap showfilter_button", "tap filters_btnAreas", "item dialog 0", "tap Done", "tap dialogBase_applyFilterBtn");
-            Assert.Equal(new[] { "Harbour Jazz Club" }, Titles(app, "header"));
+            Assert.Equal(new[] { "Harbour Jazz Club" }, app.Titles("header"));
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 1 area\"", app.Screen);
 
             app.Run("item list_view 0");
@@ -161,7 +147,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void ACalendarDayShowsItsEventsWhichTheCategoryFilterNarrowsAndOpens()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_entertainment", "item viewpager 3");
             // The server's events start 2 (a concert), 5 (a play) and 12 days (a concert) after today.
             var concert = System.DateTime.Today.AddDays(2);
@@ -169,15 +155,15 @@ namespace AthensGuide.Tests
                 app.Run("tap calendar_next_button");
             var cell = (int)new System.DateTime(concert.Year, concert.Month, 1).DayOfWeek + concert.Day - 1;
             app.Run("item calendar_grid " + cell);
-            Assert.Equal(new[] { "Summer Jazz Night" }, Titles(app, "event_title"));
+            Assert.Equal(new[] { "Summer Jazz Night" }, app.Titles("event_title"));
 
             app.Run("tap showfilter_button", "tap filters_btnCatOffers", "item dialog 1", "tap OK",
                 "tap filters_btnAreas", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done", "tap dialogBase_applyFilterBtn");
-            Assert.Empty(Titles(app, "event_title"));
+            Assert.Empty(app.Titles("event_title"));
 
             app.Run("tap showfilter_button", "tap filters_btnCatOffers", "item dialog 0", "item dialog 1", "tap OK", "tap dialogBase_applyFilterBtn");
             app.Run("item calendar_grid " + cell);
-            Assert.Equal(new[] { "Summer Jazz Night" }, Titles(app, "event_title"));
+            Assert.Equal(new[] { "Summer Jazz Night" }, app.Titles("event_title"));
             app.Run("item events_list 0");
             Assert.StartsWith("== EventDetailsActivity", app.Screen);
             Assert.Contains("textInfoDetailsTitle TextView \"Summer Jazz Night\"", app.Screen);

@@ -24,18 +24,10 @@ namespace AthensGuide.Tests
             return new Database(new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath));
         }
 
-        private static AppSession AtMainMenu()
-        {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecSkipButton");
-            app.SkipUpdateOffer();
-            return app;
-        }
-
         [Fact]
         public void TheOfferedUpdateBringsTheServersChangeAndDeletion()
         {
-            var before = AtMainMenu();
+            var before = AppSession.AtMainMenu();
             lock (_server.Store.Sync)
             {
                 var hotel = _server.Store.FindPlace("hotel", 2004);
@@ -60,7 +52,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void TheUsersContentIsDownloadedFromTheDrawer()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap menu_button", "tap nav_drawer_login", "type login_username_textfield demo@example.org",
                 "type login_password_textfield demo1234", "tap login_login_button");
             app.SkipUpdateOffer();
@@ -100,7 +92,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void TheMainMenuShowsTheStoredFourDayWeather()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
 
             Assert.Contains("text_view_temperature TextView \"", app.Screen);
             Assert.Contains("text_view_widget_temp_3 TextView \"", app.Screen);
@@ -111,7 +103,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void ALanguageChosenLaterIsDownloadedAndSelected()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
 
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap change_language", "item languages_list_layout 1");
 
@@ -126,7 +118,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void TheOfflineMapIsDownloadedOnlyWhenOnline()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             var map = Path.Combine(app.DataDirectory, "Documents", "files", "attiki_offline_en.map");
             app.Run("tap menu_button", "tap nav_drawer_settings", "network off", "tap download_map");
             Assert.False(File.Exists(map));
@@ -140,7 +132,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void DeletingTheContentLogsOutAndForgetsTheUsers()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap menu_button", "tap nav_drawer_login", "type login_username_textfield demo@example.org",
                 "type login_password_textfield demo1234", "tap login_login_button");
             app.SkipUpdateOffer();
@@ -159,7 +151,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void TheLocationSwitchOpensTheSystemSettings()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
 
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap linear_layout_location_status");
 

@@ -11,11 +11,7 @@ namespace AthensGuide.Tests
         // The demo user, logged in, at my coupons (the server holds one claimed coupon for them).
         private static AppSession AtMyCoupons()
         {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
-                "tap login_login_button");
-            while (app.Screen.StartsWith("== DialogUpdatedContent"))
-                app.Run("tap sign_in_button");
+            var app = AppSession.LoggedIn();
             app.Run("tap menu_button", "tap nav_drawer_coupons");
             Assert.StartsWith("== CouponsActivity", app.Screen);
             return app;
@@ -25,21 +21,21 @@ namespace AthensGuide.Tests
         {
             app.Run("tap bottom_menu_coupons", "type couponsDialog_codeEditText " + code, "type couponsDialog_daysLeftEditText 3", "tap couponsDialog_okBtn");
             Assert.Contains("txtSebUsefulTitle TextView \"Claimed coupons\"", app.Screen);
-            return BrowsingTests.Titles(app, "tvCouponTitle");
+            return app.Titles("tvCouponTitle");
         }
 
         [Fact]
         public void AHotelsCodeOffersItsCouponsWhichOnceClaimedAreMineAndNoLongerOffered()
         {
             var app = AtMyCoupons();
-            var mine = BrowsingTests.Titles(app, "tvCouponTitle");
+            var mine = app.Titles("tvCouponTitle");
             Assert.Empty(Offered(app, "1234"));
             app.Run("back");
 
             var offered = Offered(app, "4711");
             Assert.True(offered.Length >= 2);
             app.Run("item coupons_list_view 0", "item coupons_list_view 1", "tap bottom_menu_coupons", "tap ok_button");
-            Assert.Equal(mine.Length + 2, BrowsingTests.Titles(app, "tvCouponTitle").Length);
+            Assert.Equal(mine.Length + 2, app.Titles("tvCouponTitle").Length);
             Assert.Contains(offered[0], app.Screen);
             Assert.Contains(offered[1], app.Screen);
 
@@ -52,7 +48,7 @@ namespace AthensGuide.Tests
         public void ACouponIsUsedOnItsDetailsAndAReleasedOneIsOfferedAgain()
         {
             var app = AtMyCoupons();
-            var mine = BrowsingTests.Titles(app, "tvCouponTitle");
+            var mine = app.Titles("tvCouponTitle");
             app.Run("item coupons_list_view 0");
             Assert.StartsWith("== CouponDetailsActivity", app.Screen);
             Assert.DoesNotContain("couponstate", app.Screen);
@@ -62,7 +58,7 @@ namespace AthensGuide.Tests
             Assert.Contains("couponstate TextView \"This coupon has been used.\"", app.Screen);
 
             app.Run("back", "tap layoutReleaseAll", "item coupons_list_view 0", "tap bottom_menu_coupons");
-            Assert.Equal(mine.Length - 1, BrowsingTests.Titles(app, "tvCouponTitle").Length);
+            Assert.Equal(mine.Length - 1, app.Titles("tvCouponTitle").Length);
             Assert.Contains(mine[0], Offered(app, "4711"));
         }
     }

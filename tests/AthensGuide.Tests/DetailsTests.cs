@@ -16,18 +16,10 @@ namespace AthensGuide.Tests
             _server = server;
         }
 
-        private static AppSession AtMainMenu()
-        {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecSkipButton");
-            app.SkipUpdateOffer();
-            return app;
-        }
-
         [Fact]
         public void DetailsShowTheTappedItemSwipeToItsNeighboursAndReportContactIntents()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_food", "item list_hr 1");
             Assert.Contains("textInfoDetailsTitle TextView \"Blue Fish Seafood\"", app.Screen);
 
@@ -45,15 +37,15 @@ namespace AthensGuide.Tests
         [Fact]
         public void AFavouriteAddedOnDetailsShowsInItsTabAndIsRemovedThere()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_entertainment", "item list_view 0", "tap imageInfoDetailsFavorite", "back", "back", "tap showfavorites_button", "item viewpager 3");
-            Assert.Equal(new[] { "Tennis at the Old Courts" }, BrowsingTests.Titles(app, "Attraction_Activity_Title"));
+            Assert.Equal(new[] { "Tennis at the Old Courts" }, app.Titles("Attraction_Activity_Title"));
 
             app.Run("item list_hr 0");
             Assert.Contains("textInfoDetailsTitle TextView \"Tennis at the Old Courts\"", app.Screen);
             app.Run("tap imageInfoDetailsFavorite", "back");
             Assert.StartsWith("== FavoritesActivity", app.Screen);
-            Assert.Empty(BrowsingTests.Titles(app, "Attraction_Activity_Title"));
+            Assert.Empty(app.Titles("Attraction_Activity_Title"));
         }
 
         [Fact]
@@ -80,7 +72,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void HotelDetailsDownloadExtraPhotosShowAmenitiesBookAndOpenTheMap()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_container_hotels", "tap filter_stars_5", "tap dialog_filter_all_areas_btn", "item dialog 0", "tap Done",
                 "tap dialog_filter_hotels_btn", "item hotels_list 0");
             Assert.Contains("textInfoDetailsTitle TextView \"Square Grand Hotel\"", app.Screen);

@@ -9,14 +9,6 @@ namespace AthensGuide.Tests
     [Collection("device")]
     public class MapTests
     {
-        private static AppSession AtMainMenu()
-        {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecSkipButton");
-            app.SkipUpdateOffer();
-            return app;
-        }
-
         // The index of the marker the map shows at the coordinates given.
         private static string MarkerAt(AppSession app, string coordinates)
         {
@@ -26,7 +18,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void TheMainMapShowsTheChosenKindAndAMarkerOpensItsPopupAndDetails()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap gomap_button");
             Assert.StartsWith("== DialogMapTypeSelect", app.Screen);
             Assert.Contains("dialog_select_map_type_apply_button Button (disabled)", app.Screen);
@@ -49,7 +41,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void AListsMapShowsItsItemsZoomsAndCentresOnMyLocation()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_see_do", "item viewpager 1", "tap gomap_button");
             Assert.StartsWith("== MapActivity", app.Screen);
             Assert.Equal(2, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
@@ -64,7 +56,7 @@ namespace AthensGuide.Tests
         [Fact]
         public void TheMapFiltersNarrowItsMarkersAndTheListButtonOpensTheList()
         {
-            var app = AtMainMenu();
+            var app = AppSession.AtMainMenu();
             app.Run("tap button_see_do", "item viewpager 4", "tap gomap_button");
             Assert.Equal(6, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
 

@@ -13,18 +13,14 @@ namespace AthensGuide.Tests
         [Fact]
         public void ARoutesStopIsMarkedVisitedAndTheRouteShowsItsStopsOnTheMap()
         {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
-                "tap login_login_button");
-            while (app.Screen.StartsWith("== DialogUpdatedContent"))
-                app.Run("tap sign_in_button");
+            var app = AppSession.LoggedIn();
             app.Run("tap menu_button", "tap nav_drawer_routes");
             Assert.StartsWith("== RoutesActivity", app.Screen);
-            var title = BrowsingTests.Titles(app, "Route_Title")[0];
+            var title = app.Titles("Route_Title")[0];
 
             app.Run("item RouteList 0");
             Assert.Contains("chosen_route_title TextView \"" + title + "\"", app.Screen);
-            var stops = BrowsingTests.Titles(app, "RouteStopTitle");
+            var stops = app.Titles("RouteStopTitle");
             app.Run("tap RouteStopList/0/RouteStopVisitedButton", "back", "item RouteList 0");
             using (var db = new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath))
                 Assert.Equal(new[] { true }, db.Table<AthensGuide.Business.Models.RouteStop>().ToList().Where(s => s.Name == stops[0]).Select(s => s.Visited));

@@ -19,14 +19,10 @@ namespace AthensGuide.Tests
         // The demo user, logged in, at the first day of the first trip's plan.
         private static AppSession AtFirstTripDay()
         {
-            var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
-                "tap login_login_button");
-            while (app.Screen.StartsWith("== DialogUpdatedContent"))
-                app.Run("tap sign_in_button");
+            var app = AppSession.LoggedIn();
             app.Run("tap menu_button", "tap nav_drawer_trips");
             Assert.StartsWith("== TripsActivity", app.Screen);
-            Assert.Equal(2, BrowsingTests.Titles(app, "trip_item_title").Length);
+            Assert.Equal(2, app.Titles("trip_item_title").Length);
             app.Run("item my_trips_list_view 0");
             return app;
         }
@@ -36,7 +32,7 @@ namespace AthensGuide.Tests
         {
             var app = AtFirstTripDay();
             Assert.StartsWith("== TripsDailyActivity", app.Screen);
-            Assert.Equal(new[] { "Day 1", "Day 2", "Day 3" }, BrowsingTests.Titles(app, "daily_trip_day"));
+            Assert.Equal(new[] { "Day 1", "Day 2", "Day 3" }, app.Titles("daily_trip_day"));
 
             app.Run("tap frameFlightInfo");
             Assert.StartsWith("== DialogGetToAthens", app.Screen);
@@ -48,7 +44,7 @@ namespace AthensGuide.Tests
         {
             var app = AtFirstTripDay();
             app.Run("item tripsDaily_list 0", "tap navigation_next", "tap navigation_previous");
-            var plans = BrowsingTests.Titles(app, "triplist_plans_title");
+            var plans = app.Titles("triplist_plans_title");
             Assert.Equal("Olive Tree Hotel", plans[0]);
 
             foreach (var (index, screen) in new[] { (0, "HotelDetailsActivity"), (1, "CompanyDetailsActivity"), (2, "ActivityDetailsActivity") })
