@@ -1,6 +1,4 @@
 using System;
-using AthensGuide.Data;
-using SQLite.Net.Platform.XamarinAndroid;
 using Xunit;
 
 namespace AthensGuide.Tests
@@ -32,11 +30,6 @@ namespace AthensGuide.Tests
             return app;
         }
 
-        private static Database Open(AppSession app)
-        {
-            return new Database(new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath));
-        }
-
         [Fact]
         public void LogInRefusesAWrongPasswordThenOpensTheMainMenuLoggedIn()
         {
@@ -66,7 +59,7 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button");
 
             Assert.Contains("username_value TextView \"Eleni Nikou\"", app.Screen);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 Assert.Contains(db.GetSavedAppUsers(), u => u.Username == email);
         }
 
@@ -93,7 +86,7 @@ namespace AthensGuide.Tests
 
             app.Run("type password2 secret12", "tap tv_signup_btn");
             Assert.StartsWith("== MainMenuActivity", app.SkipUpdateOffer());
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 Assert.Equal(email, db.GetAppUser(db.GetApplicationSetting("AppUserLoggedInUserKey").Description).Username);
         }
 
@@ -122,7 +115,7 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button");
 
             Assert.Contains("nav_drawer_login", app.Screen);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 Assert.Null(db.GetApplicationSetting("AppUserLoggedInUserKey"));
         }
 
@@ -150,7 +143,7 @@ namespace AthensGuide.Tests
 
             Assert.Contains("toast: Saved successfully.", app.Run("tap sign_in_change"));
             Assert.Equal("kg", Droid.Data.RestWebServices.Login(email, "secret12").ResponseData.Nickname);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 Assert.Equal("kg", db.GetAppUser(db.GetApplicationSetting("AppUserLoggedInUserKey").Description).Nickname);
         }
 
@@ -162,12 +155,12 @@ namespace AthensGuide.Tests
                 "tap login_login_button");
             Assert.Contains("appContent TextView \"Your trips, routes, favourites or coupons have changed.", app.Screen);
             app.Run("tap sign_in_button");
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 Assert.NotEmpty(db.GetUserTrips(db.GetApplicationSetting("AppUserLoggedInUserKey").Description));
 
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap delete_user_account");
 
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
             {
                 Assert.Empty(db.GetUserTrips(db.GetApplicationSetting("AppUserLoggedInUserKey").Description));
                 Assert.Null(db.GetApplicationSetting("LastCouponSyncDate").Description);

@@ -149,6 +149,11 @@ namespace AthensGuide.Tests
             get { return Path.Combine(DataDirectory, "Documents", "athensguidedb.db3"); }
         }
 
+        public Data.Database OpenDatabase()
+        {
+            return new Data.Database(new SQLite.Net.SQLiteConnection(new SQLite.Net.Platform.XamarinAndroid.SQLitePlatformAndroid(), DatabasePath));
+        }
+
         private sealed class AppContext : AssemblyLoadContext
         {
             private readonly string _directory;

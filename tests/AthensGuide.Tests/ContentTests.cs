@@ -1,7 +1,5 @@
 using System.IO;
 using System.Linq;
-using AthensGuide.Data;
-using SQLite.Net.Platform.XamarinAndroid;
 using Xunit;
 
 namespace AthensGuide.Tests
@@ -17,11 +15,6 @@ namespace AthensGuide.Tests
         public ContentTests(ServerFixture server)
         {
             _server = server;
-        }
-
-        private static Database Open(AppSession app)
-        {
-            return new Database(new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath));
         }
 
         [Fact]
@@ -41,7 +34,7 @@ namespace AthensGuide.Tests
             Assert.StartsWith("== DialogUpdatedContent", app.Screen);
             app.Run("tap sign_in_button");
 
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
             {
                 Assert.Equal("Hotel Lycabettus View", db.GetHotel(2004, "en").Title);
                 Assert.DoesNotContain(db.GetActivities(new System.Collections.Generic.List<int> { 804 }), a => a.LanguageCode == "en");
@@ -60,7 +53,7 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button", "tap nav_drawer_update_content");
 
             Assert.Contains("toast: Your content has been downloaded.", app.Screen);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
             {
                 var user = db.GetApplicationSetting("AppUserLoggedInUserKey").Description;
                 Assert.Equal(2, db.GetUserTrips(user).Count());
@@ -76,13 +69,13 @@ namespace AthensGuide.Tests
             // Reviews written after the content was downloaded change the two ratings on the server.
             Droid.Data.RestWebServices.WriteReview("demo@example.org", "demo1234", null, null, null, 1002, Helpers.Constants.PointType.Event, 1, "Too loud", "Loud.", "Music", "Queue");
             Droid.Data.RestWebServices.WriteReview("demo@example.org", "demo1234", null, null, null, 902, Helpers.Constants.PointType.Company, 1, "Cold food", "Slow.", "View", "Prices");
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 db.UpsertLastRatingsSyncDate(string.Empty);
 
             app = AppSession.Start(app.DataDirectory);
 
             var rated = Droid.Data.RestWebServices.GetRatings(null).ResponseData.List;
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
             {
                 Assert.Equal(rated.Single(r => r.ObjectType == "event" && r.ObjectId == 1002).Rating, db.GetEvents(new System.Collections.Generic.List<int> { 1002 }).First().Rating);
                 Assert.Equal(rated.Single(r => r.ObjectType == "business" && r.ObjectId == 902).Rating, db.GetCompanies(new System.Collections.Generic.List<int> { 902 }).First().Rating);
@@ -96,7 +89,7 @@ namespace AthensGuide.Tests
 
             Assert.Contains("text_view_temperature TextView \"", app.Screen);
             Assert.Contains("text_view_widget_temp_3 TextView \"", app.Screen);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
                 Assert.Equal(4, db.GetWeatherDays().Count());
         }
 
@@ -108,7 +101,7 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap change_language", "item languages_list_layout 1");
 
             Assert.StartsWith("== MainMenuActivity", app.Screen);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
             {
                 Assert.Equal("el", db.GetLanguageSelected().LanguageCode);
                 Assert.NotEmpty(db.GetHotels("el"));
@@ -140,7 +133,7 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap delete_content");
 
             Assert.Contains("toast: All your downloaded content has been deleted.", app.Screen);
-            using (var db = Open(app))
+            using (var db = app.OpenDatabase())
             {
                 Assert.Empty(db.GetSavedAppUsers());
                 Assert.Null(db.GetApplicationSetting("AppUserLoggedInUserKey"));

@@ -1,6 +1,4 @@
 using System.Linq;
-using AthensGuide.Data;
-using SQLite.Net.Platform.XamarinAndroid;
 using Xunit;
 
 namespace AthensGuide.Tests
@@ -29,7 +27,7 @@ namespace AthensGuide.Tests
             app.Run("item LanguageList 0");
 
             Assert.StartsWith("== WalkthroughActivity", app.Screen);
-            using (var db = new Database(new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath)))
+            using (var db = app.OpenDatabase())
             {
                 Assert.Equal("en", db.GetLanguageSelected().LanguageCode);
                 Assert.NotEmpty(db.GetHotels("en"));
