@@ -696,6 +696,8 @@ INSERT INTO "Category" ("Id", "LanguageCode", "CategoryId", "Name", "SortOrder")
 INSERT INTO "Category" ("Id", "LanguageCode", "CategoryId", "Name", "SortOrder") VALUES ('el-21', 'el', 21, 'Δραστηριότητες', 7);
 INSERT INTO "Category" ("Id", "LanguageCode", "CategoryId", "Name", "SortOrder") VALUES ('en-9', 'en', 9, 'Businesses', 8);
 INSERT INTO "Category" ("Id", "LanguageCode", "CategoryId", "Name", "SortOrder") VALUES ('el-9', 'el', 9, 'Επιχειρήσεις', 8);
+INSERT INTO "Category" ("Id", "LanguageCode", "CategoryId", "Name", "SortOrder") VALUES ('en-0', 'en', 0, 'Emergencies', 9);
+INSERT INTO "Category" ("Id", "LanguageCode", "CategoryId", "Name", "SortOrder") VALUES ('el-0', 'el', 0, 'Έκτακτη ανάγκη', 9);
 -- Subcategories of the standard categories (attractions, activities, events, points of interest).
 INSERT INTO "SubCategory" ("Id", "Name", "LanguageCode", "SubCategoryId", "SortOrder", "CategoryId") VALUES ('en-601', 'Museums', 'en', 601, 1, 6);
 INSERT INTO "SubCategory" ("Id", "Name", "LanguageCode", "SubCategoryId", "SortOrder", "CategoryId") VALUES ('el-601', 'Μουσεία', 'el', 601, 1, 6);

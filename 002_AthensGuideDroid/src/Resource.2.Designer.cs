@@ -3535,6 +3535,9 @@ namespace AthensGuide.Droid {
             // aapt resource value: 0x7f090123
             public const int select_lang_message_de = 2131296547;
             
+            // aapt resource value: 0x7f0902d3
+            public const int select_lang_message_el = 2131296979;
+            
             // aapt resource value: 0x7f090122
             public const int select_lang_message_en = 2131296546;
             

@@ -83,7 +83,15 @@ namespace Device
                         error = Child(args[0], int.Parse(args[1], CultureInfo.InvariantCulture), int.Parse(args[2], CultureInfo.InvariantCulture));
                         break;
                     case "location":
-                        Host.Post(() => LocationManager.SetDeviceLocation(double.Parse(args[0], CultureInfo.InvariantCulture), double.Parse(args[1], CultureInfo.InvariantCulture)));
+                        // "location off|on" switches the device's providers; otherwise the device moves.
+                        if (args[0] == "off" || args[0] == "on")
+                            Host.Post(() =>
+                            {
+                                LocationManager.SetProviderEnabled(LocationManager.GpsProvider, args[0] == "on");
+                                LocationManager.SetProviderEnabled(LocationManager.NetworkProvider, args[0] == "on");
+                            });
+                        else
+                            Host.Post(() => LocationManager.SetDeviceLocation(double.Parse(args[0], CultureInfo.InvariantCulture), double.Parse(args[1], CultureInfo.InvariantCulture)));
                         break;
                     case "network":
                         ConnectivityManager.DeviceOnline = args[0] == "on";

@@ -11,24 +11,27 @@ namespace AthensGuide.Tests
     public class BrowsingTests
     {
         [Fact]
-        public void HotelsAreFilteredByMainAreaAndStarsSearchedAndOpened()
+        public void HotelsAreFilteredByMainAreaStarsAndAmenitiesSearchedAndOpened()
         {
             var app = AppSession.AtMainMenu();
-            app.Run("tap button_container_hotels", "tap filter_stars_4", "tap filter_stars_5",
-                "tap dialog_filter_all_areas_btn", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done", "tap dialog_filter_hotels_btn");
-
+            app.Run("tap button_container_hotels", "tap dialog_filter_hotels_btn");
             Assert.StartsWith("== HotelsActivity", app.Screen);
-            Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 3 areas, 5*, 4*\"", app.Screen);
-            Assert.Equal(new[] { "Olive Tree Hotel", "Square Grand Hotel" }, app.Titles("textViewA").OrderBy(t => t));
+            Assert.Equal(4, app.Titles("textViewA").Length);
 
             app.Run("tap layoutSearch", "type txtSearch grand");
             Assert.Equal(new[] { "Square Grand Hotel" }, app.Titles("textViewA"));
-
             app.Run("type txtSearch ");
-            var first = app.Titles("textViewA")[0];
+
+            app.Run("tap showfilter_button", "tap filter_stars_4", "tap filter_stars_5",
+                "tap dialog_filter_all_areas_btn", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done", "tap dialog_filter_hotels_btn");
+            Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 3 areas, 5*, 4*\"", app.Screen);
+            Assert.Equal(new[] { "Olive Tree Hotel", "Square Grand Hotel" }, app.Titles("textViewA").OrderBy(t => t));
+
+            app.Run("tap showfilter_button", "tap dialog_button_pet_friendly", "tap dialog_filter_hotels_btn");
+            Assert.Equal(new[] { "Square Grand Hotel" }, app.Titles("textViewA"));
             app.Run("item hotels_list 0");
             Assert.StartsWith("== HotelDetailsActivity", app.Screen);
-            Assert.Contains("textInfoDetailsTitle TextView \"" + first + "\"", app.Screen);
+            Assert.Contains("textInfoDetailsTitle TextView \"Square Grand Hotel\"", app.Screen);
         }
 
         [Fact]
@@ -106,14 +109,16 @@ namespace AthensGuide.Tests
         }
     
         [Fact]
-        public void UsefulInfoTabsListTheirPlacesAndAreFilteredByCategory()
+        public void UsefulInfoTabsListTheirPlacesAreFilteredByCategoryClearedAndMapped()
         {
             var app = AppSession.AtMainMenu();
-            app.Run("tap button_useful_info");
-            Assert.True(app.Titles("header").Length >= 2);
-
+            app.Run("tap button_useful_info", "item viewpager 2");
+            var secondPlaces = app.Titles("Attraction_Activity_Title");
             app.Run("item viewpager 1");
-            Assert.True(app.Titles("Attraction_Activity_Title").Length >= 2);
+            var firstPlaces = app.Titles("Attraction_Activity_Title");
+            Assert.Equal(new[] { "Central General Hospital", "Old Town Pharmacy" }, firstPlaces.OrderBy(t => t));
+            Assert.Equal(3, secondPlaces.Except(firstPlaces).Count());
+
             app.Run("tap showfilter_button", "tap btn_useful_info_filters_category", "item dialog 1", "tap OK",
                 "tap btn_useful_info_filters_area", "item dialog 0", "item dialog 1", "item dialog 2", "tap Done", "tap btn_useful_info_filters_apply");
             Assert.Equal(new[] { "Old Town Pharmacy" }, app.Titles("Attraction_Activity_Title"));
@@ -122,10 +127,21 @@ namespace AthensGuide.Tests
             app.Run("item FragmentUsefulInfo_listView 0");
             Assert.StartsWith("== AttractionDetailsActivity", app.Screen);
             Assert.Contains("textInfoDetailsTitle TextView \"Old Town Pharmacy\"", app.Screen);
+
+            app.Run("back", "tap showfilter_button", "tap btn_useful_info_filters_clear", "tap btn_useful_info_filters_apply");
+            Assert.Equal(firstPlaces, app.Titles("Attraction_Activity_Title"));
+
+            app.Run("item viewpager 0");
+            var services = app.Titles("header");
+            Assert.Equal(2, services.Length);
+            app.Run("tap gomap_button");
+            Assert.Equal(2, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+            app.Run("back");
+            Assert.Equal(services, app.Titles("header"));
         }
 
         [Fact]
-        public void EntertainmentTabsListTheirPlacesAndAreFilteredByArea()
+        public void EntertainmentTabsListTheirPlacesAreFilteredByAreaClearedAndMapped()
         {
             var app = AppSession.AtMainMenu();
             app.Run("tap button_entertainment");
@@ -142,6 +158,14 @@ namespace AthensGuide.Tests
             app.Run("item list_view 0");
             Assert.StartsWith("== CompanyDetailsActivity", app.Screen);
             Assert.Contains("textInfoDetailsTitle TextView \"Harbour Jazz Club\"", app.Screen);
+
+            app.Run("back", "tap showfilter_button", "tap dialogBase_resetFilterBtn", "tap dialogBase_applyFilterBtn");
+            Assert.Equal(2, app.Titles("header").Length);
+
+            app.Run("item viewpager 0", "tap gomap_button");
+            Assert.Equal(2, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+            app.Run("back");
+            Assert.Equal(2, app.Titles("Attraction_Activity_Title").Length);
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace AthensGuide.Tests
         }
 
         [Fact]
-        public void ALanguageChosenLaterIsDownloadedAndSelected()
+        public void ALanguageChosenLaterIsDownloadedSelectedAndShown()
         {
             var app = AppSession.AtMainMenu();
 
@@ -106,6 +106,11 @@ namespace AthensGuide.Tests
                 Assert.Equal("el", db.GetLanguageSelected().LanguageCode);
                 Assert.NotEmpty(db.GetHotels("el"));
             }
+            app.Run("tap button_see_do");
+            Assert.Contains("Μουσείο Αρχαίας Κεραμικής", app.Titles("SeeDoTopItem_Description"));
+
+            app.Run("back", "tap menu_button", "tap nav_drawer_settings", "tap change_language", "item languages_list_layout 0", "tap button_see_do");
+            Assert.Contains("Museum of Ancient Pottery", app.Titles("SeeDoTopItem_Description"));
         }
 
         [Fact]
@@ -116,10 +121,21 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button", "tap nav_drawer_settings", "network off", "tap download_map");
             Assert.False(File.Exists(map));
 
-            app.Run("network on", "tap download_map");
+            // The download's end is posted once its body is read, which may come after the screen.
+            var shown = app.Run("network on", "tap download_map") + app.Run("wait 1000");
 
-            Assert.Contains("toast: The download completed successfully.", app.Screen);
+            Assert.Contains("toast: The download completed successfully.", shown);
             Assert.True(File.Exists(map));
+
+            // Offline, the map opens on the downloaded layer; without the file it offers the download.
+            File.Delete(map);
+            app.Run("back", "network off", "tap gomap_button");
+            Assert.StartsWith("== DialogOfflineMaps", app.Screen);
+            app.Run("network on", "tap OfflineMapsDialogDownloadBtn", "wait 1000");
+            Assert.StartsWith("== MainMenuActivity", app.Screen);
+            Assert.True(File.Exists(map));
+            app.Run("network off", "tap gomap_button");
+            Assert.StartsWith("== MapActivity", app.Screen);
         }
 
         [Fact]
@@ -142,10 +158,16 @@ namespace AthensGuide.Tests
         }
 
         [Fact]
-        public void TheLocationSwitchOpensTheSystemSettings()
+        public void WithLocationOffTheMainMenuPromptsAndTheSwitchOpensTheSystemSettings()
         {
-            var app = AppSession.AtMainMenu();
+            var app = AppSession.StartWithEnglish();
+            app.Run("location off", "tap textviewsecSkipButton");
+            Assert.StartsWith("== DialogGps", app.Screen);
+            app.Run("tap dialog_gps_off_btn");
+            Assert.Contains("intent: Intent { act=android.settings.LOCATION_SOURCE_SETTINGS }", app.Screen);
 
+            app.Run("location on", "tap dialog_gps_cancel_btn");
+            app.SkipUpdateOffer();
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap linear_layout_location_status");
 
             Assert.Contains("intent: Intent { act=android.settings.LOCATION_SOURCE_SETTINGS }", app.Screen);

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using AthensGuide.Helpers;
 using Xunit;
 
 namespace AthensGuide.Tests
@@ -54,6 +57,11 @@ namespace AthensGuide.Tests
             Assert.DoesNotContain("couponstate", app.Screen);
             app.Run("tap button");
             Assert.Contains("couponstate TextView \"This coupon has been used.\"", app.Screen);
+            using (var db = app.OpenDatabase())
+            {
+                var used = db.GetUserCoupons(db.GetApplicationSetting(Constants.AppSettingLoggedInUser).Description).Single(c => !string.IsNullOrEmpty(c.RedemptionDate));
+                Assert.InRange(HelperFunctions.DateTimeFromString(used.RedemptionDate).Value, DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow);
+            }
             app.Run("back", "item coupons_list_view 0");
             Assert.Contains("couponstate TextView \"This coupon has been used.\"", app.Screen);
 

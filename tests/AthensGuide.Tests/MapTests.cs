@@ -16,17 +16,10 @@ namespace AthensGuide.Tests
         }
 
         [Fact]
-        public void TheMainMapShowsTheChosenKindAndAMarkerOpensItsPopupAndDetails()
+        public void TheMainMapShowsTheNearbyPlacesAndAMarkerOpensItsPopupAndDetails()
         {
             var app = AppSession.AtMainMenu();
             app.Run("tap gomap_button");
-            Assert.StartsWith("== DialogMapTypeSelect", app.Screen);
-            Assert.Contains("dialog_select_map_type_apply_button Button (disabled)", app.Screen);
-
-            app.Run("item dialog_select_map_type_listview 0");
-            Assert.StartsWith("== DialogHotelsFilter", app.Screen);
-            app.Run("tap filter_stars_5", "tap dialog_filter_all_areas_btn", "item dialog 0", "tap Done", "tap dialog_filter_hotels_btn",
-                "tap dialog_select_map_type_apply_button");
             Assert.StartsWith("== MapActivity", app.Screen);
 
             // The hotel is in a cluster until the cluster is tapped.

@@ -24,15 +24,15 @@ namespace AthensGuide.Tests
         {
             var app = AppSession.Start();
 
-            app.Run("item LanguageList 0");
+            app.Run("item LanguageList 1");
 
             Assert.StartsWith("== WalkthroughActivity", app.Screen);
             using (var db = app.OpenDatabase())
             {
-                Assert.Equal("en", db.GetLanguageSelected().LanguageCode);
-                Assert.NotEmpty(db.GetHotels("en"));
-                Assert.Empty(db.GetHotels("el"));
-                Assert.NotEqual(string.Empty, db.GetAppDataLastUpdate("en"));
+                Assert.Equal("el", db.GetLanguageSelected().LanguageCode);
+                Assert.NotEmpty(db.GetHotels("el"));
+                Assert.Empty(db.GetHotels("en"));
+                Assert.NotEqual(string.Empty, db.GetAppDataLastUpdate("el"));
             }
         }
 

@@ -37,6 +37,8 @@ namespace AthensGuide.Tests
             app.Run("tap frameFlightInfo");
             Assert.StartsWith("== DialogGetToAthens", app.Screen);
             Assert.Contains("direction_flight_number TextView \"XA123\"", app.Screen);
+            // The server's flight lands at 14:00.
+            Assert.EndsWith(" 14:00", app.Titles("direction_flight_arrival_time")[0]);
         }
 
         [Fact]

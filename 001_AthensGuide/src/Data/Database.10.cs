@@ -486,10 +486,10 @@ namespace AthensGuide.Data
                 }
             }
 
-            // Attractions with no info values are dropped before any filter is applied, so they
-            // never appear even when no filter is set.
+            // Attractions with no info values, or outside this tab's own subcategories, are dropped
+            // before any filter is applied, so they never appear even when no filter is set.
             att = att
-                .Where(a => AttractionInfoValues.HasValues(a))
+                .Where(a => AttractionInfoValues.HasValues(a) && category.SubCategories.Contains(a.SubCategoryId))
                 .ToList();
 
 
@@ -513,11 +513,10 @@ namespace AthensGuide.Data
                 .Intersect(category.SubCategories)
                 .ToList();
 
-            // Area and subcategory filters are always applied once the filter is on, so an empty
-            // area or subcategory selection yields no results.
+            // An empty area or subcategory selection keeps every attraction of the tab.
             return att
-                .Where(a => selectedAreas.Contains(a.MainAreaId))
-                .Where(a => selectedSubCategories.Contains(a.SubCategoryId));
+                .Where(a => string.IsNullOrEmpty(filter.UsefulInfoAreas) || selectedAreas.Contains(a.MainAreaId))
+                .Where(a => string.IsNullOrEmpty(filter.UsefulInfoAttractionCategories) || selectedSubCategories.Contains(a.SubCategoryId));
         }
 
         /// <summary>
@@ -560,8 +559,8 @@ namespace AthensGuide.Data
             var selectedSubCategories = HelperFunctions.CommaSepStringToList(filters.UsefulInfoCompanyCategories);
 
             return com
-                .Where(a => selectedAreas.Contains(a.MainAreaId))
-                .Where(a => selectedSubCategories.Contains(a.SubCategoryId));
+                .Where(a => string.IsNullOrEmpty(filters.UsefulInfoAreas) || selectedAreas.Contains(a.MainAreaId))
+                .Where(a => string.IsNullOrEmpty(filters.UsefulInfoCompanyCategories) || selectedSubCategories.Contains(a.SubCategoryId));
         }
         #endregion
     }

@@ -262,7 +262,7 @@ namespace AthensGuide.Data
                     
                     // Price bounds are inclusive. A free signal of 0 means any; otherwise the
                     // item's IsFreeOfCharge must equal whether the signal is IsFree.
-                    return data.Where(a => areas.Contains(a.MainAreaId) && a.Price >= filter.EntertainmentPriceMin && a.Price <= filter.EntertainmentPriceMax && (filter.EntertainmentIsFreeSignal == 0 || a.IsFreeOfCharge == (filter.EntertainmentIsFreeSignal == Constants.IsFreeSignal.IsFree)));
+                    return data.Where(a => (string.IsNullOrEmpty(filter.EntertainmentAreas) || areas.Contains(a.MainAreaId)) && a.Price >= filter.EntertainmentPriceMin && a.Price <= filter.EntertainmentPriceMax && (filter.EntertainmentIsFreeSignal == 0 || a.IsFreeOfCharge == (filter.EntertainmentIsFreeSignal == Constants.IsFreeSignal.IsFree)));
                 }
                 catch (Exception ex)
                 {
@@ -299,11 +299,10 @@ namespace AthensGuide.Data
                     }
 
                     var areas = HelperFunctions.CommaSepStringToList(filter.EntertainmentAreas);
-                    // An empty saved event category string leaves no event matching once leisure
-                    // filters are on, and the same holds for areas.
+                    // An empty saved event category or area list keeps every event.
                     var eventCategories = HelperFunctions.CommaSepStringToList(filter.EntertainmentEventCats);
-                    return data.Where(a => areas.Contains(a.MainAreaId)
-                    && eventCategories.Contains(a.SubCategoryId)
+                    return data.Where(a => (string.IsNullOrEmpty(filter.EntertainmentAreas) || areas.Contains(a.MainAreaId))
+                    && (string.IsNullOrEmpty(filter.EntertainmentEventCats) || eventCategories.Contains(a.SubCategoryId))
                     && a.MinPrice >= filter.EntertainmentPriceMin
                     && a.MinPrice <= filter.EntertainmentPriceMax
                     && (filter.EntertainmentIsFreeSignal == 0 || a.IsFreeOfCharge == (filter.EntertainmentIsFreeSignal == Constants.IsFreeSignal.IsFree)));
@@ -357,7 +356,7 @@ namespace AthensGuide.Data
                             .ToList();
 
 
-                    return data.Where(a => areas.Contains(a.MainAreaId));
+                    return data.Where(a => string.IsNullOrEmpty(filters.EntertainmentAreas) || areas.Contains(a.MainAreaId));
                 }
                 catch (Exception ex)
                 {

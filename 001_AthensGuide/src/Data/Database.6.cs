@@ -327,12 +327,16 @@ namespace AthensGuide.Data
                     var hotelAreas = HelperFunctions.CommaSepStringToList(filter.HotelAreas);
                     var hotelCategories = HelperFunctions.CommaSepStringToList(filter.HotelCategories);
 
-                    // An empty HotelAreas or HotelCategories list filters out every hotel, because
-                    // a hotel is kept only when its main area is in the area list and its star
-                    // class is in the category list. The result is lazy,
+                    // An empty HotelAreas or HotelCategories list keeps every hotel; the amenity
+                    // flags keep only hotels with that amenity. The result is lazy,
                     // so these checks run when the caller enumerates it, after the lock is
                     // released.
-                    return result.Where(h => hotelAreas.Contains(h.MainAreaId)).Where(h => hotelCategories.Contains(h.Stars));
+                    return result.Where(h => (string.IsNullOrEmpty(filter.HotelAreas) || hotelAreas.Contains(h.MainAreaId)) &&
+                                             (string.IsNullOrEmpty(filter.HotelCategories) || hotelCategories.Contains(h.Stars)) &&
+                                             (filter.HotelAmea == 0 || h.Amenities.Contains(25)) &&
+                                             (filter.HotelPetFriendly == 0 || h.Amenities.Contains(55)) &&
+                                             (filter.HotelConferenceRoom == 0 || h.Amenities.Contains(23)) &&
+                                             (filter.HotelWifi == 0 || h.Amenities.Contains(157)));
                 }
                 catch (Exception)
                 {

@@ -140,9 +140,8 @@ namespace AthensGuide.Droid.Activities
                 _useCouponButton.Click -= _useCouponClick;
             _useCouponClick = (sender, args) =>
             {
-                // The stored redemption date is passed, or the default DateTime when none is
-                // stored; "hh" is the 12-hour clock.
-                UseCoupon(redemptionDate.GetValueOrDefault().ToString("yyyyMMddhhmmss"), coupon.Barcode);
+                // The time of use is stored as the redemption date.
+                UseCoupon(HelperFunctions.DateTimeToString(DateTime.UtcNow), coupon.Barcode);
             };
             _useCouponButton.Click += _useCouponClick;
             // A coupon counts as redeemed once a redemption date parses.

@@ -316,12 +316,15 @@ namespace AthensGuide.Droid.Activities
                 case 1:
                     if (resultCode == Result.Ok)
                     {
-                        // Request 1 is the offline-maps dialog. Skipping closes this screen; a
-                        // download keeps it open.
+                        // Request 1 is the offline-maps dialog. Both answers close this screen.
                         if (data.GetStringExtra(Constants.DIALOG_RESULT).Equals("skip"))
                         {
                             Finish();
                             return;
+                        }
+                        else
+                        {
+                            Finish();
                         }
                     }
                     break;

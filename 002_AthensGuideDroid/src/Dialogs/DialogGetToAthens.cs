@@ -90,8 +90,8 @@ namespace AthensGuide.Droid.Dialogs
 				var d = HelperFunctions.DateTimeFromString (fi.FlightDeparture);
 				var a = HelperFunctions.DateTimeFromString (fi.FlightArrival);
 				// A departure text that does not parse leaves the time blank rather than failing.
-				var deptTimes =  d.HasValue ? d.Value.ToString ("dd/MM/yy hh:mm") : string.Empty;
-				var arrTimes = a.HasValue ? a.Value.ToString ("dd/MM/yy hh:mm") : string.Empty;
+				var deptTimes =  d.HasValue ? d.Value.ToString ("dd/MM/yy HH:mm") : string.Empty;
+				var arrTimes = a.HasValue ? a.Value.ToString ("dd/MM/yy HH:mm") : string.Empty;
 				FindViewById<TextView> (Resource.Id.direction_flight_dept_time).Text = string.Format (GetString (Resource.String.dialog_get_right_at_airport_dept_airport), deptTimes); 
 				FindViewById<TextView> (Resource.Id.direction_flight_stops).Text = string.Format (GetString (Resource.String.dialog_get_right_at_airport_stops), fi.FlightStops) ; 
 				var dest = fi.DestinationAirport;

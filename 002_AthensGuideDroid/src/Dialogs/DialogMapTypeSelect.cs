@@ -32,8 +32,8 @@ namespace AthensGuide.Droid.Dialogs
         private string dialogType;
 
         /// <summary>
-        /// Loads the saved map types as a new intent would and binds the list; the apply button
-        /// starts the map.
+        /// Calls ShowMap straight after inflating the layout, so this screen starts the map
+        /// activity and finishes before UiBindings or any filter load runs.
         /// </summary>
         protected override void OnCreate (Bundle savedInstanceState)
         {
@@ -41,8 +41,7 @@ namespace AthensGuide.Droid.Dialogs
             
             SetContentView (Resource.Layout.dialog_select_map_type);
             Window.SetLayout(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
-            OnNewIntent(Intent);
-            UiBindings();
+            ShowMap();
         }
 
         
@@ -132,13 +131,11 @@ namespace AthensGuide.Droid.Dialogs
         }
 
         /// <summary>
-        /// Saves the chosen kinds, opens the map with the main flag set and closes this screen, so
-        /// back from the map does not return here.
+        /// Opens the map with the main flag set and closes this screen, so back from the map does
+        /// not return here.
         /// </summary>
         private void ShowMap()
         {
-            using (var list = FindViewById<ListView>(Resource.Id.dialog_select_map_type_listview))
-                UpsertMapFilters(((AdapterMapTypeSelect)list.Adapter).SelectedTypes);
             Intent resultIntent = new Intent(this, typeof (MapActivity));
             resultIntent.PutExtra("garmelor.extra.MAP_MAIN", true);
 
@@ -155,7 +152,6 @@ namespace AthensGuide.Droid.Dialogs
 
             using (var db = SqlConnection.GetDatabase())
             {
-                db.SaveMapTypeFilters(filterHotels ? 1 : 0, filterSeeDo ? 1 : 0, filterEvents ? 1 : 0, filterFoodFun ? 1 : 0, 0, 0, 0);
             }
         }
 

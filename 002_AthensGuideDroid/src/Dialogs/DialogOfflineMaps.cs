@@ -19,7 +19,7 @@ namespace AthensGuide.Droid.Dialogs
         }
 
         /// <summary>
-        /// Back and skip return Ok with the "skip" result to the caller; download returns "download".
+        /// Back, download and skip all return Ok with the same "skip" result to the caller.
         /// </summary>
         public override void OnBackPressed()
         {
@@ -39,7 +39,7 @@ namespace AthensGuide.Droid.Dialogs
 
         /// <summary>
         /// The map task is started and this screen finishes at once without waiting; the result
-        /// reports "download".
+        /// still reports "skip".
         /// </summary>
         private void DownloadOfflineMaps()
         {
@@ -47,7 +47,7 @@ namespace AthensGuide.Droid.Dialogs
             downloadMap.Execute();
 
             Intent resultIntent = new Intent(this, typeof (Activities.MapActivity));
-            const string dialogResult = "download";
+            const string dialogResult = "skip";
             resultIntent.PutExtra("garmelor.extra.DIALOG_RESULT", dialogResult);
             SetResult(Result.Ok, resultIntent);
             Finish();

@@ -402,7 +402,7 @@ namespace Android.Content.Res
 
         public virtual string GetString(int id)
         {
-            return Table == null ? string.Empty : Table.GetString(id);
+            return Table == null ? string.Empty : Table.GetString(id, Configuration.Locale?.Language);
         }
 
         public virtual int GetColor(int id)

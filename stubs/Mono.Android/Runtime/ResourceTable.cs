@@ -26,6 +26,7 @@ namespace Android.Runtime
         private readonly Dictionary<string, Dictionary<string, int>> _ids = new Dictionary<string, Dictionary<string, int>>();
         private readonly Dictionary<int, KeyValuePair<string, string>> _names = new Dictionary<int, KeyValuePair<string, string>>();
         private readonly Dictionary<string, string> _strings = new Dictionary<string, string>();
+        private readonly Dictionary<string, Dictionary<string, string>> _localStrings = new Dictionary<string, Dictionary<string, string>>();
         private readonly Dictionary<string, string> _colors = new Dictionary<string, string>();
         private readonly Dictionary<string, string> _dimens = new Dictionary<string, string>();
         private int _nextMadeId = 0x7f700000;
@@ -43,21 +44,31 @@ namespace Android.Runtime
             }
             var values = System.IO.Path.Combine(directory, "values");
             if (System.IO.Directory.Exists(values))
+                ReadValues(values, _strings);
+            // values-<language>: the strings a locale replaces; the rest come from values/.
+            foreach (var localised in System.IO.Directory.GetDirectories(directory, "values-*"))
             {
-                foreach (var file in System.IO.Directory.GetFiles(values, "*.xml"))
+                var strings = new Dictionary<string, string>();
+                _localStrings[System.IO.Path.GetFileName(localised).Substring("values-".Length)] = strings;
+                ReadValues(localised, strings);
+            }
+        }
+
+        private void ReadValues(string folder, Dictionary<string, string> strings)
+        {
+            foreach (var file in System.IO.Directory.GetFiles(folder, "*.xml"))
+            {
+                foreach (var element in XDocument.Load(file).Root.Elements())
                 {
-                    foreach (var element in XDocument.Load(file).Root.Elements())
-                    {
-                        var name = (string)element.Attribute("name");
-                        if (name == null)
-                            continue;
-                        if (element.Name.LocalName == "string")
-                            _strings[name] = Unescape(element.Value);
-                        else if (element.Name.LocalName == "color")
-                            _colors[name] = element.Value.Trim();
-                        else if (element.Name.LocalName == "dimen")
-                            _dimens[name] = element.Value.Trim();
-                    }
+                    var name = (string)element.Attribute("name");
+                    if (name == null)
+                        continue;
+                    if (element.Name.LocalName == "string")
+                        strings[name] = Unescape(element.Value);
+                    else if (element.Name.LocalName == "color")
+                        _colors[name] = element.Value.Trim();
+                    else if (element.Name.LocalName == "dimen")
+                        _dimens[name] = element.Value.Trim();
                 }
             }
         }
@@ -120,10 +131,14 @@ namespace Android.Runtime
             return exists ? GetOrMakeId(kind, name) : 0;
         }
 
-        public string GetString(int id)
+        // The string in the language's values-<language> folder if it has one, else in values/.
+        public string GetString(int id, string language = null)
         {
             string value;
+            Dictionary<string, string> local;
             var name = Require(id, "string");
+            if (language != null && _localStrings.TryGetValue(language, out local) && local.TryGetValue(name, out value))
+                return value;
             if (!_strings.TryGetValue(name, out value))
                 throw new Resources.NotFoundException("String resource " + name + " is not in values/");
             return value;
