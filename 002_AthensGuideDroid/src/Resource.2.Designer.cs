@@ -7,509 +7,257 @@ namespace AthensGuide.Droid {
 
         public class Layout {
             
-
             // aapt resource value: 0x7f040063
-
             public const int activity_hotel_details = 2130968675;
-
             
-
             // aapt resource value: 0x7f040064
-
             public const int ActivityCouponDetails = 2130968676;
-
             
-
             // aapt resource value: 0x7f040065
-
             public const int amenity_popup_row = 2130968677;
-
             
-
             // aapt resource value: 0x7f040066
-
             public const int calendar_day = 2130968678;
-
             
-
             // aapt resource value: 0x7f040067
-
             public const int calendar_layout = 2130968679;
-
             
-
             // aapt resource value: 0x7f040068
-
             public const int change_password_dialog = 2130968680;
-
             
-
             // aapt resource value: 0x7f040069
-
             public const int ClusterLayout = 2130968681;
-
             
-
             // aapt resource value: 0x7f04006a
-
             public const int CompanyDetailsLayout = 2130968682;
-
             
-
             // aapt resource value: 0x7f04006b
-
             public const int ContentTripsDaily = 2130968683;
-
             
-
             // aapt resource value: 0x7f04006c
-
             public const int ContentUsefulInfo = 2130968684;
-
             
-
             // aapt resource value: 0x7f04006d
-
             public const int coupon_congrats_layout = 2130968685;
-
             
-
             // aapt resource value: 0x7f04006e
-
             public const int coupons_layout = 2130968686;
-
             
-
             // aapt resource value: 0x7f04006f
-
             public const int CouponsDialog = 2130968687;
-
             
-
             // aapt resource value: 0x7f040070
-
             public const int description_dialog = 2130968688;
-
             
-
             // aapt resource value: 0x7f040071
-
             public const int dialog_app_hotel_filters = 2130968689;
-
             
-
             // aapt resource value: 0x7f040072
-
             public const int dialog_filters_useful_info = 2130968690;
-
             
-
             // aapt resource value: 0x7f040073
-
             public const int dialog_get_to_athens = 2130968691;
-
             
-
             // aapt resource value: 0x7f040074
-
             public const int dialog_gps = 2130968692;
-
             
-
             // aapt resource value: 0x7f040075
-
             public const int dialog_offline_content = 2130968693;
-
             
-
             // aapt resource value: 0x7f040076
-
             public const int dialog_offline_maps = 2130968694;
-
             
-
             // aapt resource value: 0x7f040077
-
             public const int dialog_reviews = 2130968695;
-
             
-
             // aapt resource value: 0x7f040078
-
             public const int dialog_see_do_filters = 2130968696;
-
             
-
             // aapt resource value: 0x7f040079
-
             public const int dialog_select_lang_progress = 2130968697;
-
             
-
             // aapt resource value: 0x7f04007a
-
             public const int dialog_select_language = 2130968698;
-
             
-
             // aapt resource value: 0x7f04007b
-
             public const int dialog_select_map_type = 2130968699;
-
             
-
             // aapt resource value: 0x7f04007c
-
             public const int dialog_select_map_type_item = 2130968700;
-
             
-
             // aapt resource value: 0x7f04007d
-
             public const int dialog_user_write_review = 2130968701;
-
             
-
             // aapt resource value: 0x7f04007e
-
             public const int DialogEventFilters = 2130968702;
-
             
-
             // aapt resource value: 0x7f04007f
-
             public const int DialogTypeFilters = 2130968703;
-
             
-
             // aapt resource value: 0x7f040080
-
             public const int EventDetailsActivity = 2130968704;
-
             
-
             // aapt resource value: 0x7f040081
-
             public const int filters_shopping_dialog = 2130968705;
-
             
-
             // aapt resource value: 0x7f040082
-
             public const int FiltersDescLayout = 2130968706;
-
             
-
             // aapt resource value: 0x7f040083
-
             public const int FiltersEntertainmentLayout = 2130968707;
-
             
-
             // aapt resource value: 0x7f040084
-
             public const int FoodAndDrinkDetailsActivity = 2130968708;
-
             
-
             // aapt resource value: 0x7f040085
-
             public const int forgot_password_dialog = 2130968709;
-
             
-
             // aapt resource value: 0x7f040086
-
             public const int fragment_entertainment_events = 2130968710;
-
             
-
             // aapt resource value: 0x7f040087
-
             public const int fragment_fav_host_restaurant = 2130968711;
-
             
-
             // aapt resource value: 0x7f040088
-
             public const int fragment_list = 2130968712;
-
             
-
             // aapt resource value: 0x7f040089
-
             public const int FragmentUsefulInfoLayout = 2130968713;
-
             
-
             // aapt resource value: 0x7f04008a
-
             public const int InfoboxLayout = 2130968714;
-
             
-
             // aapt resource value: 0x7f04008b
-
             public const int InfoboxSelectedHotelLayout = 2130968715;
-
             
-
             // aapt resource value: 0x7f04008c
-
             public const int item_category_child_attr = 2130968716;
-
             
-
             // aapt resource value: 0x7f04008d
-
             public const int item_category_group = 2130968717;
-
             
-
             // aapt resource value: 0x7f04008e
-
             public const int item_company = 2130968718;
-
             
-
             // aapt resource value: 0x7f04008f
-
             public const int item_coupon = 2130968719;
-
             
-
             // aapt resource value: 0x7f040090
-
             public const int layout_details = 2130968720;
-
             
-
             // aapt resource value: 0x7f040091
-
             public const int layout_favorites_shopping = 2130968721;
-
             
-
             // aapt resource value: 0x7f040092
-
             public const int layout_list_viewpager = 2130968722;
-
             
-
             // aapt resource value: 0x7f040093
-
             public const int layout_signup = 2130968723;
-
             
-
             // aapt resource value: 0x7f040094
-
             public const int LayoutActivityMainMenu = 2130968724;
-
             
-
             // aapt resource value: 0x7f040095
-
             public const int list_item_cat_child = 2130968725;
-
             
-
             // aapt resource value: 0x7f040096
-
             public const int list_item_cat_expandable = 2130968726;
-
             
-
             // aapt resource value: 0x7f040097
-
             public const int list_item_event = 2130968727;
-
             
-
             // aapt resource value: 0x7f040098
-
             public const int ListItem_Attraction_Activity = 2130968728;
-
             
-
             // aapt resource value: 0x7f040099
-
             public const int ListItem_Review = 2130968729;
-
             
-
             // aapt resource value: 0x7f04009a
-
             public const int ListItem_Route = 2130968730;
-
             
-
             // aapt resource value: 0x7f04009b
-
             public const int ListItem_RouteStop = 2130968731;
-
             
-
             // aapt resource value: 0x7f04009c
-
             public const int ListItem_SeeDo_Top = 2130968732;
-
             
-
             // aapt resource value: 0x7f04009d
-
             public const int ListItemFoodFunCategory = 2130968733;
-
             
-
             // aapt resource value: 0x7f04009e
-
             public const int ListItemListofAll = 2130968734;
-
             
-
             // aapt resource value: 0x7f04009f
-
             public const int ListItemMainCategory = 2130968735;
-
             
-
             // aapt resource value: 0x7f0400a0
-
             public const int ListParent = 2130968736;
-
             
-
             // aapt resource value: 0x7f0400a1
-
             public const int MapLayout = 2130968737;
-
             
-
             // aapt resource value: 0x7f0400a2
-
             public const int NavDrawer = 2130968738;
-
             
-
             // aapt resource value: 0x7f0400a3
-
             public const int page_actionbar_top = 2130968739;
-
             
-
             // aapt resource value: 0x7f0400a4
-
             public const int popup_menu_item = 2130968740;
-
             
-
             // aapt resource value: 0x7f0400a5
-
             public const int profile_dialog = 2130968741;
-
             
-
             // aapt resource value: 0x7f0400a6
-
             public const int RouteDetailedDetails = 2130968742;
-
             
-
             // aapt resource value: 0x7f0400a7
-
             public const int RouteStopItem = 2130968743;
-
             
-
             // aapt resource value: 0x7f0400a8
-
             public const int RouteStopLayout = 2130968744;
-
             
-
             // aapt resource value: 0x7f0400a9
-
             public const int SeeDoListViewWithEmptyView = 2130968745;
-
             
-
             // aapt resource value: 0x7f0400aa
-
             public const int selecct_language_item = 2130968746;
-
             
-
             // aapt resource value: 0x7f0400ab
-
             public const int select_language_item = 2130968747;
-
             
-
             // aapt resource value: 0x7f0400ac
-
             public const int setting_dialog = 2130968748;
-
             
-
             // aapt resource value: 0x7f0400ad
-
             public const int setting_language_dialog = 2130968749;
-
             
-
             // aapt resource value: 0x7f0400ae
-
             public const int ShowRoutes = 2130968750;
-
             
-
             // aapt resource value: 0x7f0400af
-
             public const int SmallInfoboxLayout = 2130968751;
-
             
-
             // aapt resource value: 0x7f0400b0
-
             public const int trip_daily_item = 2130968752;
-
             
-
             // aapt resource value: 0x7f0400b1
-
             public const int trip_daily_plan_item = 2130968753;
-
             
-
             // aapt resource value: 0x7f0400b2
-
             public const int trip_day_details = 2130968754;
-
             
-
             // aapt resource value: 0x7f0400b3
-
             public const int trip_list_item = 2130968755;
-
             
-
             // aapt resource value: 0x7f0400b4
-
             public const int trips = 2130968756;
-
             
-
             // aapt resource value: 0x7f0400b5
-
             public const int updated_content_dialog = 2130968757;
-
             
-
             // aapt resource value: 0x7f0400b6
-
             public const int Walkthrough = 2130968758;
-
             
             // aapt resource value: 0x7f040000
             public const int ActionBarBase = 2130968576;
@@ -831,11 +579,8 @@ namespace AthensGuide.Droid {
         
         public class Raw {
             
-        
             // aapt resource value: 0x7f060001
-        
             public const int AthensGuide_DB = 2131099649;
-        
             
             // aapt resource value: 0x7f060000
             public const int athensguidedb = 2131099648;
@@ -850,1553 +595,779 @@ namespace AthensGuide.Droid {
         
         public class String {
             
-        
             // aapt resource value: 0x7f0901d1
-        
             public const int activitytitle = 2131296721;
-        
             
-        
             // aapt resource value: 0x7f0901d2
-        
             public const int all_areas_const = 2131296722;
-        
             
-        
             // aapt resource value: 0x7f0901d3
-        
             public const int all_yourownCONTENTHasBeenDeletedMessage = 2131296723;
-        
             
-        
             // aapt resource value: 0x7f0901d4
-        
             public const int already_downloading_content = 2131296724;
-        
             
-        
             // aapt resource value: 0x7f0901d5
-        
             public const int amea = 2131296725;
-        
             
-        
             // aapt resource value: 0x7f0901d6
-        
             public const int another_download_process = 2131296726;
-        
             
-        
             // aapt resource value: 0x7f0901d7
-        
             public const int api_PointType_FoodAndFun = 2131296727;
-        
             
-        
             // aapt resource value: 0x7f0901d8
-        
             public const int App_Full_Language_Code = 2131296728;
-        
             
-        
             // aapt resource value: 0x7f0901d9
-        
             public const int app_name = 2131296729;
-        
             
-        
             // aapt resource value: 0x7f0901da
-        
             public const int appLanguageCode = 2131296730;
-        
             
-        
             // aapt resource value: 0x7f0901db
-        
             public const int AppLanguageCode = 2131296731;
-        
             
-        
             // aapt resource value: 0x7f0901dc
-        
             public const int area = 2131296732;
-        
             
-        
             // aapt resource value: 0x7f0901dd
-        
             public const int areaLabels = 2131296733;
-        
             
-        
             // aapt resource value: 0x7f0901de
-        
             public const int areas = 2131296734;
-        
             
-        
             // aapt resource value: 0x7f0901df
-        
             public const int attiki_athens_guide = 2131296735;
-        
             
-        
             // aapt resource value: 0x7f0901e0
-        
             public const int attraction_price = 2131296736;
-        
             
-        
             // aapt resource value: 0x7f0901e1
-        
             public const int Cancel = 2131296737;
-        
             
-        
             // aapt resource value: 0x7f0901e2
-        
             public const int cannot_be_executed_if_another_download_runn = 2131296738;
-        
             
-        
             // aapt resource value: 0x7f0901e3
-        
             public const int card_price_format = 2131296739;
-        
             
-        
             // aapt resource value: 0x7f0901e4
-        
             public const int categories = 2131296740;
-        
             
-        
             // aapt resource value: 0x7f0901e5
-        
             public const int categories_format_selected = 2131296741;
-        
             
-        
             // aapt resource value: 0x7f0901e6
-        
             public const int CategoriesRestaurants = 2131296742;
-        
             
-        
             // aapt resource value: 0x7f0901e7
-        
             public const int category_screen_name_entertainment = 2131296743;
-        
             
-        
             // aapt resource value: 0x7f0901e8
-        
             public const int cats_selected = 2131296744;
-        
             
-        
             // aapt resource value: 0x7f0901e9
-        
             public const int CenterDistance = 2131296745;
-        
             
-        
             // aapt resource value: 0x7f0901ea
-        
             public const int change_password = 2131296746;
-        
             
-        
             // aapt resource value: 0x7f0901eb
-        
             public const int change_password_failed = 2131296747;
-        
             
-        
             // aapt resource value: 0x7f0901ec
-        
             public const int changes_to_user_have_been_imported = 2131296748;
-        
             
-        
             // aapt resource value: 0x7f0901ed
-        
             public const int claim = 2131296749;
-        
             
-        
             // aapt resource value: 0x7f0901ee
-        
             public const int claimed_coupons = 2131296750;
-        
             
-        
             // aapt resource value: 0x7f0901ef
-        
             public const int clear_filters = 2131296751;
-        
             
-        
             // aapt resource value: 0x7f0901f0
-        
             public const int Common_NoResults = 2131296752;
-        
             
-        
             // aapt resource value: 0x7f0901f1
-        
             public const int conference_rooms = 2131296753;
-        
             
-        
             // aapt resource value: 0x7f0901f2
-        
             public const int ConnectionRequired = 2131296754;
-        
             
-        
             // aapt resource value: 0x7f0901f3
-        
             public const int couponUsed = 2131296755;
-        
             
-        
             // aapt resource value: 0x7f0901f4
-        
             public const int culture = 2131296756;
-        
             
-        
             // aapt resource value: 0x7f0901f5
-        
             public const int culture_short = 2131296757;
-        
             
-        
             // aapt resource value: 0x7f0901f6
-        
             public const int CurrentFormatOfTotal = 2131296758;
-        
             
-        
             // aapt resource value: 0x7f0901f7
-        
             public const int CurrentLanguageCode = 2131296759;
-        
             
-        
             // aapt resource value: 0x7f0901f8
-        
             public const int day = 2131296760;
-        
             
-        
             // aapt resource value: 0x7f0901f9
-        
             public const int day_trip_category = 2131296761;
-        
             
-        
             // aapt resource value: 0x7f0901fa
-        
             public const int DayNumberFormat = 2131296762;
-        
             
-        
             // aapt resource value: 0x7f0901fb
-        
             public const int DaysFormat = 2131296763;
-        
             
-        
             // aapt resource value: 0x7f0901fc
-        
             public const int dialog_get_right_at_airport_arrival = 2131296764;
-        
             
-        
             // aapt resource value: 0x7f0901fd
-        
             public const int dialog_get_right_at_airport_dept_airport = 2131296765;
-        
             
-        
             // aapt resource value: 0x7f0901fe
-        
             public const int dialog_get_right_at_airport_stops = 2131296766;
-        
             
-        
             // aapt resource value: 0x7f0901ff
-        
             public const int dialog_negative = 2131296767;
-        
             
-        
             // aapt resource value: 0x7f090200
-        
             public const int dialog_positive = 2131296768;
-        
             
-        
             // aapt resource value: 0x7f090201
-        
             public const int dialog_write_review_empty_title = 2131296769;
-        
             
-        
             // aapt resource value: 0x7f090202
-        
             public const int dialog_write_review_failed = 2131296770;
-        
             
-        
             // aapt resource value: 0x7f090203
-        
             public const int dialog_write_review_no_connection = 2131296771;
-        
             
-        
             // aapt resource value: 0x7f090204
-        
             public const int dialog_write_review_success = 2131296772;
-        
             
-        
             // aapt resource value: 0x7f090205
-        
             public const int DialogFiltersTitleAll = 2131296773;
-        
             
-        
             // aapt resource value: 0x7f090206
-        
             public const int DialogHotelFiltersSelectedAreas = 2131296774;
-        
             
-        
             // aapt resource value: 0x7f090207
-        
             public const int DialogReviewsNoReviews = 2131296775;
-        
             
-        
             // aapt resource value: 0x7f090208
-        
             public const int DialogReviewsOneReview = 2131296776;
-        
             
-        
             // aapt resource value: 0x7f090209
-        
             public const int DialogReviewsReviews = 2131296777;
-        
             
-        
             // aapt resource value: 0x7f09020a
-        
             public const int DialogSeeDoFiltersCategoriesTitle = 2131296778;
-        
             
-        
             // aapt resource value: 0x7f09020b
-        
             public const int DialogSelectMapTypeEvents = 2131296779;
-        
             
-        
             // aapt resource value: 0x7f09020c
-        
             public const int DialogSelectMapTypeFoodFun = 2131296780;
-        
             
-        
             // aapt resource value: 0x7f09020d
-        
             public const int DialogSelectMapTypeHotels = 2131296781;
-        
             
-        
             // aapt resource value: 0x7f09020e
-        
             public const int DialogSelectMapTypeSeeDo = 2131296782;
-        
             
-        
             // aapt resource value: 0x7f09020f
-        
             public const int DirectionMsg = 2131296783;
-        
             
-        
             // aapt resource value: 0x7f090210
-        
             public const int distance_away = 2131296784;
-        
             
-        
             // aapt resource value: 0x7f090211
-        
             public const int distance_center = 2131296785;
-        
             
-        
             // aapt resource value: 0x7f090212
-        
             public const int DistanceFormat = 2131296786;
-        
             
-        
             // aapt resource value: 0x7f090213
-        
             public const int DistanceMetersFromMonastiraki = 2131296787;
-        
             
-        
             // aapt resource value: 0x7f090214
-        
             public const int DistanceMetersFromYou = 2131296788;
-        
             
-        
             // aapt resource value: 0x7f090215
-        
             public const int done = 2131296789;
-        
             
-        
             // aapt resource value: 0x7f090216
-        
             public const int download_app_content = 2131296790;
-        
             
-        
             // aapt resource value: 0x7f090217
-        
             public const int download_content_completed = 2131296791;
-        
             
-        
             // aapt resource value: 0x7f090218
-        
             public const int download_content_failed = 2131296792;
-        
             
-        
             // aapt resource value: 0x7f090219
-        
             public const int downloaded_content_failure = 2131296793;
-        
             
-        
             // aapt resource value: 0x7f09021a
-        
             public const int downloaded_content_success = 2131296794;
-        
             
-        
             // aapt resource value: 0x7f09021b
-        
             public const int downloading_content = 2131296795;
-        
             
-        
             // aapt resource value: 0x7f09021c
-        
             public const int downloading_weather = 2131296796;
-        
             
-        
             // aapt resource value: 0x7f09021d
-        
             public const int DownloadUserContentFailed = 2131296797;
-        
             
-        
             // aapt resource value: 0x7f09021e
-        
             public const int DownloadUserContentSuccess = 2131296798;
-        
             
-        
             // aapt resource value: 0x7f09021f
-        
             public const int DurationHourFormat = 2131296799;
-        
             
-        
             // aapt resource value: 0x7f090220
-        
             public const int DurationMinutesFormat = 2131296800;
-        
             
-        
             // aapt resource value: 0x7f090221
-        
             public const int eat_drink_title = 2131296801;
-        
             
-        
             // aapt resource value: 0x7f090222
-        
             public const int emailMalformed = 2131296802;
-        
             
-        
             // aapt resource value: 0x7f090223
-        
             public const int entertainment_title = 2131296803;
-        
             
-        
             // aapt resource value: 0x7f090224
-        
             public const int error = 2131296804;
-        
             
-        
             // aapt resource value: 0x7f090225
-        
             public const int error_find_account = 2131296805;
-        
             
-        
             // aapt resource value: 0x7f090226
-        
             public const int error_happened = 2131296806;
-        
             
-        
             // aapt resource value: 0x7f090227
-        
             public const int error_request_pass_change = 2131296807;
-        
             
-        
             // aapt resource value: 0x7f090228
-        
             public const int event_main_screen_credentials_date_header = 2131296808;
-        
             
-        
             // aapt resource value: 0x7f090229
-        
             public const int event_main_screen_date_header = 2131296809;
-        
             
-        
             // aapt resource value: 0x7f09022a
-        
             public const int extra_photos_deleted = 2131296810;
-        
             
-        
             // aapt resource value: 0x7f09022b
-        
             public const int field_is_required_to_be_filled = 2131296811;
-        
             
-        
             // aapt resource value: 0x7f09022c
-        
             public const int field_required_error_message = 2131296812;
-        
             
-        
             // aapt resource value: 0x7f09022d
-        
             public const int filters_check_boxes_cancel = 2131296813;
-        
             
-        
             // aapt resource value: 0x7f09022e
-        
             public const int filters_check_boxes_ok = 2131296814;
-        
             
-        
             // aapt resource value: 0x7f09022f
-        
             public const int filtersEntertainmentTitle = 2131296815;
-        
             
-        
             // aapt resource value: 0x7f090230
-        
             public const int forgot_password = 2131296816;
-        
             
-        
             // aapt resource value: 0x7f090231
-        
             public const int FormatDistanceCenter = 2131296817;
-        
             
-        
             // aapt resource value: 0x7f090232
-        
             public const int FormatDistanceHere = 2131296818;
-        
             
-        
             // aapt resource value: 0x7f090233
-        
             public const int FromToDatesFormat = 2131296819;
-        
             
-        
             // aapt resource value: 0x7f090234
-        
             public const int GetToAthens_extended = 2131296820;
-        
             
-        
             // aapt resource value: 0x7f090235
-        
             public const int GetToAthens_route = 2131296821;
-        
             
-        
             // aapt resource value: 0x7f090236
-        
             public const int hotel_stars_format = 2131296822;
-        
             
-        
             // aapt resource value: 0x7f090237
-        
             public const int hour_format_multiple = 2131296823;
-        
             
-        
             // aapt resource value: 0x7f090238
-        
             public const int hour_format_single = 2131296824;
-        
             
-        
             // aapt resource value: 0x7f090239
-        
             public const int htl_List = 2131296825;
-        
             
-        
             // aapt resource value: 0x7f09023a
-        
             public const int humidity = 2131296826;
-        
             
-        
             // aapt resource value: 0x7f09023b
-        
             public const int internet = 2131296827;
-        
             
-        
             // aapt resource value: 0x7f09023c
-        
             public const int internet_message = 2131296828;
-        
             
-        
             // aapt resource value: 0x7f09023d
-        
             public const int invalid_email_error_message = 2131296829;
-        
             
-        
             // aapt resource value: 0x7f09023e
-        
             public const int invalid_user_pass = 2131296830;
-        
             
-        
             // aapt resource value: 0x7f09023f
-        
             public const int InvalidCoords = 2131296831;
-        
             
-        
             // aapt resource value: 0x7f090240
-        
             public const int key_language_code = 2131296832;
-        
             
-        
             // aapt resource value: 0x7f090241
-        
             public const int km_format = 2131296833;
-        
             
-        
             // aapt resource value: 0x7f090242
-        
             public const int language = 2131296834;
-        
             
-        
             // aapt resource value: 0x7f090243
-        
             public const int language_code = 2131296835;
-        
             
-        
             // aapt resource value: 0x7f090244
-        
             public const int languageCode = 2131296836;
-        
             
-        
             // aapt resource value: 0x7f090245
-        
             public const int last_sync_date = 2131296837;
-        
             
-        
             // aapt resource value: 0x7f090246
-        
             public const int locale_code = 2131296838;
-        
             
-        
             // aapt resource value: 0x7f090247
-        
             public const int LoginRequiredForAction = 2131296839;
-        
             
-        
             // aapt resource value: 0x7f090248
-        
             public const int map_filters_activity = 2131296840;
-        
             
-        
             // aapt resource value: 0x7f090249
-        
             public const int map_filters_entertainment = 2131296841;
-        
             
-        
             // aapt resource value: 0x7f09024a
-        
             public const int map_filters_foodfun = 2131296842;
-        
             
-        
             // aapt resource value: 0x7f09024b
-        
             public const int map_filters_hotels = 2131296843;
-        
             
-        
             // aapt resource value: 0x7f09024c
-        
             public const int map_filters_shopping = 2131296844;
-        
             
-        
             // aapt resource value: 0x7f09024d
-        
             public const int map_filters_sights = 2131296845;
-        
             
-        
             // aapt resource value: 0x7f09024e
-        
             public const int map_filters_useful = 2131296846;
-        
             
-        
             // aapt resource value: 0x7f09024f
-        
             public const int maps_already_downloaded = 2131296847;
-        
             
-        
             // aapt resource value: 0x7f090250
-        
             public const int menu_food_fun = 2131296848;
-        
             
-        
             // aapt resource value: 0x7f090251
-        
             public const int menu_map_discounts = 2131296849;
-        
             
-        
             // aapt resource value: 0x7f090252
-        
             public const int meters_format = 2131296850;
-        
             
-        
             // aapt resource value: 0x7f090253
-        
             public const int mins_format_multiple = 2131296851;
-        
             
-        
             // aapt resource value: 0x7f090254
-        
             public const int mins_format_single = 2131296852;
-        
             
-        
             // aapt resource value: 0x7f090255
-        
             public const int month = 2131296853;
-        
             
-        
             // aapt resource value: 0x7f090256
-        
             public const int my_categories = 2131296854;
-        
             
-        
             // aapt resource value: 0x7f090257
-        
             public const int my_coupons = 2131296855;
-        
             
-        
             // aapt resource value: 0x7f090258
-        
             public const int nearby_points_show = 2131296856;
-        
             
-        
             // aapt resource value: 0x7f090259
-        
             public const int nearby_points_show_close = 2131296857;
-        
             
-        
             // aapt resource value: 0x7f09025a
-        
             public const int networkConnectionMissing = 2131296858;
-        
             
-        
             // aapt resource value: 0x7f09025b
-        
             public const int No = 2131296859;
-        
             
-        
             // aapt resource value: 0x7f09025c
-        
             public const int no = 2131296860;
-        
             
-        
             // aapt resource value: 0x7f09025d
-        
             public const int no_connection_error_loggin = 2131296861;
-        
             
-        
             // aapt resource value: 0x7f09025e
-        
             public const int no_connectivity = 2131296862;
-        
             
-        
             // aapt resource value: 0x7f09025f
-        
             public const int no_downloadable_content_found = 2131296863;
-        
             
-        
             // aapt resource value: 0x7f090260
-        
             public const int no_earth = 2131296864;
-        
             
-        
             // aapt resource value: 0x7f090261
-        
             public const int no_internet = 2131296865;
-        
             
-        
             // aapt resource value: 0x7f090262
-        
             public const int no_internet_message = 2131296866;
-        
             
-        
             // aapt resource value: 0x7f090263
-        
             public const int NoBookUrlFound = 2131296867;
-        
             
-        
             // aapt resource value: 0x7f090264
-        
             public const int NoConnectionMessage = 2131296868;
-        
             
-        
             // aapt resource value: 0x7f090265
-        
             public const int NoEmailClient = 2131296869;
-        
             
-        
             // aapt resource value: 0x7f090266
-        
             public const int NoEmailFound = 2131296870;
-        
             
-        
             // aapt resource value: 0x7f090267
-        
             public const int NoMapClient = 2131296871;
-        
             
-        
             // aapt resource value: 0x7f090268
-        
             public const int NoPhoneFound = 2131296872;
-        
             
-        
             // aapt resource value: 0x7f090269
-        
             public const int NoUrlFound = 2131296873;
-        
             
-        
             // aapt resource value: 0x7f09026a
-        
             public const int numOfCategoriesSelected = 2131296874;
-        
             
-        
             // aapt resource value: 0x7f09026b
-        
             public const int offline_content_is_already_updated = 2131296875;
-        
             
-        
             // aapt resource value: 0x7f09026c
-        
             public const int offline_map_available = 2131296876;
-        
             
-        
             // aapt resource value: 0x7f09026d
-        
             public const int ok = 2131296877;
-        
             
-        
             // aapt resource value: 0x7f09026e
-        
             public const int Ok = 2131296878;
-        
             
-        
             // aapt resource value: 0x7f09026f
-        
             public const int out_of_athens_error = 2131296879;
-        
             
-        
             // aapt resource value: 0x7f090270
-        
             public const int passwordMatch = 2131296880;
-        
             
-        
             // aapt resource value: 0x7f090271
-        
             public const int pet_friendly = 2131296881;
-        
             
-        
             // aapt resource value: 0x7f090272
-        
             public const int planList_General_Route = 2131296882;
-        
             
-        
             // aapt resource value: 0x7f090273
-        
             public const int planList_Internal_Route = 2131296883;
-        
             
-        
             // aapt resource value: 0x7f090274
-        
             public const int PreviousDownloadNotFinished = 2131296884;
-        
             
-        
             // aapt resource value: 0x7f090275
-        
             public const int prices = 2131296885;
-        
             
-        
             // aapt resource value: 0x7f090276
-        
             public const int rating = 2131296886;
-        
             
-        
             // aapt resource value: 0x7f090277
-        
             public const int ReadLess = 2131296887;
-        
             
-        
             // aapt resource value: 0x7f090278
-        
             public const int ReadMore = 2131296888;
-        
             
-        
             // aapt resource value: 0x7f090279
-        
             public const int repupation_amazing = 2131296889;
-        
             
-        
             // aapt resource value: 0x7f09027a
-        
             public const int repupation_excellent = 2131296890;
-        
             
-        
             // aapt resource value: 0x7f09027b
-        
             public const int repupation_fantastic = 2131296891;
-        
             
-        
             // aapt resource value: 0x7f09027c
-        
             public const int repupation_good = 2131296892;
-        
             
-        
             // aapt resource value: 0x7f09027d
-        
             public const int repupation_mindBlowing = 2131296893;
-        
             
-        
             // aapt resource value: 0x7f09027e
-        
             public const int repupation_veryGood = 2131296894;
-        
             
-        
             // aapt resource value: 0x7f09027f
-        
             public const int repupation_wonderful = 2131296895;
-        
             
-        
             // aapt resource value: 0x7f090280
-        
             public const int response_error = 2131296896;
-        
             
-        
             // aapt resource value: 0x7f090281
-        
             public const int Review = 2131296897;
-        
             
-        
             // aapt resource value: 0x7f090282
-        
             public const int Reviews = 2131296898;
-        
             
-        
             // aapt resource value: 0x7f090283
-        
             public const int RouteDurationFormat = 2131296899;
-        
             
-        
             // aapt resource value: 0x7f090284
-        
             public const int routes_header = 2131296900;
-        
             
-        
             // aapt resource value: 0x7f090285
-        
             public const int routestop_final = 2131296901;
-        
             
-        
             // aapt resource value: 0x7f090286
-        
             public const int routestop_intermediate = 2131296902;
-        
             
-        
             // aapt resource value: 0x7f090287
-        
             public const int seeandDoTab = 2131296903;
-        
             
-        
             // aapt resource value: 0x7f090288
-        
             public const int select_all_that_apply = 2131296904;
-        
             
-        
             // aapt resource value: 0x7f090289
-        
             public const int SelectLanguageErrorDontHaveItInternet = 2131296905;
-        
             
-        
             // aapt resource value: 0x7f09028a
-        
             public const int SelectShareMethod = 2131296906;
-        
             
-        
             // aapt resource value: 0x7f09028b
-        
             public const int shopping_categories_header_text = 2131296907;
-        
             
-        
             // aapt resource value: 0x7f09028c
-        
             public const int shopping_other_category = 2131296908;
-        
             
-        
             // aapt resource value: 0x7f09028d
-        
             public const int shoppingtitle = 2131296909;
-        
             
-        
             // aapt resource value: 0x7f09028e
-        
             public const int signupError = 2131296910;
-        
             
-        
             // aapt resource value: 0x7f09028f
-        
             public const int SiteName = 2131296911;
-        
             
-        
             // aapt resource value: 0x7f090290
-        
             public const int some_of_are_selected = 2131296912;
-        
             
-        
             // aapt resource value: 0x7f090291
-        
             public const int sort_by_citycenter = 2131296913;
-        
             
-        
             // aapt resource value: 0x7f090292
-        
             public const int sort_by_selecedareas = 2131296914;
-        
             
-        
             // aapt resource value: 0x7f090293
-        
             public const int sorting_pref_sort_title = 2131296915;
-        
             
-        
             // aapt resource value: 0x7f090294
-        
             public const int StartDownloadUserContent = 2131296916;
-        
             
-        
             // aapt resource value: 0x7f090295
-        
             public const int str_all = 2131296917;
-        
             
-        
             // aapt resource value: 0x7f090296
-        
             public const int str_cancel = 2131296918;
-        
             
-        
             // aapt resource value: 0x7f090297
-        
             public const int str_clear = 2131296919;
-        
             
-        
             // aapt resource value: 0x7f090298
-        
             public const int str_done = 2131296920;
-        
             
-        
             // aapt resource value: 0x7f090299
-        
             public const int str_event_select_from_date = 2131296921;
-        
             
-        
             // aapt resource value: 0x7f09029a
-        
             public const int str_event_select_kind = 2131296922;
-        
             
-        
             // aapt resource value: 0x7f09029b
-        
             public const int str_event_select_to_date = 2131296923;
-        
             
-        
             // aapt resource value: 0x7f09029c
-        
             public const int str_events = 2131296924;
-        
             
-        
             // aapt resource value: 0x7f09029d
-        
             public const int str_food_fun = 2131296925;
-        
             
-        
             // aapt resource value: 0x7f09029e
-        
             public const int str_food_fun_select_type = 2131296926;
-        
             
-        
             // aapt resource value: 0x7f09029f
-        
             public const int str_n_items_selected = 2131296927;
-        
             
-        
             // aapt resource value: 0x7f0902a0
-        
             public const int str_select_more_than_one = 2131296928;
-        
             
-        
             // aapt resource value: 0x7f0902a1
-        
             public const int subcategories = 2131296929;
-        
             
-        
             // aapt resource value: 0x7f0902a2
-        
             public const int subcategory = 2131296930;
-        
             
-        
             // aapt resource value: 0x7f0902a3
-        
             public const int success = 2131296931;
-        
             
-        
             // aapt resource value: 0x7f0902a4
-        
             public const int tab_all = 2131296932;
-        
             
-        
             // aapt resource value: 0x7f0902a5
-        
             public const int temperature = 2131296933;
-        
             
-        
             // aapt resource value: 0x7f0902a6
-        
             public const int title_favorites = 2131296934;
-        
             
-        
             // aapt resource value: 0x7f0902a7
-        
             public const int TitleTrips = 2131296935;
-        
             
-        
             // aapt resource value: 0x7f0902a8
-        
             public const int to_see_do = 2131296936;
-        
             
-        
             // aapt resource value: 0x7f0902a9
-        
             public const int today = 2131296937;
-        
             
-        
             // aapt resource value: 0x7f0902aa
-        
             public const int trip_from_to = 2131296938;
-        
             
-        
             // aapt resource value: 0x7f0902ab
-        
             public const int TripDayBrowserStringFormat = 2131296939;
-        
             
-        
             // aapt resource value: 0x7f0902ac
-        
             public const int TripDayDurationHoursFormat = 2131296940;
-        
             
-        
             // aapt resource value: 0x7f0902ad
-        
             public const int TripDayDurationMinsFormat = 2131296941;
-        
             
-        
             // aapt resource value: 0x7f0902ae
-        
             public const int TripDayNoteSaveErrorMessage = 2131296942;
-        
             
-        
             // aapt resource value: 0x7f0902af
-        
             public const int turn_wireless_connection = 2131296943;
-        
             
-        
             // aapt resource value: 0x7f0902b0
-        
             public const int tw_bottom_navigation_popular_routes = 2131296944;
-        
             
-        
             // aapt resource value: 0x7f0902b1
-        
             public const int tw_error_no_internet = 2131296945;
-        
             
-        
             // aapt resource value: 0x7f0902b2
-        
             public const int tw_language = 2131296946;
-        
             
-        
             // aapt resource value: 0x7f0902b3
-        
             public const int tw_no_new_updates_available = 2131296947;
-        
             
-        
             // aapt resource value: 0x7f0902b4
-        
             public const int tw_route_details_days = 2131296948;
-        
             
-        
             // aapt resource value: 0x7f0902b5
-        
             public const int tw_route_details_label_show_less = 2131296949;
-        
             
-        
             // aapt resource value: 0x7f0902b6
-        
             public const int tw_route_details_label_show_more = 2131296950;
-        
             
-        
             // aapt resource value: 0x7f0902b7
-        
             public const int txt_rating_review = 2131296951;
-        
             
-        
             // aapt resource value: 0x7f0902b8
-        
             public const int txt_rating_reviews = 2131296952;
-        
             
-        
             // aapt resource value: 0x7f0902b9
-        
             public const int txt_total_distance = 2131296953;
-        
             
-        
             // aapt resource value: 0x7f0902ba
-        
             public const int txt_total_distance_from = 2131296954;
-        
             
-        
             // aapt resource value: 0x7f0902bb
-        
             public const int uknownerError = 2131296955;
-        
             
-        
             // aapt resource value: 0x7f0902bc
-        
             public const int useful_info = 2131296956;
-        
             
-        
             // aapt resource value: 0x7f0902bd
-        
             public const int useful_info_more_info = 2131296957;
-        
             
-        
             // aapt resource value: 0x7f0902be
-        
             public const int usefulInfo = 2131296958;
-        
             
-        
             // aapt resource value: 0x7f0902bf
-        
             public const int validateBothCouponsEntered = 2131296959;
-        
             
-        
             // aapt resource value: 0x7f0902c0
-        
             public const int valueNoEmpty = 2131296960;
-        
             
-        
             // aapt resource value: 0x7f0902c1
-        
             public const int wait_for_content_download = 2131296961;
-        
             
-        
             // aapt resource value: 0x7f0902c2
-        
             public const int walkthrough_splash_azureProject = 2131296962;
-        
             
-        
             // aapt resource value: 0x7f0902c3
-        
             public const int walkthrough_splash_ourProject = 2131296963;
-        
             
-        
             // aapt resource value: 0x7f0902c4
-        
             public const int walkthrough_splash_personalizedTrip = 2131296964;
-        
             
-        
             // aapt resource value: 0x7f0902c5
-        
             public const int weather_downloaded_error = 2131296965;
-        
             
-        
             // aapt resource value: 0x7f0902c6
-        
             public const int weather_downloaded_successfully = 2131296966;
-        
             
-        
             // aapt resource value: 0x7f0902c7
-        
             public const int WebServiceOpenWeatherMapApiKey = 2131296967;
-        
             
-        
             // aapt resource value: 0x7f0902c8
-        
             public const int week = 2131296968;
-        
             
-        
             // aapt resource value: 0x7f0902c9
-        
             public const int wind = 2131296969;
-        
             
-        
             // aapt resource value: 0x7f0902ca
-        
             public const int wind_east = 2131296970;
-        
             
-        
             // aapt resource value: 0x7f0902cb
-        
             public const int wind_north = 2131296971;
-        
             
-        
             // aapt resource value: 0x7f0902cc
-        
             public const int wind_northeast = 2131296972;
-        
             
-        
             // aapt resource value: 0x7f0902cd
-        
             public const int wind_northwest = 2131296973;
-        
             
-        
             // aapt resource value: 0x7f0902ce
-        
             public const int wind_south = 2131296974;
-        
             
-        
             // aapt resource value: 0x7f0902cf
-        
             public const int wind_southeast = 2131296975;
-        
             
-        
             // aapt resource value: 0x7f0902d0
-        
             public const int wind_southwest = 2131296976;
-        
             
-        
             // aapt resource value: 0x7f0902d1
-        
             public const int wind_west = 2131296977;
-        
             
-        
             // aapt resource value: 0x7f0902d2
-        
             public const int year = 2131296978;
-        
             
             // aapt resource value: 0x7f090001
             public const int ApplicationName = 2131296257;

@@ -246,12 +246,6 @@ namespace OsmSharp.Android.UI
             }
         }
 
-        // For a host: a tap on the map at the given coordinate.
-        public void RaiseMapTap(GeoCoordinate coordinate)
-        {
-            OnMapTap(coordinate);
-        }
-
         // For a host: a user's pan/zoom gesture ending at the given centre and zoom. Touched-down
         // reports the view before it, touched-up after; pan and zoom apply only where allowed.
         public void RaiseMapTouch(GeoCoordinate newCenter, float newZoom)

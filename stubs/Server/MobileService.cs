@@ -312,8 +312,7 @@ namespace CityGuide.Server
         }
 
         // The app hashes "<e-mail>-<provider id>-<UTC yyyyMMdd>" (MD5, upper-case hex); the id
-        // must be the one the profile service gave for that e-mail (under either key: the
-        // sign-up screen swaps them).
+        // must be the one the profile service gave for that e-mail, under its provider's key.
         private static IResult LoginSocial(Store store, HttpRequest r, JsonObject data)
         {
             var email = Str(data, "UserName");
@@ -332,16 +331,8 @@ namespace CityGuide.Server
             {
                 return Fail("The request signature is not valid.");
             }
-            string provider = null;
-            if (presented == Store.SocialId("facebook", email))
-            {
-                provider = "facebook";
-            }
-            else if (presented == Store.SocialId("google", email))
-            {
-                provider = "google";
-            }
-            if (provider == null)
+            var provider = !string.IsNullOrEmpty(facebookId) ? "facebook" : "google";
+            if (presented != Store.SocialId(provider, email))
             {
                 return Fail("The social account does not belong to this e-mail.");
             }

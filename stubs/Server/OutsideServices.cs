@@ -1,6 +1,6 @@
 // Replacement of the outside services the app calls: the daily weather forecast, the sign-in
 // token and profile services (Google and Facebook shapes), offline map files, photos and coupon
-// QR images; plus two small admin calls that change content (for incremental-sync checks).
+// QR images.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -154,7 +154,7 @@ namespace CityGuide.Server
             });
         }
 
-        private static uint Seed(string text)
+        internal static uint Seed(string text)
         {
             var hash = 2166136261u;
             foreach (var c in text)
@@ -313,7 +313,7 @@ namespace CityGuide.Server
         // A soft two-colour gradient whose colours come from the photo's name.
         public static byte[] Photo(string name, int width, int height)
         {
-            var hash = Encoding.UTF8.GetBytes(name).Aggregate(2166136261u, (h, b) => (h ^ b) * 16777619u);
+            var hash = OutsideServices.Seed(name);
             byte r = (byte)(80 + (hash & 0x7F)), g = (byte)(80 + ((hash >> 8) & 0x7F)), b = (byte)(80 + ((hash >> 16) & 0x7F));
             return Encode(width, height, (x, y) =>
             {
@@ -328,7 +328,7 @@ namespace CityGuide.Server
         {
             const int modules = 21, scale = 8, border = 2;
             var size = (modules + 2 * border) * scale;
-            var bits = Encoding.ASCII.GetBytes(barcode).Aggregate(2166136261u, (h, b) => (h ^ b) * 16777619u);
+            var bits = OutsideServices.Seed(barcode);
             return Encode(size, size, (x, y) =>
             {
                 int mx = x / scale - border, my = y / scale - border;

@@ -154,11 +154,6 @@ namespace CityGuide.Server
             return list == null ? null : list.FirstOrDefault(p => p.Id == id);
         }
 
-        public Place FindPlaceAnyKind(int id, params string[] kinds)
-        {
-            return kinds.Select(k => FindPlace(k, id)).FirstOrDefault(p => p != null);
-        }
-
         // A stamp for a change made now: always later than any date handed out before, so an
         // app that synchronised with an earlier CurrentDate sees the change.
         public string Stamp()

@@ -34,11 +34,11 @@ namespace AthensGuide.Tests
         public void LogInRefusesAWrongPasswordThenOpensTheMainMenuLoggedIn()
         {
             var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield wrong");
+            app.Run("tap textviewsecLoginButton", "type login_username_textfield " + AppSession.DemoUser, "type login_password_textfield wrong");
 
             Assert.Contains("toast: The e-mail or the password is wrong.", app.Run("tap login_login_button"));
 
-            app.Run("type login_password_textfield demo1234", "tap login_login_button");
+            app.LogIn();
             app.SkipUpdateOffer();
             app.Run("tap menu_button");
             Assert.StartsWith("== MainMenuActivity", app.Screen);
@@ -70,8 +70,8 @@ namespace AthensGuide.Tests
             app.Run("tap textviewsecLoginButton", "tap forgot_password", "type email_edit_text nobody@example.org");
             Assert.Contains("toast: The password reset request failed.", app.Run("tap send_button"));
 
-            app.Run("tap forgot_password", "type email_edit_text demo@example.org");
-            Assert.Contains("toast: Instructions to change your password have been sent to demo@example.org.", app.Run("tap send_button"));
+            app.Run("tap forgot_password", "type email_edit_text " + AppSession.DemoUser);
+            Assert.Contains("toast: Instructions to change your password have been sent to " + AppSession.DemoUser + ".", app.Run("tap send_button"));
         }
 
         [Fact]
@@ -87,7 +87,7 @@ namespace AthensGuide.Tests
             app.Run("type password2 secret12", "tap tv_signup_btn");
             Assert.StartsWith("== MainMenuActivity", app.SkipUpdateOffer());
             using (var db = app.OpenDatabase())
-                Assert.Equal(email, db.GetAppUser(db.GetApplicationSetting("AppUserLoggedInUserKey").Description).Username);
+                Assert.Equal(email, db.GetAppUser(app.LoggedInUserId()).Username);
         }
 
         [Fact]
@@ -115,8 +115,7 @@ namespace AthensGuide.Tests
             app.Run("tap menu_button");
 
             Assert.Contains("nav_drawer_login", app.Screen);
-            using (var db = app.OpenDatabase())
-                Assert.Null(db.GetApplicationSetting("AppUserLoggedInUserKey"));
+            Assert.Null(app.LoggedInUserId());
         }
 
         [Fact]
@@ -144,25 +143,25 @@ namespace AthensGuide.Tests
             Assert.Contains("toast: Saved successfully.", app.Run("tap sign_in_change"));
             Assert.Equal("kg", Droid.Data.RestWebServices.Login(email, "secret12").ResponseData.Nickname);
             using (var db = app.OpenDatabase())
-                Assert.Equal("kg", db.GetAppUser(db.GetApplicationSetting("AppUserLoggedInUserKey").Description).Nickname);
+                Assert.Equal("kg", db.GetAppUser(app.LoggedInUserId()).Nickname);
         }
 
         [Fact]
         public void DeletingTheUsersDataResetsTheCouponSyncDateTheStartReads()
         {
             var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
-                "tap login_login_button");
+            app.Run("tap textviewsecLoginButton");
+            app.LogIn();
             Assert.Contains("appContent TextView \"Your trips, routes, favourites or coupons have changed.", app.Screen);
             app.Run("tap sign_in_button");
             using (var db = app.OpenDatabase())
-                Assert.NotEmpty(db.GetUserTrips(db.GetApplicationSetting("AppUserLoggedInUserKey").Description));
+                Assert.NotEmpty(db.GetUserTrips(app.LoggedInUserId()));
 
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap delete_user_account");
 
             using (var db = app.OpenDatabase())
             {
-                Assert.Empty(db.GetUserTrips(db.GetApplicationSetting("AppUserLoggedInUserKey").Description));
+                Assert.Empty(db.GetUserTrips(app.LoggedInUserId()));
                 Assert.Null(db.GetApplicationSetting("LastCouponSyncDate").Description);
             }
         }

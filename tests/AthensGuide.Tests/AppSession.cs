@@ -51,6 +51,10 @@ namespace AthensGuide.Tests
     /// </summary>
     public sealed class AppSession
     {
+        // The replacement server's demo user.
+        public const string DemoUser = "demo@example.org";
+        public const string DemoPassword = "demo1234";
+
         private readonly object _phone;
         private readonly MethodInfo _run;
 
@@ -109,8 +113,8 @@ namespace AthensGuide.Tests
         public static AppSession LoggedIn()
         {
             var app = StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
-                "tap login_login_button");
+            app.Run("tap textviewsecLoginButton");
+            app.LogIn();
             while (app.Screen.StartsWith("== DialogUpdatedContent"))
                 app.Run("tap sign_in_button");
             return app;
@@ -119,6 +123,12 @@ namespace AthensGuide.Tests
         private static string NewDirectory()
         {
             return Path.Combine(Path.GetTempPath(), "cityguide-test-" + Guid.NewGuid().ToString("N"));
+        }
+
+        // Logs the demo user in on the login screen shown.
+        public string LogIn()
+        {
+            return Run("type login_username_textfield " + DemoUser, "type login_password_textfield " + DemoPassword, "tap login_login_button");
         }
 
         public string Run(params string[] commands)
@@ -151,7 +161,27 @@ namespace AthensGuide.Tests
 
         public Data.Database OpenDatabase()
         {
-            return new Data.Database(new SQLite.Net.SQLiteConnection(new SQLite.Net.Platform.XamarinAndroid.SQLitePlatformAndroid(), DatabasePath));
+            return Open(DatabasePath);
+        }
+
+        // The id of the user the app has logged in, or null.
+        public string LoggedInUserId()
+        {
+            using (var db = OpenDatabase())
+                return db.GetApplicationSetting(Constants.AppSettingLoggedInUser)?.Description;
+        }
+
+        // A fresh copy of the bundled database, opened as the app opens it.
+        public static Data.Database OpenBundledDatabase()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "athensguide-" + Guid.NewGuid().ToString("N") + ".db3");
+            File.Copy(Path.Combine(System.AppContext.BaseDirectory, "AthensGuide_DB.db3"), path);
+            return Open(path);
+        }
+
+        private static Data.Database Open(string path)
+        {
+            return new Data.Database(new SQLite.Net.SQLiteConnection(new SQLite.Net.Platform.XamarinAndroid.SQLitePlatformAndroid(), path));
         }
 
         private sealed class AppContext : AssemblyLoadContext

@@ -46,8 +46,8 @@ namespace AthensGuide.Tests
         public void TheUsersContentIsDownloadedFromTheDrawer()
         {
             var app = AppSession.AtMainMenu();
-            app.Run("tap menu_button", "tap nav_drawer_login", "type login_username_textfield demo@example.org",
-                "type login_password_textfield demo1234", "tap login_login_button");
+            app.Run("tap menu_button", "tap nav_drawer_login");
+            app.LogIn();
             app.SkipUpdateOffer();
 
             app.Run("tap menu_button", "tap nav_drawer_update_content");
@@ -55,7 +55,7 @@ namespace AthensGuide.Tests
             Assert.Contains("toast: Your content has been downloaded.", app.Screen);
             using (var db = app.OpenDatabase())
             {
-                var user = db.GetApplicationSetting("AppUserLoggedInUserKey").Description;
+                var user = app.LoggedInUserId();
                 Assert.Equal(2, db.GetUserTrips(user).Count());
                 Assert.NotEmpty(db.GetUserRoutes(user));
                 Assert.NotEmpty(db.GetUserCoupons(user));
@@ -67,8 +67,8 @@ namespace AthensGuide.Tests
         {
             var app = AppSession.StartWithEnglish();
             // Reviews written after the content was downloaded change the two ratings on the server.
-            Droid.Data.RestWebServices.WriteReview("demo@example.org", "demo1234", null, null, null, 1002, Helpers.Constants.PointType.Event, 1, "Too loud", "Loud.", "Music", "Queue");
-            Droid.Data.RestWebServices.WriteReview("demo@example.org", "demo1234", null, null, null, 902, Helpers.Constants.PointType.Company, 1, "Cold food", "Slow.", "View", "Prices");
+            Droid.Data.RestWebServices.WriteReview(AppSession.DemoUser, AppSession.DemoPassword, null, null, null, 1002, Helpers.Constants.PointType.Event, 1, "Too loud", "Loud.", "Music", "Queue");
+            Droid.Data.RestWebServices.WriteReview(AppSession.DemoUser, AppSession.DemoPassword, null, null, null, 902, Helpers.Constants.PointType.Company, 1, "Cold food", "Slow.", "View", "Prices");
             using (var db = app.OpenDatabase())
                 db.UpsertLastRatingsSyncDate(string.Empty);
 
@@ -142,8 +142,8 @@ namespace AthensGuide.Tests
         public void DeletingTheContentLogsOutAndForgetsTheUsers()
         {
             var app = AppSession.AtMainMenu();
-            app.Run("tap menu_button", "tap nav_drawer_login", "type login_username_textfield demo@example.org",
-                "type login_password_textfield demo1234", "tap login_login_button");
+            app.Run("tap menu_button", "tap nav_drawer_login");
+            app.LogIn();
             app.SkipUpdateOffer();
 
             app.Run("tap menu_button", "tap nav_drawer_settings", "tap delete_content");
@@ -152,7 +152,7 @@ namespace AthensGuide.Tests
             using (var db = app.OpenDatabase())
             {
                 Assert.Empty(db.GetSavedAppUsers());
-                Assert.Null(db.GetApplicationSetting("AppUserLoggedInUserKey"));
+                Assert.Null(app.LoggedInUserId());
                 Assert.Equal("en", db.GetLanguageSelected().LanguageCode);
             }
         }

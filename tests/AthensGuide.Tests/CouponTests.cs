@@ -59,7 +59,7 @@ namespace AthensGuide.Tests
             Assert.Contains("couponstate TextView \"This coupon has been used.\"", app.Screen);
             using (var db = app.OpenDatabase())
             {
-                var used = db.GetUserCoupons(db.GetApplicationSetting(Constants.AppSettingLoggedInUser).Description).Single(c => !string.IsNullOrEmpty(c.RedemptionDate));
+                var used = db.GetUserCoupons(app.LoggedInUserId()).Single(c => !string.IsNullOrEmpty(c.RedemptionDate));
                 Assert.InRange(HelperFunctions.DateTimeFromString(used.RedemptionDate).Value, DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow);
             }
             app.Run("back", "item coupons_list_view 0");

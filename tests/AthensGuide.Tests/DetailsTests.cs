@@ -52,8 +52,8 @@ namespace AthensGuide.Tests
         public void AReviewNeedsATitleAndIsStoredByTheServerAndListed()
         {
             var app = AppSession.StartWithEnglish();
-            app.Run("tap textviewsecLoginButton", "type login_username_textfield demo@example.org", "type login_password_textfield demo1234",
-                "tap login_login_button");
+            app.Run("tap textviewsecLoginButton");
+            app.LogIn();
             app.SkipUpdateOffer();
             app.Run("tap button_shopping", "item lvFavorites 1", "tap imageDetailsReviewIcon", "item user_write_review_star_container 3",
                 "type user_write_review_review Good sandals, made while you wait.", "tap btn_user_write_review_submit");

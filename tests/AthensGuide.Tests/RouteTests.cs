@@ -1,5 +1,4 @@
 using System.Linq;
-using SQLite.Net.Platform.XamarinAndroid;
 using Xunit;
 
 namespace AthensGuide.Tests
@@ -22,8 +21,8 @@ namespace AthensGuide.Tests
             Assert.Contains("chosen_route_title TextView \"" + title + "\"", app.Screen);
             var stops = app.Titles("RouteStopTitle");
             app.Run("tap RouteStopList/0/RouteStopVisitedButton", "back", "item RouteList 0");
-            using (var db = new SQLite.Net.SQLiteConnection(new SQLitePlatformAndroid(), app.DatabasePath))
-                Assert.Equal(new[] { true }, db.Table<AthensGuide.Business.Models.RouteStop>().ToList().Where(s => s.Name == stops[0]).Select(s => s.Visited));
+            using (var db = app.OpenDatabase())
+                Assert.Equal(new[] { true }, db.GetRouteStops(1).Where(s => s.Name == stops[0]).Select(s => s.Visited));
 
             app.Run("tap showMapOnCard");
             Assert.StartsWith("== MapActivity", app.Screen);

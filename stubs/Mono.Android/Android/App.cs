@@ -15,8 +15,6 @@ namespace Android.App
     {
         public bool MainLauncher { get; set; }
 
-        public string Label { get; set; }
-
         public string Icon { get; set; }
 
         public string Theme { get; set; }
@@ -41,7 +39,6 @@ namespace Android.App
 
     public partial class Activity
     {
-        private readonly HashSet<WindowFeatures> _windowFeatures = new HashSet<WindowFeatures>();
         private View _contentView;
         private Window _window;
         private string[] _requestedPermissions;
@@ -74,19 +71,14 @@ namespace Android.App
             get { return _window ?? (_window = new Window(this)); }
         }
 
-        // Requests kept for the host runtime: the last OverridePendingTransition, SetFinishOnTouchOutside,
-        // the requested window features and the permission request waiting for an answer.
+        // Requests kept for the host runtime: the last OverridePendingTransition, SetFinishOnTouchOutside
+        // and the permission request waiting for an answer.
         internal int PendingEnterAnimation { get; private set; }
 
         internal int PendingExitAnimation { get; private set; }
 
         // Null until SetFinishOnTouchOutside is called (the theme decides then).
         internal bool? FinishOnTouchOutside { get; private set; }
-
-        internal IReadOnlyCollection<WindowFeatures> RequestedWindowFeatures
-        {
-            get { return _windowFeatures; }
-        }
 
         internal string[] RequestedPermissions
         {
@@ -186,12 +178,6 @@ namespace Android.App
             return (T)FindViewById(id);
         }
 
-        public void SetResult(Result resultCode)
-        {
-            ResultCode = resultCode;
-            ResultData = null;
-        }
-
         public void SetResult(Result resultCode, Intent data)
         {
             ResultCode = resultCode;
@@ -226,7 +212,6 @@ namespace Android.App
 
         public bool RequestWindowFeature(WindowFeatures featureId)
         {
-            _windowFeatures.Add(featureId);
             return true;
         }
 
@@ -302,8 +287,6 @@ namespace Android.App
         private readonly Context _context;
         private Window _window;
         private View _contentView;
-        private bool _cancelable = true;
-        private bool _canceledOnTouchOutside = true;
 
         public Dialog(Context context)
             : this(context, 0)
@@ -337,16 +320,6 @@ namespace Android.App
 
         public bool IsShowing { get; private set; }
 
-        public bool IsCancelable
-        {
-            get { return _cancelable; }
-        }
-
-        public bool IsCanceledOnTouchOutside
-        {
-            get { return _canceledOnTouchOutside; }
-        }
-
         public View ContentView
         {
             get { return _contentView; }
@@ -369,14 +342,10 @@ namespace Android.App
 
         public void SetCancelable(bool flag)
         {
-            _cancelable = flag;
         }
 
         public void SetCanceledOnTouchOutside(bool cancel)
         {
-            _canceledOnTouchOutside = cancel;
-            if (cancel)
-                _cancelable = true;
         }
 
         public void SetContentView(View view)
@@ -419,7 +388,6 @@ namespace Android.App
     {
         public const int ButtonPositive = -1;
         public const int ButtonNegative = -2;
-        public const int ButtonNeutral = -3;
 
         // A button as the app set it: which (ButtonPositive...), its text and its click handler.
         public sealed class DialogButton
@@ -526,7 +494,6 @@ namespace Android.App
             private string _title;
             private string _message;
             private View _view;
-            private bool _cancelable = true;
             private string[] _items;
             private bool[] _checkedItems;
             private EventHandler<DialogMultiChoiceClickEventArgs> _multiChoiceHandler;
@@ -598,12 +565,6 @@ namespace Android.App
                 return this;
             }
 
-            public Builder SetCancelable(bool cancelable)
-            {
-                _cancelable = cancelable;
-                return this;
-            }
-
             public AlertDialog Create()
             {
                 var dialog = new AlertDialog(_context, _themeResId);
@@ -615,7 +576,6 @@ namespace Android.App
                     dialog.SetMultiChoiceItems(_items, _checkedItems, _multiChoiceHandler);
                 if (_view != null)
                     dialog.SetContentView(_view);
-                dialog.SetCancelable(_cancelable);
                 return dialog;
             }
 
@@ -775,12 +735,6 @@ namespace Android.App
                 throw new ArgumentNullException(nameof(notification));
             lock (_posted)
                 _posted[id] = notification;
-        }
-
-        public void Cancel(int id)
-        {
-            lock (_posted)
-                _posted.Remove(id);
         }
     }
 }

@@ -234,11 +234,6 @@ namespace Android.Content
             return this;
         }
 
-        public bool HasExtra(string name)
-        {
-            return _extras.ContainsKey(name);
-        }
-
         public Intent PutExtra(string name, int value)
         {
             _extras.Put(name, value);

@@ -119,11 +119,6 @@ namespace Android.Graphics
             return Decode(bytes, 0, bytes.Length, null, "stream");
         }
 
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
-        {
-            return Decode(data, offset, length, null, "bytes");
-        }
-
         private static byte[] ReadAll(Stream stream)
         {
             using (var memory = new MemoryStream())
@@ -453,13 +448,6 @@ namespace Android.Graphics.Drawables
         public void SetCallback(ICallback callback)
         {
             Callback = callback;
-        }
-
-        // An image file or stream becomes a BitmapDrawable; anything undecodable gives null.
-        public static Drawable CreateFromStream(Stream stream, string srcName)
-        {
-            var bitmap = BitmapFactory.DecodeStream(stream);
-            return bitmap == null ? null : new BitmapDrawable(null, bitmap);
         }
 
         public interface ICallback

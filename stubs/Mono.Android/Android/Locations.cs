@@ -124,17 +124,6 @@ namespace Android.Locations
             }
         }
 
-        public static Location DeviceLocation
-        {
-            get
-            {
-                lock (_lock)
-                {
-                    return _deviceLocation == null ? null : CopyFor(_deviceLocation, _deviceLocation.Provider);
-                }
-            }
-        }
-
         public static void SetDeviceLocation(double latitude, double longitude)
         {
             SetDeviceLocation(latitude, longitude, DefaultAccuracy, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());

@@ -320,21 +320,6 @@ namespace Android.OS
             get { return _values.Count == 0; }
         }
 
-        public int Size()
-        {
-            return _values.Count;
-        }
-
-        public bool ContainsKey(string key)
-        {
-            return key != null && _values.ContainsKey(key);
-        }
-
-        public ICollection<string> KeySet()
-        {
-            return new List<string>(_values.Keys);
-        }
-
         // The stored value as it was put (int, bool, string, arrays, Intent...), or null.
         public object Get(string key)
         {

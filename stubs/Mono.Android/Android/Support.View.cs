@@ -288,10 +288,6 @@ namespace Android.Support.V4.Widget
     // content and the later children are the drawers.
     public partial class DrawerLayout
     {
-        public const int LockModeUnlocked = 0;
-        public const int LockModeLockedClosed = 1;
-        public const int LockModeLockedOpen = 2;
-
         private readonly HashSet<int> _openDrawers = new HashSet<int>();
 
         public DrawerLayout(Context context) : base(context)
@@ -310,8 +306,6 @@ namespace Android.Support.V4.Widget
         {
         }
 
-        public int DrawerLockMode { get; private set; } = LockModeUnlocked;
-
         public void OpenDrawer(int gravity)
         {
             _openDrawers.Add(gravity);
@@ -320,11 +314,6 @@ namespace Android.Support.V4.Widget
         public void CloseDrawer(int gravity)
         {
             _openDrawers.Remove(gravity);
-        }
-
-        public void CloseDrawers()
-        {
-            _openDrawers.Clear();
         }
 
         public bool IsDrawerOpen(int drawerGravity)
@@ -336,15 +325,6 @@ namespace Android.Support.V4.Widget
         public bool IsDrawerVisible(int drawerGravity)
         {
             return IsDrawerOpen(drawerGravity);
-        }
-
-        public void SetDrawerLockMode(int lockMode)
-        {
-            DrawerLockMode = lockMode;
-            if (lockMode == LockModeLockedClosed)
-            {
-                _openDrawers.Clear();
-            }
         }
 
         // Whether a child is on show: the content always, a drawer while any drawer is open.
@@ -410,11 +390,6 @@ namespace Android.Support.V7.Widget
         public Adapter GetAdapter()
         {
             return _adapter;
-        }
-
-        public ViewHolder FindViewHolderForAdapterPosition(int position)
-        {
-            return position >= 0 && position < _holders.Count ? _holders[position] : null;
         }
 
         private void Rebuild()
@@ -564,11 +539,6 @@ namespace Android.Support.V7.Widget
         // The item scrolled to and its offset from the start edge (px).
         public int ScrollPosition { get; private set; }
         public int ScrollOffset { get; private set; }
-
-        public void ScrollToPosition(int position)
-        {
-            ScrollToPositionWithOffset(position, 0);
-        }
 
         public void ScrollToPositionWithOffset(int position, int offset)
         {

@@ -60,12 +60,10 @@ namespace Android.Views
         }
 
         public Context Context => _context;
-        public Android.Content.Res.Resources Resources => _context?.Resources;
         public int Id { get; set; } = NoId;
         public IViewParent Parent { get; internal set; }
         public Java.Lang.Object Tag { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool Selected { get; set; }
         public bool Focusable { get; set; }
         public bool FocusableInTouchMode { get; set; }
         public bool IsFocused { get; private set; }
@@ -104,23 +102,6 @@ namespace Android.Views
         {
             get => _clickable;
             set => _clickable = value;
-        }
-
-        public bool IsShown
-        {
-            get
-            {
-                View view = this;
-                while (view != null)
-                {
-                    if (view.Visibility != ViewStates.Visible)
-                    {
-                        return false;
-                    }
-                    view = view.Parent as View;
-                }
-                return true;
-            }
         }
 
         public View RootView
@@ -261,12 +242,6 @@ namespace Android.Views
             Background = resid != 0 && _context != null ? _context.Resources.GetDrawable(resid) : null;
         }
 
-        public void SetBackgroundDrawable(Drawable background)
-        {
-            BackgroundResourceId = 0;
-            Background = background;
-        }
-
         public void SetPadding(int left, int top, int right, int bottom)
         {
             PaddingLeft = left;
@@ -278,11 +253,6 @@ namespace Android.Views
         public void SetMinimumWidth(int minWidth)
         {
             MinimumWidth = minWidth;
-        }
-
-        public void SetMinimumHeight(int minHeight)
-        {
-            MinimumHeight = minHeight;
         }
 
         public void ScrollTo(int x, int y)
@@ -306,14 +276,6 @@ namespace Android.Views
             IsFocused = false;
         }
 
-        public void Invalidate()
-        {
-        }
-
-        public void RequestLayout()
-        {
-        }
-
         public ViewPropertyAnimator Animate()
         {
             return new ViewPropertyAnimator(this);
@@ -332,11 +294,6 @@ namespace Android.Views
                 }
                 animation.End();
             }, animation.Duration);
-        }
-
-        public void ClearAnimation()
-        {
-            Animation = null;
         }
 
         public void GetLocationOnScreen(int[] location)
@@ -526,11 +483,6 @@ namespace Android.Views
             AddView(child, -1, @params);
         }
 
-        public void AddView(View child, int width, int height)
-        {
-            AddView(child, -1, new LayoutParams(width, height));
-        }
-
         public virtual void AddView(View child, int index, LayoutParams @params)
         {
             if (child == null)
@@ -704,7 +656,6 @@ namespace Android.Views
         public partial class LayoutParams
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
@@ -822,10 +773,6 @@ namespace Android.Views
                 RawY = y
             };
         }
-
-        public void Recycle()
-        {
-        }
     }
 
     public partial class KeyEvent
@@ -920,7 +867,6 @@ namespace Android.Views
 
         public int Width => Metrics.WidthPixels;
         public int Height => Metrics.HeightPixels;
-        internal float Density => Metrics.Density;
         internal float ScaledDensity => Metrics.ScaledDensity;
 
         public void GetSize(Point outSize)
@@ -947,7 +893,6 @@ namespace Android.Views
         public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
         public IWindowManager WindowManager { get; } = new WindowManagerImpl();
         public int BackgroundDrawableResourceId { get; private set; }
-        public Drawable BackgroundDrawable { get; private set; }
 
         public View DecorView => _decorView ??= new Android.Widget.FrameLayout(Context);
 
@@ -956,11 +901,6 @@ namespace Android.Views
             var decor = (ViewGroup)DecorView;
             decor.RemoveAllViews();
             decor.AddView(view, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
-        }
-
-        public View FindViewById(int id)
-        {
-            return DecorView.FindViewById(id);
         }
 
         public void SetLayout(int width, int height)
@@ -977,13 +917,6 @@ namespace Android.Views
         public void SetBackgroundDrawableResource(int resId)
         {
             BackgroundDrawableResourceId = resId;
-            BackgroundDrawable = null;
-        }
-
-        public void SetBackgroundDrawable(Drawable drawable)
-        {
-            BackgroundDrawableResourceId = 0;
-            BackgroundDrawable = drawable;
         }
     }
 
@@ -1036,8 +969,6 @@ namespace Android.Views
     // The host calls DispatchOnGlobalLayout after it has laid a screen out.
     public partial class ViewTreeObserver
     {
-        public bool IsAlive => true;
-
         public event EventHandler GlobalLayout;
 
         public void DispatchOnGlobalLayout()
@@ -1116,7 +1047,6 @@ namespace Android.Views.InputMethods
         }
 
         public View ShownFor { get; private set; }
-        public bool IsAcceptingText => ShownFor != null;
 
         public bool ShowSoftInput(View view, ShowFlags flags)
         {

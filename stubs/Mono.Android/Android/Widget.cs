@@ -63,7 +63,6 @@ namespace Android.Widget
         public int MaxLines { get; private set; } = int.MaxValue;
         public int MinLines { get; private set; }
         public bool HorizontallyScrolling { get; private set; }
-        public float TextSize => _textSize;
         public BufferType TextBufferType { get; private set; } = BufferType.Normal;
 
         // The colour given to SetTextColor; null while the style's colour is used.
@@ -131,11 +130,6 @@ namespace Android.Widget
         }
 
         // What the keyboard's action key does: raises EditorAction; true when a handler handled it.
-        public bool OnEditorAction(ImeAction actionCode)
-        {
-            return RaiseEditorAction(actionCode, null);
-        }
-
         internal bool RaiseEditorAction(ImeAction actionId, KeyEvent keyEvent)
         {
             EventHandler<EditorActionEventArgs> handler = EditorAction;
@@ -178,7 +172,6 @@ namespace Android.Widget
         {
             public static readonly BufferType Normal = new BufferType("NORMAL");
             public static readonly BufferType Spannable = new BufferType("SPANNABLE");
-            public static readonly BufferType Editable = new BufferType("EDITABLE");
 
             private readonly string _name;
 
@@ -422,16 +415,7 @@ namespace Android.Widget
         {
         }
 
-        // The image resource last set (0 when the image came from a bitmap or drawable, or none).
-        internal int ImageResourceId => _imageResourceId;
         internal Bitmap ImageBitmap { get; private set; }
-
-        public ScaleType GetScaleType()
-        {
-            return _scaleType;
-        }
-
-        private ScaleType _scaleType = ScaleType.FitCenter;
 
         // A resource image is looked up when first read.
         public Drawable Drawable
@@ -469,17 +453,12 @@ namespace Android.Widget
 
         public void SetScaleType(ScaleType scaleType)
         {
-            _scaleType = scaleType;
         }
 
         // Java-style enum of how the image fits the view.
         public partial class ScaleType
         {
-            public static readonly ScaleType Center = new ScaleType("CENTER");
             public static readonly ScaleType CenterCrop = new ScaleType("CENTER_CROP");
-            public static readonly ScaleType CenterInside = new ScaleType("CENTER_INSIDE");
-            public static readonly ScaleType FitCenter = new ScaleType("FIT_CENTER");
-            public static readonly ScaleType FitXy = new ScaleType("FIT_XY");
 
             private readonly string _name;
 
@@ -550,7 +529,6 @@ namespace Android.Widget
 
         public Orientation Orientation { get; set; } = Orientation.Horizontal;
         public GravityFlags Gravity { get; private set; } = GravityFlags.Top | GravityFlags.Left;
-        public float WeightSum { get; set; }
 
         internal override bool? StacksVertically => Orientation == Orientation.Vertical;
 
@@ -582,7 +560,6 @@ namespace Android.Widget
             }
 
             public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
     }
 
@@ -682,11 +659,6 @@ namespace Android.Widget
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
-
-        public void SmoothScrollTo(int x, int y)
-        {
-            ScrollTo(x, y);
-        }
     }
 
     // Every toast shown is kept, in order, so the host can print it.
@@ -704,17 +676,6 @@ namespace Android.Widget
         public Context Context { get; }
         public string Text { get; private set; }
         public ToastLength Duration { get; set; }
-
-        public static List<string> Shown
-        {
-            get
-            {
-                lock (_shown)
-                {
-                    return new List<string>(_shown);
-                }
-            }
-        }
 
         // Takes the toasts shown since the last call, for a host that prints each once.
         public static List<string> TakeShown()
@@ -735,11 +696,6 @@ namespace Android.Widget
         public static Toast MakeText(Context context, int resId, ToastLength duration)
         {
             return new Toast(context, context.GetString(resId), duration);
-        }
-
-        public void SetText(string text)
-        {
-            Text = text;
         }
 
         public void Show()
