@@ -119,7 +119,6 @@ namespace Android.Runtime
             long quietSince = SystemClock.UptimeMillis();
             while (SystemClock.UptimeMillis() < end)
             {
-                bool ran;
                 var pump = new System.Threading.Tasks.Task<bool>(() =>
                 {
                     int messages;
@@ -135,7 +134,7 @@ namespace Android.Runtime
                     return (ProcessStarts() | ProcessFinishes() | AnswerPermissions()) || messages > 0;
                 });
                 pump.RunSynchronously(Tasks);
-                ran = pump.Result;
+                bool ran = pump.Result;
                 long now = SystemClock.UptimeMillis();
                 if (ran || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0 || _requestsInFlight > 0 || Tasks.InFlightCount > 0)
                     quietSince = now;
