@@ -158,6 +158,9 @@ namespace Device
                 line.Append(name ?? "-").Append(' ').Append(view.GetType().Name);
                 if (textView != null)
                     line.Append(textView.Text.Length > 0 ? " \"" + textView.Text + "\"" : string.IsNullOrEmpty(textView.Hint) ? string.Empty : " (" + textView.Hint + ")");
+                var shownLines = textView?.Layout;
+                if (shownLines != null && shownLines.LineCount > 0 && shownLines.GetEllipsisCount(shownLines.LineCount - 1) > 0)
+                    line.Append(" (cut after " + shownLines.LineCount + " lines)");
                 if (compound != null)
                     line.Append(compound.Checked ? " [x]" : " [ ]");
                 if (textView != null && !string.IsNullOrEmpty(textView.Error))

@@ -14,9 +14,11 @@ namespace AthensGuide.Tests
         public void HotelsAreFilteredByMainAreaStarsAndAmenitiesSearchedAndOpened()
         {
             var app = AppSession.AtMainMenu();
-            app.Run("tap button_container_hotels", "tap dialog_filter_hotels_btn");
+            app.Run("location 37.9660 23.7250", "tap button_container_hotels", "tap dialog_filter_hotels_btn");
             Assert.StartsWith("== HotelsActivity", app.Screen);
             Assert.Equal(4, app.Titles("textViewA").Length);
+            // The location given at the main menu is the one the distances are measured from.
+            Assert.Contains("FiltersDescriptionSortTv TextView \"Distance from you\"", app.Screen);
 
             app.Run("tap layoutSearch", "type txtSearch grand");
             Assert.Equal(new[] { "Square Grand Hotel" }, app.Titles("textViewA"));
@@ -124,7 +126,11 @@ namespace AthensGuide.Tests
             Assert.Equal(new[] { "Old Town Pharmacy" }, app.Titles("Attraction_Activity_Title"));
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 3 areas, 1 category\"", app.Screen);
 
-            app.Run("item FragmentUsefulInfo_listView 0");
+            // The category chosen under this tab leaves the other tab's places.
+            app.Run("item viewpager 2");
+            Assert.Equal(secondPlaces, app.Titles("Attraction_Activity_Title"));
+
+            app.Run("item viewpager 1", "item FragmentUsefulInfo_listView 0");
             Assert.StartsWith("== AttractionDetailsActivity", app.Screen);
             Assert.Contains("textInfoDetailsTitle TextView \"Old Town Pharmacy\"", app.Screen);
 
@@ -153,6 +159,7 @@ namespace AthensGuide.Tests
 
             app.Run("item viewpager 4", "tap showfilter_button", "tap filters_btnAreas", "item dialog 0", "tap Done", "tap dialogBase_applyFilterBtn");
             Assert.Equal(new[] { "Harbour Jazz Club" }, app.Titles("header"));
+            Assert.Contains("txtSubtitle TextView \"1\"", app.Screen);
             Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 1 area\"", app.Screen);
 
             app.Run("item list_view 0");

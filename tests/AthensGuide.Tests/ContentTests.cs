@@ -136,6 +136,11 @@ namespace AthensGuide.Tests
             Assert.True(File.Exists(map));
             app.Run("network off", "tap gomap_button");
             Assert.StartsWith("== MapActivity", app.Screen);
+
+            // The English map does not stand for the Greek one.
+            app.Run("network on", "back", "tap menu_button", "tap nav_drawer_settings", "tap change_language", "item languages_list_layout 1",
+                "tap menu_button", "tap nav_drawer_settings", "tap download_map", "wait 1000");
+            Assert.True(File.Exists(Path.Combine(app.DataDirectory, "Documents", "files", "attiki_offline_gr.map")));
         }
 
         [Fact]

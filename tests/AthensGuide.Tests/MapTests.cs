@@ -50,7 +50,12 @@ namespace AthensGuide.Tests
         public void TheMapFiltersNarrowItsMarkersAndTheListButtonOpensTheList()
         {
             var app = AppSession.AtMainMenu();
-            app.Run("tap button_see_do", "item viewpager 4", "tap gomap_button");
+            // From the events, the filter's results count the 4 events once, with the 10 other
+            // entertainment places.
+            app.Run("tap button_entertainment", "item viewpager 3", "tap gomap_button", "tap showfilter_button", "tap showResButton");
+            Assert.Contains("txtSubtitle TextView \"14\"", app.Screen);
+
+            app.Run("back", "back", "tap button_see_do", "item viewpager 4", "tap gomap_button");
             Assert.Equal(6, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
 
             app.Run("tap showfilter_button", "tap areaLayout", "item dialog 0", "tap Done", "tap showResButton");

@@ -19,6 +19,8 @@ namespace AthensGuide.Tests
 
             app.Run("item RouteList 0");
             Assert.Contains("chosen_route_title TextView \"" + title + "\"", app.Screen);
+            // A one-line description is not cut, so nothing more is offered.
+            Assert.DoesNotContain("show_more_less_button", app.Screen);
             var stops = app.Titles("RouteStopTitle");
             app.Run("tap RouteStopList/0/RouteStopVisitedButton", "back", "item RouteList 0");
             using (var db = app.OpenDatabase())
@@ -27,6 +29,20 @@ namespace AthensGuide.Tests
             app.Run("tap showMapOnCard");
             Assert.StartsWith("== MapActivity", app.Screen);
             Assert.Equal(stops.Length, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
+
+            // A long description starts cut at three lines, and the button shows and hides the rest.
+            using (var db = app.OpenDatabase())
+            {
+                var route = db.GetRoute(1);
+                route.Description = string.Join("\n", Enumerable.Repeat("A stop on the way through the old town.", 12));
+                db.UpsertRoutes(new[] { route });
+            }
+            app.Run("back", "back", "item RouteList 0");
+            Assert.Contains("(cut after 3 lines)\n        show_more_less_button TextView \"Show more\"", app.Screen);
+            app.Run("tap show_more_less_button");
+            Assert.Contains("town.\"\n        show_more_less_button TextView \"Show less\"", app.Screen);
+            app.Run("tap show_more_less_button");
+            Assert.Contains("(cut after 3 lines)\n        show_more_less_button TextView \"Show more\"", app.Screen);
         }
     }
 }

@@ -513,10 +513,11 @@ namespace AthensGuide.Data
                 .Intersect(category.SubCategories)
                 .ToList();
 
-            // An empty area or subcategory selection keeps every attraction of the tab.
+            // An empty area selection, or no subcategory chosen under this category, keeps every
+            // attraction of the tab.
             return att
                 .Where(a => string.IsNullOrEmpty(filter.UsefulInfoAreas) || selectedAreas.Contains(a.MainAreaId))
-                .Where(a => string.IsNullOrEmpty(filter.UsefulInfoAttractionCategories) || selectedSubCategories.Contains(a.SubCategoryId));
+                .Where(a => !selectedSubCategories.Any() || selectedSubCategories.Contains(a.SubCategoryId));
         }
 
         /// <summary>

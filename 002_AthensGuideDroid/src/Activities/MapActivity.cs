@@ -1378,9 +1378,10 @@ namespace AthensGuide.Droid.Activities
                         // to the useful-info and entertainment lists below.
                         if (_entertainmentCurrentCategories.Select(us => us.Name).Contains(cat.Name) || _entertainmentCurrentCategories.Count == 0)
                         {
-                            // The events query takes no category, so the same full event list is
-                            // appended once for each matching category.
+                            // The events query takes no category, so the full event list is read
+                            // once, for the first matching category.
                             _events.AddRange(db.GetEntertainmentEventsFiltered(_languageCode, longitude, latitude).ToList());
+                            break;
                         }
                     }
                 }

@@ -61,9 +61,9 @@ namespace AthensGuide.Droid.AsyncTasks
 			{
 				using (var fileGr = new File(_context.FilesDir, "attiki_offline_gr.map"))
 				{
-					// Either map, in any language, counts as already downloaded, so a second
-					// language is never fetched.
-					if (fileEn.Exists() || fileGr.Exists())
+					// Only the map of the language to download counts as already downloaded, so a
+					// second language can still be fetched.
+					if ((_languageCode.Equals("el") ? fileGr : fileEn).Exists())
 					{
 						Toast.MakeText(_context, Resource.String.maps_already_downloaded, ToastLength.Short).Show();
 						return;

@@ -142,12 +142,9 @@ namespace AthensGuide.Droid.Fragments
 
 		private void UpdateList(List<int> favIds)
 		{
+			_isReloadingData = true;
 			Task.Factory.StartNew(() =>
 			{
-				// The flag is cleared when the background work finishes, not when the posted UI
-				// update runs, so ChangeTitle may read adapter counts before SetItems has applied
-				// the new data.
-				_isReloadingData = true;
 				var location = LocationListenerSingleton.Instance.CurrentLocation;
 				// With no usable location, longitude and latitude stay null and the queries fall
 				// back to the city centre.
@@ -179,6 +176,7 @@ namespace AthensGuide.Droid.Fragments
 						}
 						else
 							_adapterActivity.SetItems(activities, shouldUseCityCenter);
+						_isReloadingData = false;
 					});
 				}
 				else if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Company)
@@ -199,17 +197,17 @@ namespace AthensGuide.Droid.Fragments
 						}
 						else
 							_adapterCompany.SetItems(companies, shouldUseCityCenter);
+						_isReloadingData = false;
 					});
 				}
-				_isReloadingData = false;
 			});
 		}
 		private void UpdateEvents(List<int> favIds)
 		{
+			_isReloadingData = true;
 			Task.Factory.StartNew(() =>
 			{
 				List<SubCategory> subCategories;
-				_isReloadingData = true;
 				var location = LocationListenerSingleton.Instance.CurrentLocation;
 				var shouldUseCityCenter = Helpers.ShouldUseCityCenter(location);
 				string longi = shouldUseCityCenter ? (string) null : location.Longitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
@@ -233,8 +231,8 @@ namespace AthensGuide.Droid.Fragments
 					// Reapplying the selected day refreshes the visible list after a reload,
 					// keeping the user's chosen date.
 					CalendarCellClicked(_currentCalendarDate);
+					_isReloadingData = false;
 				});
-				_isReloadingData = false;
 			});
 		}
 

@@ -126,7 +126,8 @@ namespace Android.Views
             }
         }
 
-        public ViewTreeObserver ViewTreeObserver => _viewTreeObserver ??= new ViewTreeObserver();
+        // One observer serves the whole tree, as a window's does.
+        public ViewTreeObserver ViewTreeObserver => RootView._viewTreeObserver ??= new ViewTreeObserver();
 
         // Setting a click handler makes the view clickable, as setting a click listener does.
         public event EventHandler Click

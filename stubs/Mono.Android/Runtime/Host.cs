@@ -131,7 +131,10 @@ namespace Android.Runtime
                         Report(e);
                         messages = 1;
                     }
-                    return (ProcessStarts() | ProcessFinishes() | AnswerPermissions()) || messages > 0;
+                    bool changed = (ProcessStarts() | ProcessFinishes() | AnswerPermissions()) || messages > 0;
+                    if (changed)
+                        LayOut();
+                    return changed;
                 });
                 pump.RunSynchronously(Tasks);
                 bool ran = pump.Result;
@@ -148,6 +151,26 @@ namespace Android.Runtime
             var inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
             lock (Events)
                 Events.Add("crash: " + inner.GetType().Name + ": " + inner.Message + " " + inner.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+        }
+
+        // After each round that changed something, the screen shown is measured and laid out to the
+        // display's size, and its tree is told through its observer.
+        private static void LayOut()
+        {
+            var root = Current?.Window.DecorView;
+            if (root == null)
+                return;
+            try
+            {
+                root.Measure(View.MeasureSpec.MakeMeasureSpec(Display.Default.Width, MeasureSpecMode.Exactly),
+                    View.MeasureSpec.MakeMeasureSpec(Display.Default.Height, MeasureSpecMode.Exactly));
+                root.Layout(0, 0, Display.Default.Width, Display.Default.Height);
+                root.ViewTreeObserver.DispatchOnGlobalLayout();
+            }
+            catch (Exception e)
+            {
+                Report(e);
+            }
         }
 
         private static bool ProcessStarts()
@@ -261,7 +284,8 @@ namespace Android.Runtime
                 dialog.Dismiss();
         }
 
-        // A phone's user allows what the app asks: every requested permission is granted.
+        // A phone's user allows what the app asks: every requested permission is granted. As on a
+        // phone, the prompt pauses the activity, which gets the result and then resumes.
         private static bool AnswerPermissions()
         {
             var current = Current;
@@ -272,7 +296,9 @@ namespace Android.Runtime
                 Context.GrantPermission(permission, true);
             try
             {
+                current.PerformPause();
                 current.PerformRequestPermissionsResult(requested.Select(p => Permission.Granted).ToArray());
+                current.PerformResume();
             }
             catch (Exception e)
             {

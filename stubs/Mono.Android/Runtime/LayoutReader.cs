@@ -50,7 +50,8 @@ namespace Android.Runtime
             return view;
         }
 
-        // The attributes the host reads: id, text, hint, visibility, checked and background.
+        // The attributes the host reads: id, text, hint, maxLines, ellipsize, visibility, checked and
+        // background.
         private static void Apply(View view, XElement element)
         {
             var table = ResourceTable.Current;
@@ -64,6 +65,11 @@ namespace Android.Runtime
             var hint = (string)element.Attribute(AndroidNamespace + "hint");
             if (hint != null && textView != null)
                 textView.Hint = hint.StartsWith("@") ? table.GetString(table.ResolveReference(hint)) : hint;
+            var maxLines = (int?)element.Attribute(AndroidNamespace + "maxLines");
+            if (maxLines != null && textView != null)
+                textView.SetMaxLines(maxLines.Value);
+            if ((string)element.Attribute(AndroidNamespace + "ellipsize") == "end" && textView != null)
+                textView.Ellipsize = Android.Text.TextUtils.TruncateAt.End;
             var visibility = (string)element.Attribute(AndroidNamespace + "visibility");
             if (visibility != null)
                 view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
