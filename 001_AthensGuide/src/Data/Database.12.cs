@@ -37,9 +37,10 @@ namespace AthensGuide.Data
         /// </summary>
         public IEnumerable<Hotel> GetHotelsInDistance(double distanseInMeters, double latitude, double longitude, Filter filter)
         {
-            // The whole Hotel table is loaded before the distance test, because DistanceTo cannot
-            // be turned into SQL; every language's rows are tested here.
+            // The Hotel rows in the filter's language are loaded before the distance test, because
+            // DistanceTo cannot be turned into SQL.
             List<Hotel> hotels = (from hotel in _conn.Table<Hotel>()
+                                  where hotel.LanguageCode == filter.LanguageCode
                                   select hotel).AsEnumerable().Where(h => (HelperFunctions.DistanceTo(latitude, longitude, h.Latitude, h.Longitude) * 1000) < filter.HotelDistance).ToList();
             // Live info is added before the amenity tests below, so h.Amenities must be filled by
             // this call before Contains is evaluated on it.
@@ -156,9 +157,8 @@ namespace AthensGuide.Data
         public IEnumerable<Attraction> GetAttractionInfoForCategory(string languageCode, GeneralCategory infoCategory)
         {
             var attractions = new List<Attraction>();
-            // Reads rows in every language; the languageCode parameter is only passed on to the
-            // live-info step.
-            var allAttractions = _conn.Table<Attraction>().ToList();
+            // Reads rows in the requested language only.
+            var allAttractions = _conn.Table<Attraction>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
             foreach (var item in allAttractions)
             {
                 if (infoCategory.SubCategories.Contains(item.SubCategoryId))
@@ -294,9 +294,9 @@ namespace AthensGuide.Data
             )
         {
             List<Attraction> attractions = new List<Attraction>();
-            // Loads attractions in every language, and live info is added before the distance
+            // Loads attractions in the requested language, and live info is added before the distance
             // test, so this does work for rows that get dropped later.
-            var allAttractions = this._conn.Table<Attraction>().ToList();
+            var allAttractions = this._conn.Table<Attraction>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
             foreach (var item in allAttractions)
             {
                 if (category.SubCategories.Contains(item.SubCategoryId))
@@ -328,9 +328,8 @@ namespace AthensGuide.Data
         public IEnumerable<Company> GetCompaniesforFamilyCategory(string languageCode, GeneralCategory category, string latitude, string longitude, Filter filters, List<int> areas, List<int> subCategories)
         {
             List<Company> companies = new List<Company>();
-            // Like the attraction variant, every language is read here; only the live-info step
-            // gets languageCode.
-            var allCompanies = this._conn.Table<Company>().ToList();
+            // Like the attraction variant, only rows in languageCode are read here.
+            var allCompanies = this._conn.Table<Company>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
             foreach (var item in allCompanies)
             {
                 if (category.SubCategories.Contains(item.SubCategoryId))
@@ -436,12 +435,17 @@ namespace AthensGuide.Data
                 if (element.IsActivity == true)
                 {
                     // FirstOrDefault leaves Activity or Attraction null when the id is missing in
-                    // this language, and the dereference further down would then throw.
+                    // this language; such a stop is skipped and left out of the result.
                     element.Activity = activities.Where(t => t.ActivityId == element.ActId).FirstOrDefault();
                 }
                 else
                 {
                     element.Attraction = attractions.Where(t => t.AttractionId == element.ActId).FirstOrDefault();
+                }
+
+                if ((element.IsActivity == true && element.Activity == null) || (element.IsActivity != true && element.Attraction == null))
+                {
+                    continue;
                 }
 
                 // Counts the stops whose DayId equals this stop's Day.
@@ -507,7 +511,7 @@ namespace AthensGuide.Data
             }
 
             // The list is already sorted by SortOrder, so this repeats the same ordering.
-            return routesStops.OrderBy(t => t.SortOrder).ToList();
+            return routesStops.Where(t => t.IsActivity == true ? t.Activity != null : t.Attraction != null).OrderBy(t => t.SortOrder).ToList();
         }
 
         public string GetCategoryDescription(int id)
@@ -578,6 +582,11 @@ namespace AthensGuide.Data
                     routeStop.Attraction = allAttractions.Where(t => t.AttractionId == routeStop.ActId).FirstOrDefault();
                 }
 
+                if ((routeStop.IsActivity == true && routeStop.Activity == null) || (routeStop.IsActivity != true && routeStop.Attraction == null))
+                {
+                    continue;
+                }
+
                 routeStop.OrderAfterRemoveAttr = routeStops.Where(o => o.DayId == routeStop.Day).Count();
 
                 DayNight activityDayNight = (!string.IsNullOrEmpty(routeStop.DayNight)) ? EnumHelper.ToEnum<DayNight>(routeStop.DayNight) : DayNight.Day;
@@ -637,7 +646,7 @@ namespace AthensGuide.Data
                     }
                 }
             }
-            return routeStops.OrderBy(t => t.SortOrder).ToList();
+            return routeStops.Where(t => t.IsActivity == true ? t.Activity != null : t.Attraction != null).OrderBy(t => t.SortOrder).ToList();
         }
 
         public List<TripDay> GetTripDays(DateTime tripDate, DateTime endDate, string languageCode)
