@@ -198,8 +198,8 @@ namespace AthensGuide.Data
                 try {
                     // Every delete below runs in one transaction, so on success all the lists are
                     // removed together and the method returns true. If any delete throws, the
-                    // method returns false. The transaction is not rolled back here, so it stays
-                    // open on the shared connection.
+                    // method returns false. The transaction is rolled back then, so it does not
+                    // stay open on the shared connection.
                     _sqlConnection.BeginTransaction();
 
                     // A null or empty list is skipped, so callers may pass null for any kind of
@@ -245,6 +245,7 @@ namespace AthensGuide.Data
                     return true;
                 }
                 catch (Exception) {
+                    _sqlConnection.Rollback();
                     return false;
                 }
             }
@@ -256,20 +257,22 @@ namespace AthensGuide.Data
         /// <param name="coupons"></param>
         /// <returns></returns>
         public bool ClearCoupons(List<Coupon> coupons) {
-            // Unlike the other methods, this one neither takes the lock nor opens a transaction.
+            // Unlike the other methods, this one does not open a transaction.
             // Commit is called even when nothing was deleted, and any exception from it is
             // swallowed into a false return.
-            try {
-                if (coupons != null && (coupons.Any())) {
-                    _sqlConnection.DeleteAll(coupons);
+            lock (locker) {
+                try {
+                    if (coupons != null && (coupons.Any())) {
+                        _sqlConnection.DeleteAll(coupons);
+                    }
+
+                    _sqlConnection.Commit();
+
+                    return true;
                 }
-
-                _sqlConnection.Commit();
-
-                return true;
-            }
-            catch (Exception) {
-                return false;
+                catch (Exception) {
+                    return false;
+                }
             }
         }
 
