@@ -36,10 +36,10 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    // The delete runs through Query, so the result is the rows the statement hands
-                    // back; true means that count equals the number of ids asked for, and any
-                    // exception gives false.
-                    return _sqlConnection.Query<Hotel>(query).Count == ids.Count;
+                    // The delete runs through Execute, so the result is the number of rows the
+                    // statement removed; true means that count equals the number of ids asked for,
+                    // and any exception gives false.
+                    return _sqlConnection.Execute(query) == ids.Count;
                 }
                 catch (Exception ex)
                 {
@@ -65,7 +65,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    return _sqlConnection.Query<Attraction>(query).Count == ids.Count;
+                    return _sqlConnection.Execute(query) == ids.Count;
                 }
                 catch (Exception ex)
                 {
@@ -90,7 +90,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    return _sqlConnection.Query<Event>(query).Count == ids.Count;
+                    return _sqlConnection.Execute(query) == ids.Count;
                 }
                 catch (Exception ex)
                 {
@@ -115,7 +115,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    return _sqlConnection.Query<Company>(query).Count == ids.Count;
+                    return _sqlConnection.Execute(query) == ids.Count;
                 }
                 catch (Exception ex)
                 {
@@ -140,7 +140,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    return _sqlConnection.Query<Activity>(query).Count == ids.Count;
+                    return _sqlConnection.Execute(query) == ids.Count;
                 }
                 catch (Exception ex)
                 {
@@ -165,7 +165,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    return _sqlConnection.Query<Coupon>(query).Count == ids.Count;
+                    return _sqlConnection.Execute(query) == ids.Count;
                 }
                 catch (Exception ex)
                 {
