@@ -37,11 +37,11 @@ namespace AthensGuide.Data
 
         public bool UpsertReviews(IEnumerable<Review> reviews, int pointId, Constants.PointType pointType)
         {
-            // The old rows are read before the lock so the delete below removes exactly the
+            // The old rows are read under the lock so the delete below removes exactly the
             // reviews stored for this point and type. The new list then takes their place.
-            IEnumerable<Review> revs = GetReviews(pointId, pointType);
             lock (locker)
             {
+                IEnumerable<Review> revs = GetReviews(pointId, pointType);
                 try
                 {
                     // The delete and the insert are separate calls. If the insert fails, the old
@@ -178,7 +178,7 @@ namespace AthensGuide.Data
                 try
                 {
                     // Only private routes (IsPublic == 0) owned by this user are returned.
-                    return _sqlConnection.Table<AthensGuide.Business.Models.Route>().Where(r => r.IsPublic == 0 && r.UserId == userId);
+                    return _sqlConnection.Table<AthensGuide.Business.Models.Route>().Where(r => r.IsPublic == 0 && r.UserId == userId).ToList();
                 }
                 catch (Exception ex)
                 {
