@@ -281,7 +281,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    return _sqlConnection.Table<Attraction>().Select(i => i).ToList();
+                    return _sqlConnection.Table<Attraction>().Where(attr => attr.LanguageCode == languageCode).ToList();
                 }
                 catch (Exception exception)
                 {
