@@ -384,12 +384,14 @@ namespace AthensGuide.Helpers
                 return true;
             if ((currentFilters.EntertainmentEventCats ?? string.Empty) != (newFilters.EntertainmentEventCats ?? string.Empty))
                 return true;
+            if ((currentFilters.EntertainmentActivityCats ?? string.Empty) != (newFilters.EntertainmentActivityCats ?? string.Empty))
+                return true;
             return false;
         }
 
         /// <summary>
-        /// Activities check the activity category list. IsEntertainmentFiltersChanged does not
-        /// compare that list, so changing only it is not seen as a change.
+        /// Activities check the activity category list. IsEntertainmentFiltersChanged also
+        /// compares that list, so changing only it is seen as a change.
         /// </summary>
         public static bool IsEntertainmentCategoryEmpty(GeneralCategory cat, Filter entertainmentFilters)
         {
