@@ -240,8 +240,7 @@ namespace AthensGuide.Services
 
 		/// <summary>
 		/// Flight details are not copied from this object; the caller passes them in as a ready
-		/// string, for example built from GetFlightInfo. OriginLong is filled from OriginShort, and
-		/// OriginLng is not used.
+		/// string, for example built from GetFlightInfo. OriginLong is filled from OriginLng.
 		/// </summary>
 		public Trip GetDataObject(string userId, string flightInfo)
 		{
@@ -253,7 +252,7 @@ namespace AthensGuide.Services
 				Origin = Origin,
 				Duration = Duration,
 				OriginLat = OriginLat,
-				OriginLong = OriginShort,
+				OriginLong = OriginLng,
 				FlightInfo = flightInfo
 			};
 		}
