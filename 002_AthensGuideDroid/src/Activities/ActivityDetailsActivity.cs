@@ -57,11 +57,12 @@ namespace AthensGuide.Droid.Activities
 			// end finishes the screen.
 			ItemIds = intent.GetIntArrayExtra(Constants.Extra.ItemsList);
 
-			// Finish does not return, so ShowCurrentItem still runs after this and indexes
+			// Finish does not return, so return here before ShowCurrentItem indexes
 			// ItemIds.
 			if (ItemIds == null || ItemIds.Length <= ItemIndex) {
 				Log.Error ("ActivityDetailsActivity", "wrong intent parameters passed");
 				Finish ();
+				return;
 			}
 
 			ShowCurrentItem ();
