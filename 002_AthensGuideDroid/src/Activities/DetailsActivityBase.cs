@@ -131,6 +131,11 @@ namespace AthensGuide.Droid.Activities
         {
             base.OnDestroy();
 
+            // Cancellation only sets a flag. The poller can still run for up to 200 ms and then
+            // disposes the worker itself.
+            lock (_scrollCheckWorker)
+                _scrollCheckWorker.CancelAsync();
+
             // These cached views are disposed here. Views bound only through FindViewById inside
             // using blocks are not in this cache.
             foreach (var v in _uiViews)
@@ -145,10 +150,6 @@ namespace AthensGuide.Droid.Activities
 
             _gestureDetector.Dispose();
             _scrollView.Dispose();
-
-            // Cancellation only sets a flag. The poller can still run for up to 200 ms and then
-            // disposes the worker itself.
-            _scrollCheckWorker.CancelAsync();
         }
 
         protected virtual void ShowCurrentItem()
@@ -875,13 +876,22 @@ namespace AthensGuide.Droid.Activities
         /// </summary>
         private void CheckScrollWork(object sender, DoWorkEventArgs doWorkEventArgs)
         {
-            var currentScrollY = _scrollView.ScrollY;
+            int currentScrollY;
+            lock (_scrollCheckWorker)
+                currentScrollY = _scrollCheckWorker.CancellationPending ? 0 : _scrollView.ScrollY;
             while (!_scrollCheckWorker.CancellationPending)
             {
-                if (_scrollView.ScrollY != currentScrollY)
+                lock (_scrollCheckWorker)
                 {
-                    RunOnUiThread(SetActionbarStyle);
-                    currentScrollY = _scrollView.ScrollY;
+                    if (!_scrollCheckWorker.CancellationPending && _scrollView.ScrollY != currentScrollY)
+                    {
+                        RunOnUiThread(() =>
+                        {
+                            if (!_scrollCheckWorker.CancellationPending)
+                                SetActionbarStyle();
+                        });
+                        currentScrollY = _scrollView.ScrollY;
+                    }
                 }
                 System.Threading.Thread.Sleep(200);
             }
