@@ -148,9 +148,8 @@ namespace AthensGuide.Droid.Activities
 
 			showMore = (TextView) FindViewById (Resource.Id.show_more_less_button);
 			showMore.Text = this.GetString (Resource.String.tw_route_details_label_show_more);
-			showMore.Click += delegate(object sender, EventArgs args) {
-				this.TextViewController(description, showMore);
-			};
+			showMore.Click -= ShowMoreClicked;
+			showMore.Click += ShowMoreClicked;
 
 			// The line count is only known after layout, so the check runs on global layout and
 			// descriptionInitialized keeps it from running more than once.
@@ -161,6 +160,11 @@ namespace AthensGuide.Droid.Activities
 
 		
 		
+		private void ShowMoreClicked(object sender, EventArgs args)
+		{
+			this.TextViewController(description, showMore);
+		}
+
 		private void CheckIfEllipsized(TextView descr)
 		{
 			var layout = descr.Layout;
@@ -203,6 +207,7 @@ namespace AthensGuide.Droid.Activities
 		{
 			var companyIds = new List<int> ();
 			List<Company> companies;
+			routeStopList.RemoveAllViews ();
 			
 			using (Database db = SqlConnection.GetDatabase ()) {
 				// A stop's photo comes from the stop, then from its related attraction; stops with
@@ -226,10 +231,13 @@ namespace AthensGuide.Droid.Activities
 					
 					routeStopItem.FindViewById<TextView>(Resource.Id.RouteStopTitle).Text = routeStop.Name;
 					
-					// Find gives null if the company was not returned, and the following
-					// MainPhotoId read then throws.
+					// Find gives null if the company was not returned, so the photo is only
+					// taken from a company that was found.
 					if (routeStop.RelatedBusinessId != 0 && companies.Any()) {
-						routeStop.MainPhotoId = companies.Find(c => c.CompanyId == routeStop.RelatedBusinessId).MainPhotoId;
+						var company = companies.Find(c => c.CompanyId == routeStop.RelatedBusinessId);
+						if (company != null) {
+							routeStop.MainPhotoId = company.MainPhotoId;
+						}
 					}
 					
 					this.SetRouteStopImage(routeStopItem.FindViewById<RoundedImageView>(Resource.Id.RouteStopImage), routeStop);
