@@ -75,6 +75,11 @@ namespace AthensGuide.Droid.Activities
 
 				}).ContinueWith (task => 
 				                 { 
+					if (task.IsFaulted) {
+						Log.Error ("RoutesActivity", task.Exception.ToString ());
+						Helpers.UnBlockUi ();
+						return;
+					}
 					using (var listView = FindViewById<ListView> (Resource.Id.RouteList)) {
 						// The first load creates the adapter; later loads reuse it and scroll back
 						// to the top.
