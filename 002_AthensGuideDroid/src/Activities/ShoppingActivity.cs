@@ -130,9 +130,10 @@ namespace AthensGuide.Droid.Activities
         private void LocationFound(Location loc)
         {
             // One fix is enough: after the first location the listener unsubscribes and stops
-            // updates. The list already loaded is not reloaded with it.
+            // updates. The list is then reloaded with it.
             LocationListenerSingleton.Instance.LocationChanged -= LocationFound;
             LocationListenerSingleton.Instance.RemoveUpdates();
+            RunOnUiThread(ShowShoppingList);
         }
 
 		protected override void ShowFilters()
