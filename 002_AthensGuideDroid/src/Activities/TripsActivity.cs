@@ -63,6 +63,10 @@ namespace AthensGuide.Droid.Activities
                     _trips = database.GetUserTrips(DataManager.Instance.LoggedInUser.Id).ToList();
                 }
             }).ContinueWith(task => {
+                if (task.Exception != null) {
+                    Helpers.UnBlockUi();
+                    return;
+                }
                 using (ListView listView = FindViewById<ListView>(Resource.Id.my_trips_list_view))
                 {
 
