@@ -75,15 +75,15 @@ namespace AthensGuide.Droid.Adapters
         }
 
         /// <summary>
-        /// Skips rebinding when the new list has the same event ids as the current one, even in a
-        /// different order or with a changed location mode.
+        /// Skips rebinding when the new list has the same event ids as the current one, in the
+        /// same order and with the same location mode.
         /// </summary>
         public void SetItems(List<Event> events, bool useCityCenter)
         {
-            if (_events != null)
+            if (_events != null && _useCityCenter == useCityCenter)
             {
-                var eventIds = new HashSet<int>(events.Select(e => e.EventId));
-                if (eventIds.SetEquals(new HashSet<int>(_events.Select(e => e.EventId))))
+                var eventIds = events.Select(e => e.EventId).ToList();
+                if (eventIds.SequenceEqual(_events.Select(e => e.EventId)))
                 {
                     return;
                 }
