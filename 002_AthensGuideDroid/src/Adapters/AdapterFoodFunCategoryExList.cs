@@ -30,7 +30,7 @@ namespace AthensGuide.Droid.Adapters
         /// </summary>
         private HashSet<int> _selectedBaseCats;
         /// <summary>
-        /// Groups with at least one selected sub-category. This set is only ever added to.
+        /// Groups with at least one selected sub-category. This set follows the selected sub-categories.
         /// </summary>
         private HashSet<int> _activeBaseCats; 
 
@@ -52,6 +52,7 @@ namespace AthensGuide.Droid.Adapters
         private void SetSelectedBaseCats()
         {
             _selectedBaseCats = new HashSet<int>();
+            _activeBaseCats.Clear();
             foreach (var baseCat in _mainCategories)
             {
                 var id = baseCat.CategoryId;
@@ -232,6 +233,7 @@ namespace AthensGuide.Droid.Adapters
             // them are selected.
             if (_selectedBaseCats.Remove(id))
             {
+                _activeBaseCats.Remove(id);
                 foreach (var sc in _subCategories[id].Select(sc => sc.CategoryId))
                 {
                     _selectedSubCats.Remove(sc);
