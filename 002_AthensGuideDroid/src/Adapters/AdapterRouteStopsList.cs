@@ -178,8 +178,7 @@ namespace AthensGuide.Droid.Adapters
 
         /// <summary>
         /// Flips the holder's visited state, updates the icon and stores the new state. The
-        /// RouteStop object in the list is not updated, so its Visited stays stale until the list
-        /// is reloaded.
+        /// RouteStop object in the list is updated as well, so a rebind shows the current state.
         /// </summary>
         private void SelectRouteStop(ViewHolder holder, RouteStop routeStop)
         {
@@ -189,6 +188,7 @@ namespace AthensGuide.Droid.Adapters
                 {
                     holder.CheckBox.SetImageResource(Resource.Drawable.routes_ischecked);
                     holder.isSelected = true;
+                    routeStop.Visited = true;
                     // A stop without an Id saves against id 0 through GetValueOrDefault.
                     database.UpsertRouteStopVisited(true, routeStop.Id.GetValueOrDefault());
                 }
@@ -196,6 +196,7 @@ namespace AthensGuide.Droid.Adapters
                 {
                     holder.CheckBox.SetImageResource(Resource.Drawable.routes_isunchecked);
                     holder.isSelected = false;
+                    routeStop.Visited = false;
                     database.UpsertRouteStopVisited(false, routeStop.Id.GetValueOrDefault());
                 }
             }
