@@ -59,8 +59,8 @@ namespace AthensGuide.Droid.Adapters
             }
 
             Ordering = orderIndex;
-            // Ordering must be assigned before ApplyOrdering, which reads it. At this point Items
-            // still returns null, so any other ordering yields null lists.
+            // Ordering must be assigned before ApplyOrdering, which reads it. Any other ordering
+            // keeps the items in the order passed in.
             ShownItems = AllItems = ApplyOrdering(items);
             // A null favourites list is treated as empty.
             FavIds = new HashSet<int>(favIds ?? new List<int>());
@@ -77,12 +77,10 @@ namespace AthensGuide.Droid.Adapters
 
         public void SetItems(List<T> items, bool useCityCenter)
         {
-            var isLocationChanged = false;
             // The location is recomputed only when the centre/user choice flips; a moved user is
             // not picked up here.
             if (UseCityCenter != useCityCenter)
             {
-                isLocationChanged = true;
                 UseCityCenter = useCityCenter;
                 SetLocation();
             }
@@ -90,9 +88,9 @@ namespace AthensGuide.Droid.Adapters
             // A new item set always clears the search text, so the full list is shown again.
             FilterText = null;
             var hasFilterChanged = FilterItems(FilterText);
-            // FilterItems already notified if the visible ids changed. If they did not but
-            // distances changed, one more refresh is still needed.
-            if (isLocationChanged && !hasFilterChanged)
+            // FilterItems already notified if the visible ids changed. If they did not, the item
+            // data or distances may still have changed, so one more refresh is needed.
+            if (!hasFilterChanged)
             {
                 NotifyDataSetChanged();
             }
@@ -129,9 +127,10 @@ namespace AthensGuide.Droid.Adapters
 
             // Compares ids in order, so a reorder of the same items also counts as a change and
             // refreshes the list.
-            if (!SelectItemIds(filteredItems).SequenceEqual(SelectItemIds(ShownItems)))
+            var idsChanged = !SelectItemIds(filteredItems).SequenceEqual(SelectItemIds(ShownItems));
+            ShownItems = filteredItems;
+            if (idsChanged)
             {
-                ShownItems = filteredItems;
                 NotifyDataSetChanged();
                 return true;
             }
@@ -211,8 +210,8 @@ namespace AthensGuide.Droid.Adapters
             {
                 return OrderByDistance(items);
             }
-            // Any other ordering returns the currently shown list, not the items passed in.
-            return Items;
+            // Any other ordering returns the items passed in, unsorted.
+            return items;
         }
 
         private List<T> OrderByRecommendation(List<T> items)
