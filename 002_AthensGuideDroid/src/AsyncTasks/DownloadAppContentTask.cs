@@ -154,10 +154,15 @@ namespace AthensGuide.Droid.AsyncTasks
 			{
 				activitiesResponse = RestWebServices.GetActivitiesList(_languageId, _lastSyncDate);
 
-				// A failed activities request only skips activities, while a failed request for
-				// the other categories ends the whole run with false.
+				// An activities request without content only skips activities, while a failed
+				// request ends the whole run with false.
 				if (activitiesResponse.ResponseState != ResponseBase.OK)
 				{
+					if (activitiesResponse.ResponseState != ResponseBase.NO_CONTENT)
+					{
+						return false;
+					}
+
 					activitiesResponse = null;
 				}
 			}
@@ -344,6 +349,11 @@ namespace AthensGuide.Droid.AsyncTasks
 
 			// get the deleted list
 			DeletedListResponse deletedResponse = RestWebServices.GetDeleted(_lastSyncDate);
+
+			if ((deletedResponse.ResponseState != ResponseBase.OK) && (deletedResponse.ResponseState != ResponseBase.NO_CONTENT))
+			{
+				return false;
+			}
 
 			if (deletedResponse.ResponseState == ResponseBase.OK)
 			{
