@@ -126,8 +126,8 @@ namespace AthensGuide.Droid.AsyncTasks
 					}
 				}
 
-				// With no photo left, false is returned without an upsert.
-				return !photosToKeep.Any() ? false : db.UpsertExtraPhotos(photosToKeep, _pointType, _pointId);
+				// With no photo left, the stored set is still replaced and false is returned.
+				return db.UpsertExtraPhotos(photosToKeep, _pointType, _pointId) && photosToKeep.Any();
 			}
 		}
 
