@@ -104,7 +104,7 @@ namespace AthensGuide.Droid.AsyncTasks
             // category.
             if (!lastSyncDate.HasValue || (tripsModifiedDate.HasValue && tripsModifiedDate.Value > lastSyncDate.Value))
             {
-                userTrips = RestWebServices.GetUserTrips(_userId, lastDate);
+                userTrips = RestWebServices.GetUserTrips(_userId, null);
                 if (userTrips.ResponseState != (int)Constants.ResponseState.Success && userTrips.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
                 // NoData counts as success but leaves nothing to write and nothing to compare for
@@ -118,7 +118,7 @@ namespace AthensGuide.Droid.AsyncTasks
             var favsModifiedDate = HelperFunctions.DateTimeFromString(updatedContent.FavoritesLastModification);
             if (!lastSyncDate.HasValue || (favsModifiedDate.HasValue && favsModifiedDate.Value > lastSyncDate.Value))
             {
-                userFavourites = RestWebServices.GetUserFavourites(_userId, lastDate);
+                userFavourites = RestWebServices.GetUserFavourites(_userId, null);
                 if (userFavourites.ResponseState != (int)Constants.ResponseState.Success && userFavourites.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
                 if (userFavourites.ResponseState == (int)Constants.ResponseState.NoData)
@@ -130,7 +130,7 @@ namespace AthensGuide.Droid.AsyncTasks
             var couponsModifiedDate = HelperFunctions.DateTimeFromString(updatedContent.CouponsLastModification);
             if (!lastSyncDate.HasValue || (couponsModifiedDate.HasValue && couponsModifiedDate.Value > lastSyncDate.Value))
             {
-                // Unlike the other categories, coupons are always fetched in full rather than
+                // Like the other categories, coupons are always fetched in full rather than
                 // since the last sync.
                 userCoupons = RestWebServices.GetUserCoupons(_userId, null, languageId);
                 if (userCoupons.ResponseState != (int)Constants.ResponseState.Success && userCoupons.ResponseState != (int)Constants.ResponseState.NoData)
@@ -144,7 +144,7 @@ namespace AthensGuide.Droid.AsyncTasks
             var routesModifiedDate = HelperFunctions.DateTimeFromString(updatedContent.RoutesLastModification);
             if (!lastSyncDate.HasValue || (routesModifiedDate.HasValue && routesModifiedDate.Value > lastSyncDate.Value))
             {
-                userRoutes = RestWebServices.GetUserRoutes(_userId, lastDate, languageId);
+                userRoutes = RestWebServices.GetUserRoutes(_userId, null, languageId);
                 if (userRoutes.ResponseState != (int)Constants.ResponseState.Success && userRoutes.ResponseState != (int)Constants.ResponseState.NoData)
                     return false;
                 if (userRoutes.ResponseState == (int)Constants.ResponseState.NoData)
@@ -392,8 +392,8 @@ namespace AthensGuide.Droid.AsyncTasks
 
         /// <summary>
         /// Local items whose id (or barcode for coupons) is missing from the fetched list are
-        /// treated as removed on the server. Trips, favourites and routes come as changes since the
-        /// last sync, so this relies on those responses listing every current item.
+        /// treated as removed on the server. Every category is fetched in full, so each response
+        /// lists every current item.
         /// </summary>
         private void ClearDeletedUserInfo(UserTripsResponse trips, RoutesResponse routes, CouponsResponse coupons, FavouritesResponse favs)
         {
