@@ -49,15 +49,14 @@ namespace AthensGuide.Droid.Data {
                 return;
             }
             var editor = prefs.Edit();
-            // The version is stored before the copy runs, so a copy that fails partway is not
+            // Create truncates an existing file, so no old bytes remain at the end.
+            FileStream writeStream = new FileStream(filePath, FileMode.Create, FileAccess.Write);
+
+            ReadWriteStream(resourceStream, writeStream);
+            // The version is stored only after the copy completes, so a copy that fails partway is
             // retried on the next start.
             editor.PutInt("DbVersionSharedPreferenceKey", DbVersion);
             editor.Apply();
-            // OpenOrCreate does not truncate, so a bundled file shorter than the existing one
-            // leaves old bytes at the end.
-            FileStream writeStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
-
-            ReadWriteStream(resourceStream, writeStream);
         }
     }
 }
