@@ -185,7 +185,7 @@ namespace AthensGuide.Droid.Dialogs
                 // loop value.
                 int categoryIndex = i;
                 int resource = StarIds[categoryIndex];
-                using(var btnStars = FindViewById<ImageButton>(resource))
+                var btnStars = FindViewById<ImageButton>(resource);
                 {
                     btnStars.Click += (sender, args) =>
                     {
