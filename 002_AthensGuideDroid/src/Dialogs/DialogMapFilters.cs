@@ -680,6 +680,9 @@ namespace AthensGuide.Droid.Dialogs
         void RetrieveFoodFunFilters(View layout, Filter filters)
         {
             _selectedFFSubCategories = HelperFunctions.CommaSepStringToList(filters.FoodFunSubCategories);
+            var ffMains = GetFoodFunMainCategories();
+            var ffSubs = GetFoodFunSubCategories(ffMains);
+            _selectedFFBaseCategories = ffMains.Where(c => ffSubs[c.CategoryId].Any(s => _selectedFFSubCategories.Contains(s.CategoryId))).ToList();
             UpdateFoodFunCategoriesUi();
             _ffMinPrice = filters.FoodFunMinPrice;
             // A stored max of 0 counts as unset, so the current max, 200 by default, is kept.
@@ -700,6 +703,12 @@ namespace AthensGuide.Droid.Dialogs
         {
             _usefulAttractionSelectedCategoryIds = HelperFunctions.CommaSepStringToList(filters.UsefulInfoAttractionCategories);
             _usefulBusinessSelectedCategoryIds = HelperFunctions.CommaSepStringToList(filters.UsefulInfoCompanyCategories);
+            var mains = GetUsefulMainCategories();
+            var attractionSubCats = GetUsefulAttractionSubCategories(mains);
+            var businessSubCats = GetUsefulBusinessSubCategories(mains);
+            _selectedUsefulCategories = mains.Where(c =>
+                (attractionSubCats.ContainsKey(c.Name) && attractionSubCats[c.Name].Any(s => _usefulAttractionSelectedCategoryIds.Contains(s.SubCategoryId))) ||
+                (businessSubCats.ContainsKey(c.Name) && businessSubCats[c.Name].Any(s => _usefulBusinessSelectedCategoryIds.Contains(s.CategoryId)))).ToList();
             UpdateUsefulCategoriesUi();
         }
 
@@ -711,6 +720,14 @@ namespace AthensGuide.Droid.Dialogs
                 HelperFunctions.CommaSepStringToList(filters.EntertainmentCompanyCats);
             _entertainmentActivitySelectedCategoryIds =
                 HelperFunctions.CommaSepStringToList(filters.EntertainmentActivityCats);
+            var mains = GetEntertainmentMainCategories();
+            var eventSubCats = GetEntertainmentEventSubCategories(mains);
+            var businessSubCats = GetEntertainmentBusinessSubCategories(mains);
+            var activitySubCats = GetEntertainmentActivitySubCategories(mains);
+            _selectedEntertainmentCategories = mains.Where(c =>
+                (eventSubCats.ContainsKey(c.Name) && eventSubCats[c.Name].Any(s => _entertainmentEventSelectedCategoryIds.Contains(s.SubCategoryId))) ||
+                (businessSubCats.ContainsKey(c.Name) && businessSubCats[c.Name].Any(s => _entertainmentBusinessSelectedCategoryIds.Contains(s.CategoryId))) ||
+                (activitySubCats.ContainsKey(c.Name) && activitySubCats[c.Name].Any(s => _entertainmentActivitySelectedCategoryIds.Contains(s.SubCategoryId)))).ToList();
             UpdateEntertainmentCategoriesUi();
         }
 
