@@ -114,7 +114,8 @@ namespace AthensGuide.Droid.Dialogs
 
              
                     int resId = Helpers.GetStringResourceIdentifier("select_lang_message_" + selected.LanguageCode);
-                    progressLayout.FindViewById<TextView>(Resource.Id.SelectLanguageDialogProgressLabel).SetText(resId);
+                    if (resId > 0)
+                        progressLayout.FindViewById<TextView>(Resource.Id.SelectLanguageDialogProgressLabel).SetText(resId);
 
                     var dialog = new AlertDialog.Builder(this).SetView(progressLayout).Create();
                     dialog.Show();
