@@ -112,8 +112,7 @@ namespace AthensGuide.Droid.Dialogs
             _categoriesSelectedText = FindViewById<TextView>(Resource.Id.btn_useful_info_filters_category_selected);
 	        using (var v = FindViewById(Resource.Id.btn_useful_info_filters_category))
 	            v.Click += (sender, args) => ShowCategoriesDialog();
-	        using (var v = FindViewById(Resource.Id.btn_useful_info_filters_category_selected))
-	            v.Click += (sender, args) => ShowCategoriesDialog();
+	        _categoriesSelectedText.Click += (sender, args) => ShowCategoriesDialog();
 	    }
 
 		private void ShowCategoriesDialog()
