@@ -31,9 +31,9 @@ namespace AthensGuide.Droid.Dialogs
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
-            // Measuring with exact zero specs fixes the size before positioning; the measured
+            // Measuring with unspecified specs finds the content size before positioning; the measured
             // width and height feed the offsets.
-            _contentView.Measure(View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Exactly));
+            _contentView.Measure(View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified), View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
             SetDialogPosition(_contentView.MeasuredWidth, _contentView.MeasuredHeight);
             return _contentView;
         }
