@@ -129,6 +129,8 @@ namespace AthensGuide.Droid.Fragments
 		private void CalendarCellClicked(DateTime cell)
 		{
 			_currentCalendarDate = cell;
+			if (_events == null || _adapterEvent == null)
+				return;
 			// Events are matched on the calendar day of their start date only; an event whose
 			// DateFrom does not parse maps to the default date and never matches.
 			var dayEvents = _events.Where(e => HelperFunctions.DateTimeFromString(e.DateFrom).GetValueOrDefault().Date == cell.Date).ToList();
