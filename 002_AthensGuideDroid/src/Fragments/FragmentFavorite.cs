@@ -51,6 +51,7 @@ namespace AthensGuide.Droid.Fragments
 			var view = inflater.Inflate(Resource.Layout.fragment_fav_host_restaurant, container, false);
 			_listView = view.FindViewById<ListView>(Resource.Id.list_hr);
 			_noResultsView = view.FindViewById(Resource.Id.no_results_view);
+			_adapter = null;
 
 			_listView.ItemClick += OnItemClick;
 
@@ -198,15 +199,18 @@ namespace AthensGuide.Droid.Fragments
 										foodFunCats,
 										useCityCenter);
 
-								// The empty view is updated only when the adapter is created; on
-								// later reloads its visibility stays as the first load set it.
+								// The empty view follows whether the loaded list has any items.
 								_noResultsView.Visibility = favorites.Any() ? ViewStates.Gone : ViewStates.Visible;
 							}
 						);
 					}
 					else
 					{
-						Activity.RunOnUiThread(() => { _adapter.SetFavorites(favorites, useCityCenter); });
+						Activity.RunOnUiThread(() =>
+						{
+							_adapter.SetFavorites(favorites, useCityCenter);
+							_noResultsView.Visibility = favorites.Any() ? ViewStates.Gone : ViewStates.Visible;
+						});
 					}
 				}
 			);
