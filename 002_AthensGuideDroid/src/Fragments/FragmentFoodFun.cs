@@ -177,7 +177,8 @@ namespace AthensGuide.Droid.Fragments
 
 					Activity.RunOnUiThread(() =>
 					{
-						_adapter.SetItems(companies, useCityCenter);
+						if (_adapter != null)
+							_adapter.SetItems(companies, useCityCenter);
 						_isReloadingData = false;
 					});
 				});
