@@ -146,10 +146,9 @@ namespace AthensGuide.Droid.Fragments
                 // locale does not write "23,72".
                 var longitude = useCityCenter ? null : l.Longitude.ToString(CultureInfo.InvariantCulture);
                 var latitude = useCityCenter ? null : l.Latitude.ToString(CultureInfo.InvariantCulture);
-                // On the first load the adapter is still null, so this always yields Attraction
-                // here, including for the activity list; UpdateFavIds recomputes the type once the
-                // adapter exists.
-                var pointType = _listView.Adapter is AdapterActivity ? PointType.Activity : PointType.Attraction;
+                // The adapter may still be null here, so the kind is taken from the subcategory
+                // name, the same test that picks the branch below.
+                var pointType = _subCategory.Name == GetString(Resource.String.activitytitle) ? PointType.Activity : PointType.Attraction;
                 var favIds = DataManager.Instance.GetFavorites()
                     .Where(f => f.ObjectType == (int) pointType)
                     .Select(a => a.ObjectId)
