@@ -188,8 +188,8 @@ namespace AthensGuide.Droid.Fragments
         }
 
         /// <summary>
-        /// Refreshes the items in the existing adapter without rebuilding it. This assumes
-        /// SetupAdapter has already created the adapter for this point type.
+        /// Refreshes the items in the existing adapter without rebuilding it. If SetupAdapter
+        /// has not created the adapter for this point type yet, the refresh is skipped.
         /// </summary>
         public void UpdateListData()
         {
@@ -218,7 +218,7 @@ namespace AthensGuide.Droid.Fragments
 
                         Activity.RunOnUiThread(() =>
                         {
-                            _adapterAttraction.SetItems(attractions, useCityCenter);
+                            _adapterAttraction?.SetItems(attractions, useCityCenter);
                             _isReloadingData = false;
                         });
                         break;
@@ -232,7 +232,7 @@ namespace AthensGuide.Droid.Fragments
 
                         Activity.RunOnUiThread(() =>
                         {
-                            _adapterCompany.SetItems(companies, useCityCenter);
+                            _adapterCompany?.SetItems(companies, useCityCenter);
                             _isReloadingData = false;
                         });
                         break;
