@@ -292,8 +292,8 @@ namespace AthensGuide.Droid
 			for (var i = 0; i < split.Length; i++)
 			{
 				// Each word ending in 'σ' gets final 'ς'; Replace acts on every occurrence of that
-				// word in the text. An empty word (from adjacent separators) makes Last throw.
-				if (split[i].Last() == 'σ')
+				// word in the text. An empty word (from adjacent separators) is skipped.
+				if (split[i].LastOrDefault() == 'σ')
 				{
 					var oldWord = split[i];
 					split[i] = oldWord.Remove(oldWord.Length - 1, 1) + 'ς';
@@ -570,11 +570,12 @@ namespace AthensGuide.Droid
 			var photoName = string.Format("{0}_{1}.jpg", otn, objectId);
 			var thumbName = string.Format("{0}_{1}_th.jpg", otn, objectId);
 			// Extra photos and event photos get a random name so several per object do not
-			// overwrite each other; the thumbnail name stays per object.
+			// overwrite each other; the thumbnail name follows the photo name.
 			if (isExtraPhoto || objectType == Constants.PointType.Event)
 			{
 				var guid = Guid.NewGuid();
 				photoName = guid.ToString();
+				thumbName = photoName + "_th.jpg";
 				photoName += ".jpg";
 			}
 			try
