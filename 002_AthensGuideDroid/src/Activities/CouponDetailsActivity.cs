@@ -54,10 +54,11 @@ namespace AthensGuide.Droid.Activities
             _itemIds = intent.GetStringArrayExtra(Constants.Extra.ItemsList);
             _compTitle = intent.GetStringExtra(Constants.Extra.ItemsListKind);
 			
-			// Finish does not return, so GetCoupon still indexes _itemIds after this.
+			// Finish does not return, so return here before GetCoupon indexes _itemIds.
 			if (_itemIds == null || _itemIds.Length <= _itemIndex) {
 				Log.Error ("error", "wrong intent parameters passed");
 				Finish ();
+				return;
 			}
 
             GetCoupon();
