@@ -214,13 +214,14 @@ namespace AthensGuide.Droid.Activities
 
         /// <summary>
         /// Only the first fix is needed. Updates stop right away and the handler detaches, so later
-        /// movement does not change the stored location.
+        /// movement does not change the stored location. The list is then reloaded with it.
         /// </summary>
         void LocationFound(Location loc)
         {
             LocationListenerSingleton.Instance.LocationChanged -= LocationFound;
             LocationListenerSingleton.Instance.RemoveUpdates();
             currentLocation = loc;
+            RunOnUiThread(ShowHotelsList);
         }
 
         protected override void ShowFilters()
