@@ -176,9 +176,16 @@ namespace AthensGuide.Droid.Activities
 
         void LocationFound(Android.Locations.Location loc)
         {
-            // Only the first fix is needed, so updates stop as soon as one arrives.
+            // Only the first fix is needed, so updates stop as soon as one arrives. The pages are
+            // then reloaded with it.
             LocationListenerSingleton.Instance.LocationChanged -= LocationFound;
             LocationListenerSingleton.Instance.RemoveUpdates();
+            RunOnUiThread(() =>
+            {
+                PagerAdapter.FiltersChanged();
+                PagerAdapter.ChangeTitle(ViewPager.CurrentItem);
+                UpdateFiltersDescription();
+            });
         }
 
         #endregion
