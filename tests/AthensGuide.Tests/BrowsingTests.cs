@@ -94,6 +94,8 @@ namespace AthensGuide.Tests
             app.Run("tap button_shopping");
             var all = app.Titles("header");
             Assert.True(all.Length >= 2);
+            // The first location found reloads the list with distances from it.
+            Assert.Contains("FiltersDescriptionSortTv TextView \"Distance from you\"", app.Run("location 37.9660 23.7250"));
 
             app.Run("tap showfilter_button", "tap categories", "item dialog 1", "tap OK", "tap apply_filters");
             Assert.Equal(new[] { "Souvenir Corner" }, app.Titles("header"));

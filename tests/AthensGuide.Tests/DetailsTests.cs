@@ -46,6 +46,7 @@ namespace AthensGuide.Tests
             app.Run("tap imageInfoDetailsFavorite", "back");
             Assert.StartsWith("== FavoritesActivity", app.Screen);
             Assert.Empty(app.Titles("Attraction_Activity_Title"));
+            Assert.Contains("no_results_view View", app.Screen);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -64,6 +65,13 @@ namespace AthensGuide.Tests
 
             app.Run("tap golist_button");
             Assert.StartsWith("== SeeDoActivity", app.Screen);
+
+            // Food subcategories kept from the list's filter are sent when the map's filter is applied.
+            using (var db = app.OpenDatabase())
+                db.SaveFoodFunFilters(0, new List<int>(), new List<int> { 111 }, 0, 0);
+            app.Run("back", "tap button_food", "tap gomap_button", "tap showfilter_button", "tap showResButton");
+            Assert.StartsWith("== MapActivity", app.Screen);
+            Assert.Contains("marker 0 37.9758,23.7345", app.Screen);
         }
     }
 }

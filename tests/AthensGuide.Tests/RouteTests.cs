@@ -43,6 +43,11 @@ namespace AthensGuide.Tests
             Assert.Contains("town.\"\n        show_more_less_button TextView \"Show less\"", app.Screen);
             app.Run("tap show_more_less_button");
             Assert.Contains("(cut after 3 lines)\n        show_more_less_button TextView \"Show more\"", app.Screen);
+
+            // Shown again from the routes list, the route lists its stops once and the button still opens it.
+            app.Run("tap menu_button", "tap nav_drawer_routes", "item RouteList 0", "tap show_more_less_button");
+            Assert.Equal(stops, app.Titles("RouteStopTitle"));
+            Assert.Contains("town.\"\n        show_more_less_button TextView \"Show less\"", app.Screen);
         }
     }
 }
