@@ -49,5 +49,14 @@ namespace AthensGuide.Tests
             Assert.Equal(stops, app.Titles("RouteStopTitle"));
             Assert.Contains("town.\"\n        show_more_less_button TextView \"Show less\"", app.Screen);
         }
+
+        [Fact]
+        public void WithoutALoginTheRoutesScreenOpensEmptyAndLeavesTheScreenUnblocked()
+        {
+            var app = AppSession.AtMainMenu();
+            app.Run("tap button_container_routes");
+            Assert.StartsWith("== RoutesActivity", app.Screen);
+            Assert.DoesNotContain("dialog:", app.Screen);
+        }
     }
 }
