@@ -73,7 +73,7 @@ namespace AthensGuide.Tests
         // The screen after the last command.
         public string Screen { get; private set; }
 
-        private static string _englishChosen;
+        private static string _englishDataDirectory;
 
         public static AppSession Start(string dataDirectory = null)
         {
@@ -83,17 +83,17 @@ namespace AthensGuide.Tests
         // A start after an earlier one chose English and downloaded its content: at the walkthrough.
         public static AppSession StartWithEnglish()
         {
-            if (_englishChosen == null)
+            if (_englishDataDirectory == null)
             {
                 var first = Start();
                 // The start's own background work (ratings, coupons, weather) ends before the copy.
                 first.Run("item LanguageList 0", "wait 3000");
-                _englishChosen = first.DataDirectory;
+                _englishDataDirectory = first.DataDirectory;
             }
             var copy = NewDirectory();
-            foreach (var file in Directory.GetFiles(_englishChosen, "*", SearchOption.AllDirectories))
+            foreach (var file in Directory.GetFiles(_englishDataDirectory, "*", SearchOption.AllDirectories))
             {
-                var target = Path.Combine(copy, Path.GetRelativePath(_englishChosen, file));
+                var target = Path.Combine(copy, Path.GetRelativePath(_englishDataDirectory, file));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }

@@ -137,9 +137,9 @@ namespace Android.Runtime
                     return changed;
                 });
                 pump.RunSynchronously(Tasks);
-                bool ran = pump.Result;
+                bool anyChange = pump.Result;
                 long now = SystemClock.UptimeMillis();
-                if (ran || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0 || _requestsInFlight > 0 || Tasks.InFlightCount > 0)
+                if (anyChange || Looper.MainLooper.PendingCount > 0 || AsyncTask.InFlightCount > 0 || _requestsInFlight > 0 || Tasks.InFlightCount > 0)
                     quietSince = now;
                 else if (now - quietSince >= quietMs)
                     return;
