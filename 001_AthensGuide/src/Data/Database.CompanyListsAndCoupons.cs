@@ -13,8 +13,8 @@ namespace AthensGuide.Data
 
 		public IEnumerable<Company> GetCompaniesFiltered(string languageCode, string longitude, string latitude)
 		{
-			string columnName = typeof(Company).Name;
-            string query = GetColumnValueInListQuery(columnName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
+			string tableName = typeof(Company).Name;
+            string query = GetColumnValueInListQuery(tableName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
                 Enum.GetValues(typeof(Constants.FoodFunBaseCategoryIds)).Cast<int>().ToList());
             // "like" with no wildcard in the argument matches the language code as a whole value,
             // which in SQLite is case-insensitive for ASCII letters.
@@ -57,8 +57,8 @@ namespace AthensGuide.Data
 
 		public IEnumerable<Company> GetCompaniesFilteredByBaseCategory(int baseCategory, string languageCode, string longitude, string latitude)
 		{
-			string columnName = typeof(Company).Name;
-            string query = GetColumnValueInListQuery(columnName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId), new List<int>() { baseCategory});
+			string tableName = typeof(Company).Name;
+            string query = GetColumnValueInListQuery(tableName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId), new List<int>() { baseCategory});
             // Unlike the sibling queries this fragment has no leading space, so it relies on
             // GetColumnValueInListQuery ending in whitespace to keep "AND" apart from the last
             // list value.
@@ -111,8 +111,8 @@ namespace AthensGuide.Data
 
         public IEnumerable<Company> GetShoppingCompanies(string languageCode, string longitude, string latitude)
 		{
-			string columnName = typeof(Company).Name;
-            string query = GetColumnValueInListQuery(columnName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
+			string tableName = typeof(Company).Name;
+            string query = GetColumnValueInListQuery(tableName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
                 Enum.GetValues(typeof(Constants.ShoppingBaseCategoryIds)).Cast<int>().ToList());
             query = query + string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Company>(c => c.LanguageCode));
             lock (locker)
@@ -157,8 +157,8 @@ namespace AthensGuide.Data
             baseCategoryIds.AddRange(Enum.GetValues(typeof(Constants.FoodFunBaseCategoryIds)).Cast<int>());
             baseCategoryIds.AddRange(Enum.GetValues(typeof(Constants.ShoppingBaseCategoryIds)).Cast<int>());
 
-            var columnName = typeof(Company).Name;
-            var query = GetColumnValueInListQuery(columnName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId), baseCategoryIds);
+            var tableName = typeof(Company).Name;
+            var query = GetColumnValueInListQuery(tableName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId), baseCategoryIds);
             query = query + string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Company>(c => c.LanguageCode));
             List<Company> companies;
 
@@ -183,8 +183,8 @@ namespace AthensGuide.Data
             // A null or empty id list returns empty, so no empty IN clause is ever built.
             if (companyIds == null || !companyIds.Any()) return new List<Company>();
 
-            var columnName = typeof(Company).Name;
-            var query = GetColumnValueInListQuery(columnName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
+            var tableName = typeof(Company).Name;
+            var query = GetColumnValueInListQuery(tableName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
                 Enum.GetValues(typeof(Constants.FoodFunBaseCategoryIds)).Cast<int>().ToList());
             query = query + string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Company>(c => c.LanguageCode));
             // The id list is written into the SQL text rather than bound; only languageCode is
@@ -205,8 +205,8 @@ namespace AthensGuide.Data
         {
             if (companyIds == null || !companyIds.Any()) return new List<Company>();
 
-            var columnName = typeof(Company).Name;
-            var query = GetColumnValueInListQuery(columnName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
+            var tableName = typeof(Company).Name;
+            var query = GetColumnValueInListQuery(tableName, HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
                 Enum.GetValues(typeof(Constants.ShoppingBaseCategoryIds)).Cast<int>().ToList());
             query = query + string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Company>(c => c.LanguageCode));
             query = query + " AND " + string.Format(GetColumnInListClause(HelperFunctions.GetPropertyName<Company>(c => c.CompanyId), companyIds));

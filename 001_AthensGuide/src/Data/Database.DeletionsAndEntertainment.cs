@@ -422,9 +422,7 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    var data = _sqlConnection.Query<Event>(query, languageCode).ToList();
-
-                    return data;
+                    return _sqlConnection.Query<Event>(query, languageCode).ToList();
                 }
                 catch (Exception ex)
                 {

@@ -54,19 +54,19 @@ namespace AthensGuide.Data
             return hotels.Where(h =>
                 (string.IsNullOrEmpty(filter.HotelAreas) || hotelAreas.Contains(h.MainAreaId)) &&
                 (string.IsNullOrEmpty(filter.HotelCategories) || hotelCategories.Contains(h.Stars)) &&
-                (filter.HotelAmea == 0 || h.Amenities.Contains(25)) &&
-                (filter.HotelPetFriendly == 0 || h.Amenities.Contains(55)) &&
-                (filter.HotelConferenceRoom == 0 || h.Amenities.Contains(23)) &&
-                (filter.HotelWifi == 0 || h.Amenities.Contains(157)));
+                (filter.HotelAmea == 0 || h.Amenities.Contains((int)Constants.Amenity.DisabledFacilities)) &&
+                (filter.HotelPetFriendly == 0 || h.Amenities.Contains((int)Constants.Amenity.PetFriendly)) &&
+                (filter.HotelConferenceRoom == 0 || h.Amenities.Contains((int)Constants.Amenity.ConferenceRoom)) &&
+                (filter.HotelWifi == 0 || h.Amenities.Contains((int)Constants.Amenity.Wifi)));
         }
 
         public List<HotelAssignedImage> GetRouteHotelAssignedImages(string languageCode)
         {
             List<HotelAssignedImage> images = new List<HotelAssignedImage>();
-            var areas = this._conn.Table<HotelAssignedImage>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
-            foreach (var i in areas)
+            var assignedImages = this._conn.Table<HotelAssignedImage>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
+            foreach (var image in assignedImages)
             {
-                images.Add(i);
+                images.Add(image);
             }
             return images;
         }
@@ -109,9 +109,7 @@ namespace AthensGuide.Data
         {
             // Comparing against a null companyId matches no rows, so the result is empty rather
             // than every hotel.
-            var hotels = this._conn.Table<Hotel>().Where(t => t.CompanyId.Equals(companyId) && t.LanguageCode.Equals(languageCode)).ToList().AsEnumerable();
-
-            return hotels;
+            return this._conn.Table<Hotel>().Where(t => t.CompanyId.Equals(companyId) && t.LanguageCode.Equals(languageCode)).ToList().AsEnumerable();
         }
 
         #endregion
@@ -241,20 +239,20 @@ namespace AthensGuide.Data
         /// <param name="longitude">user's longitude location</param>
         public IEnumerable<Company> GetCompaniesInDistance(double distanseInMeters, double latitude, double longitude, string languageCode, GeneralCategory category)
         {
-            List<Company> attractions = new List<Company>();
-            var allAttractions = (from attr in _conn.Table<Company>()
+            List<Company> companies = new List<Company>();
+            var allCompanies = (from attr in _conn.Table<Company>()
                                   where attr.LanguageCode == languageCode
                                   select attr).AsEnumerable().Where(
                                      attr => (HelperFunctions.DistanceTo(latitude, longitude, attr.Latitude, attr.Longitude) * 1000) < distanseInMeters).ToList();
-            foreach (var item in allAttractions)
+            foreach (var item in allCompanies)
             {
                 if (category.SubCategories.Contains(item.SubCategoryId))
                 {
-                    attractions.Add(item);
+                    companies.Add(item);
                 }
             }
-            AddLiveInfoToCompanies(attractions, languageCode);
-            return attractions;
+            AddLiveInfoToCompanies(companies, languageCode);
+            return companies;
         }
 
         #endregion
@@ -353,17 +351,17 @@ namespace AthensGuide.Data
         /// <param name="companyIds">the companies which are recommended by the IntelliSeter on backend</param>
         public IEnumerable<Company> GetCompaniesById(List<int> companyIds, string languageCode)
         {
-            List<Company> attractions = new List<Company>();
-            var allAttractions = this._conn.Table<Company>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
-            foreach (var item in allAttractions)
+            List<Company> companies = new List<Company>();
+            var allCompanies = this._conn.Table<Company>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
+            foreach (var item in allCompanies)
             {
                 if (companyIds.Contains(item.CompanyId))
                 {
-                    attractions.Add(item);
+                    companies.Add(item);
                 }
             }
 
-            return attractions;
+            return companies;
         }
 
         #endregion
@@ -553,8 +551,7 @@ namespace AthensGuide.Data
         public Trip GetmyTrips()
         {
             // Returns only the first stored trip, or null when the table is empty.
-            Trip tp = _conn.Table<Trip>().FirstOrDefault();
-            return tp;
+            return _conn.Table<Trip>().FirstOrDefault();
         }
         #endregion
 

@@ -21,7 +21,7 @@ namespace AthensGuide.Data
 			if (ids == null || !ids.Any())
 				return new List<Company>();
 
-			var cmp = new List<Company>();
+			var companies = new List<Company>();
 			// Only categories whose PointType is Company are used; if there are none the result is
 			// empty even when ids are given.
 			var entertainmentCategories =
@@ -37,20 +37,20 @@ namespace AthensGuide.Data
 					for (int i = 0; i < entertainmentCategories.Count; i++)
 					{
 						GeneralCategory item = entertainmentCategories[i];
-						string sqlMe = GetColumnValueInListQuery(typeof(Company).Name,
+						string query = GetColumnValueInListQuery(typeof(Company).Name,
 							HelperFunctions.GetPropertyName<Company>(c => c.CompanyId), ids);
 						// The language is bound as a parameter to LIKE, so any % or _ in it acts
 						// as a wildcard.
-						sqlMe += string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Company>(c => c.LanguageCode));
-						sqlMe += string.Format(" AND {0} = {1}", HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
+						query += string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Company>(c => c.LanguageCode));
+						query += string.Format(" AND {0} = {1}", HelperFunctions.GetPropertyName<Company>(c => c.BaseCategoryId),
 							item.BaseCategoryId);
-						cmp.AddRange(_sqlConnection.Query<Company>(sqlMe, languageCode).ToList());
+						companies.AddRange(_sqlConnection.Query<Company>(query, languageCode).ToList());
 					}
 
 					// Distinct removes only repeats that Company's own equality treats as equal;
 					// without an override that is reference equality, and each query returns fresh
 					// objects.
-					return cmp.Distinct();
+					return companies.Distinct();
 				}
 				catch (Exception)
 				{
@@ -125,16 +125,16 @@ namespace AthensGuide.Data
 						{
 							// Only DateFrom is compared, so an event that began before the
 							// from-date is dropped even if it is still running on that date.
-							var dateFromDeviceCulture = HelperFunctions.DateTimeFromString(e.DateFrom).GetValueOrDefault();
+							var eventDateFrom = HelperFunctions.DateTimeFromString(e.DateFrom).GetValueOrDefault();
 							// An event passes only if its area and its kind are both in the saved
 							// lists, so an empty area or kind list drops every event once event
 							// filters are set.
 							return eventAreas.Contains(e.MainAreaId)
 							       && eventKinds.Contains(e.SubCategoryId)
 							       &&
-							       (String.IsNullOrEmpty(filter.EventFromDate) || dateFromDeviceCulture.Date >= HelperFunctions.DateTimeFromString(filter.EventFromDate).GetValueOrDefault().Date)
+							       (String.IsNullOrEmpty(filter.EventFromDate) || eventDateFrom.Date >= HelperFunctions.DateTimeFromString(filter.EventFromDate).GetValueOrDefault().Date)
 							       &&
-							       (String.IsNullOrEmpty(filter.EventToDate) || dateFromDeviceCulture.Date <= HelperFunctions.DateTimeFromString(filter.EventToDate).GetValueOrDefault().Date);
+							       (String.IsNullOrEmpty(filter.EventToDate) || eventDateFrom.Date <= HelperFunctions.DateTimeFromString(filter.EventToDate).GetValueOrDefault().Date);
 						});
 				}
 				catch (Exception)
@@ -171,14 +171,14 @@ namespace AthensGuide.Data
 				return new List<Event>();
 
 			// The id list goes into the query text, while the language is passed as a parameter.
-			string sqlMe = GetColumnValueInListQuery(typeof(Event).Name,
+			string query = GetColumnValueInListQuery(typeof(Event).Name,
 				HelperFunctions.GetPropertyName<Event>(e => e.EventId), ids);
-			sqlMe += string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Event>(e => e.LanguageCode));
+			query += string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Event>(e => e.LanguageCode));
 			lock (locker)
 			{
 				try
 				{
-					return _sqlConnection.Query<Event>(sqlMe, languageCode).ToList();
+					return _sqlConnection.Query<Event>(query, languageCode).ToList();
 				}
 				catch (Exception)
 				{
@@ -197,7 +197,7 @@ namespace AthensGuide.Data
 			if (eventIds == null || !eventIds.Any())
 				return new List<Event>();
 
-			string sqlMe = GetColumnValueInListQuery(typeof(Event).Name,
+			string query = GetColumnValueInListQuery(typeof(Event).Name,
 				HelperFunctions.GetPropertyName<Event>(e => e.EventId), eventIds);
 			lock (locker)
 			{
@@ -205,7 +205,7 @@ namespace AthensGuide.Data
 				{
 					// Unlike the overload above, this query is not limited by language, so one id
 					// can return a row per language.
-					return _sqlConnection.Query<Event>(sqlMe).ToList();
+					return _sqlConnection.Query<Event>(query).ToList();
 				}
 				catch (Exception)
 				{

@@ -333,10 +333,10 @@ namespace AthensGuide.Data
                     // released.
                     return result.Where(h => (string.IsNullOrEmpty(filter.HotelAreas) || hotelAreas.Contains(h.MainAreaId)) &&
                                              (string.IsNullOrEmpty(filter.HotelCategories) || hotelCategories.Contains(h.Stars)) &&
-                                             (filter.HotelAmea == 0 || h.Amenities.Contains(25)) &&
-                                             (filter.HotelPetFriendly == 0 || h.Amenities.Contains(55)) &&
-                                             (filter.HotelConferenceRoom == 0 || h.Amenities.Contains(23)) &&
-                                             (filter.HotelWifi == 0 || h.Amenities.Contains(157)));
+                                             (filter.HotelAmea == 0 || h.Amenities.Contains((int)Constants.Amenity.DisabledFacilities)) &&
+                                             (filter.HotelPetFriendly == 0 || h.Amenities.Contains((int)Constants.Amenity.PetFriendly)) &&
+                                             (filter.HotelConferenceRoom == 0 || h.Amenities.Contains((int)Constants.Amenity.ConferenceRoom)) &&
+                                             (filter.HotelWifi == 0 || h.Amenities.Contains((int)Constants.Amenity.Wifi)));
                 }
                 catch (Exception)
                 {

@@ -39,7 +39,7 @@ namespace AthensGuide.Data
                 typeof(Hotel).Name, HelperFunctions.GetPropertyName<Hotel>(h => h.HotelId), hotelIds);
 
             // This appends to a WHERE clause that already exists, so it relies on the query being
-            // non-empty. The guard at 33 ensures that. LIKE without wildcards matches the code as
+            // non-empty. The guard above ensures that. LIKE without wildcards matches the code as
             // a whole. SQLite's LIKE ignores ASCII case, so "EN" also matches "en".
             query += string.Format(" AND {0} like ?", HelperFunctions.GetPropertyName<Hotel>(h => h.LanguageCode));
 

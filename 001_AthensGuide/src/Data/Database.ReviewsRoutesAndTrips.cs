@@ -88,19 +88,19 @@ namespace AthensGuide.Data
                     break;
                 case Constants.PointType.Attraction:
                     Attractions = GetAttractions(ids).ToList();
-                    foreach (Attraction ht in Attractions) ht.TotalReviews = reviewsNumber;
+                    foreach (Attraction attraction in Attractions) attraction.TotalReviews = reviewsNumber;
                     break;
                 case Constants.PointType.Event:
                     Events = GetEvents(ids).ToList();
-                    foreach (Event ht in Events) ht.TotalReviews = reviewsNumber;
+                    foreach (Event ev in Events) ev.TotalReviews = reviewsNumber;
                     break;
                 case Constants.PointType.Company:
                     Companies = GetCompanies(ids).ToList();
-                    foreach (Company ht in Companies) ht.TotalReviews = reviewsNumber;
+                    foreach (Company company in Companies) company.TotalReviews = reviewsNumber;
                     break;
                 case Constants.PointType.Activity:
                     Activities = GetActivities(ids).ToList();
-                    foreach (Activity ht in Activities) ht.TotalReviews = reviewsNumber;
+                    foreach (Activity activity in Activities) activity.TotalReviews = reviewsNumber;
                     break;
             }
 
@@ -283,12 +283,12 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    AthensGuide.Business.Models.RouteStop r = _sqlConnection.Table<AthensGuide.Business.Models.RouteStop>().Where(td => td.Id == routeStopId).FirstOrDefault();
+                    AthensGuide.Business.Models.RouteStop routeStop = _sqlConnection.Table<AthensGuide.Business.Models.RouteStop>().Where(rs => rs.Id == routeStopId).FirstOrDefault();
                     // A missing stop returns false without writing anything.
-                    if (r == null) return false;
+                    if (routeStop == null) return false;
 
-                    r.Visited = visited;
-                    return _sqlConnection.Update(r) > 0;
+                    routeStop.Visited = visited;
+                    return _sqlConnection.Update(routeStop) > 0;
                 }
                 catch (Exception ex)
                 {
@@ -306,7 +306,7 @@ namespace AthensGuide.Data
         public IEnumerable<Attraction> GetSeedoAttractions(string languageCode, List<int> attractionIds)
         {
             // Keeps only attractions with MainCategoryId 6. GetNearbySeeDo uses the same filter.
-            return GetAttractions(languageCode, attractionIds).Where(a => a.MainCategoryId == 6);
+            return GetAttractions(languageCode, attractionIds).Where(a => a.MainCategoryId == (int)Constants.CategoryIds.AttractionsCategoryId);
         }
 
         #endregion
@@ -345,7 +345,7 @@ namespace AthensGuide.Data
                     // released, which keeps the lock held only for the queries.
                     attractions = _sqlConnection.Table<Attraction>().Where(attr =>
                         attr.LanguageCode == languageCode &&
-                        attr.MainCategoryId == 6)
+                        attr.MainCategoryId == (int)Constants.CategoryIds.AttractionsCategoryId)
                             .ToList();
 
                     // If this query throws, the attractions already loaded are kept and activities

@@ -24,11 +24,9 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    var result = _sqlConnection.Table<Activity>()
+                    return _sqlConnection.Table<Activity>()
                         .Where(x => x.LanguageCode == languageCode && x.ActivityId == activityid)
                         .FirstOrDefault();
-
-                    return result;
                 }
                 catch (Exception e)
                 {
@@ -48,11 +46,9 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    var result = _sqlConnection.Table<FlightInfo>()
+                    return _sqlConnection.Table<FlightInfo>()
                         .Where(fi => fi.FlightNb == flightnb)
                         .FirstOrDefault();
-
-                    return result;
                 }
                 catch (Exception e)
                 {
@@ -147,16 +143,16 @@ namespace AthensGuide.Data
                 {
                     // Only the Notes field of an existing trip day changes; a missing trip day
                     // returns false and no row is inserted, despite the method name.
-                    var res = _sqlConnection.Table<Tripday>()
+                    var tripDay = _sqlConnection.Table<Tripday>()
                             .Where(td => td.Id == tripDayId)
                             .FirstOrDefault();
 
-                    if (res == null)
+                    if (tripDay == null)
                         return false;
 
-                    res.Notes = notes;
+                    tripDay.Notes = notes;
 
-                    return _sqlConnection.Update(res) > 0;
+                    return _sqlConnection.Update(tripDay) > 0;
 
                 }
                 catch (Exception e)
@@ -228,10 +224,9 @@ namespace AthensGuide.Data
             {
                 try
                 {
-                    var res = _sqlConnection.Table<Address>()
+                    return _sqlConnection.Table<Address>()
                         .Where(ad => ad.LanguageCode == languageCode && ad.ObjectType == (int)pointType)
                         .ToList();
-                    return res;
                 }
                 catch (Exception e)
                 {

@@ -14,7 +14,7 @@ namespace AthensGuide.Services
 	{
 		public ResponseBase()
 		{
-			ResponseState = -1;
+			ResponseState = (int)Constants.ResponseState.Failure;
 		}
 
 		public int ResponseState { get; set; }
