@@ -78,8 +78,8 @@ namespace AthensGuide.Droid.Activities
 				ItemPhoto = null;
 				// Defaults stay non-null when the activity has no address id; GetAddress or the
 				// area lookup can still yield null, which ShowActivity tolerates.
-				var attrAddress = new Address();
-				var attrArea = new Area();
+				var activityAddress = new Address();
+				var activityArea = new Area();
 
 				var activityId = ItemIds[ItemIndex];
 				using (var db = SqlConnection.GetDatabase ())
@@ -87,11 +87,11 @@ namespace AthensGuide.Droid.Activities
 					activity = db.GetActivity(activityId, LanguageCode);
 					if (activity != null) {
 						ItemPhoto = db.GetPhoto (activity.MainPhotoId);
-						attrArea = DataManager.Instance.GetAreas (LanguageCode).
+						activityArea = DataManager.Instance.GetAreas (LanguageCode).
 							FirstOrDefault (a => a.AreaId.Equals(activity.AreaId));
 						if (activity.AddressId > 0)
 						{
-							attrAddress = db.GetAddress(activity.AddressId);
+							activityAddress = db.GetAddress(activity.AddressId);
 						}
 						ItemId = activity.ActivityId;
 					}
@@ -100,7 +100,7 @@ namespace AthensGuide.Droid.Activities
 				RetrieveExtraPhotos ();
 
 				RunOnUiThread (() => {
-					ShowActivity(activity, attrAddress, attrArea, ItemPhoto);
+					ShowActivity(activity, activityAddress, activityArea, ItemPhoto);
 					AthensGuide.Droid.Helpers.UnBlockUi ();
 				});
 			});
@@ -110,8 +110,8 @@ namespace AthensGuide.Droid.Activities
 		/// Builds the address as "Street Number, Postal, Area", skipping empty parts; e.g. no
 		/// street and postal gives just the area title. A null activity finishes the screen.
 		/// </summary>
-		void ShowActivity (AthensGuide.Business.Models.Activity activity, Address attractionAddress,
-			Area attractionArea, Photo attractionPhoto)
+		void ShowActivity (AthensGuide.Business.Models.Activity activity, Address activityAddress,
+			Area activityArea, Photo activityPhoto)
 		{
 			if (activity == null) {
 				Log.Error ("ActivityDetailsActivity", "could not find activity with the specified id");
@@ -120,26 +120,26 @@ namespace AthensGuide.Droid.Activities
 			}
 
 			ItemId = activity.ActivityId;
-			ItemPhoto = attractionPhoto;
+			ItemPhoto = activityPhoto;
 			ItemUrl = activity.Url;
 			ItemTitle = activity.Title;
 			ItemReviews = activity.TotalReviews;
 			ItemFullDescr = activity.Description;
 			ItemAddress = "";
 			
-			if (attractionAddress != null) {
-				if (!string.IsNullOrEmpty (attractionAddress.Street)) {
-					ItemAddress += string.Format ("{0} {1}", attractionAddress.Street, attractionAddress.Number);
+			if (activityAddress != null) {
+				if (!string.IsNullOrEmpty (activityAddress.Street)) {
+					ItemAddress += string.Format ("{0} {1}", activityAddress.Street, activityAddress.Number);
 				}
-				if (!string.IsNullOrEmpty (attractionAddress.Postal)) {
-					ItemAddress += ", " + attractionAddress.Postal;
+				if (!string.IsNullOrEmpty (activityAddress.Postal)) {
+					ItemAddress += ", " + activityAddress.Postal;
 				}
 			}
-			if (attractionArea != null) {
-				if (!string.IsNullOrEmpty(attractionArea.Title))
+			if (activityArea != null) {
+				if (!string.IsNullOrEmpty(activityArea.Title))
 				{
 					// Avoids a leading comma when neither street nor postal was added.
-					ItemAddress += ItemAddress.Length > 0 ? ", " + attractionArea.Title : attractionArea.Title;
+					ItemAddress += ItemAddress.Length > 0 ? ", " + activityArea.Title : activityArea.Title;
 				}
 			}
 			

@@ -75,27 +75,27 @@ namespace AthensGuide.Droid.Activities
             Helpers.BlockUi(this);
             Task.Factory.StartNew(() =>
             {
-                Business.Models.Company foodFun = null;
+                Business.Models.Company company = null;
                 ItemPhoto = null;
-                var foodFunAddress = new Address();
-                var foodFunArea = new Area();
+                var companyAddress = new Address();
+                var companyArea = new Area();
                 // Read once before the query so the id used matches the one at the time the task
                 // started.
                 var curId = ItemIds[ItemIndex];
                 using (var database = SqlConnection.GetDatabase())
                 {
-                    foodFun = database.GetCompany(curId, LanguageCode);
-                    if (foodFun != null)
+                    company = database.GetCompany(curId, LanguageCode);
+                    if (company != null)
                     {
                         // Unlike events, the photo and area are looked up without a positive id
                         // check, so an id of zero is passed straight through.
-                        ItemPhoto = database.GetPhoto(foodFun.MainPhotoId);
-                        foodFunArea =
+                        ItemPhoto = database.GetPhoto(company.MainPhotoId);
+                        companyArea =
                             DataManager.Instance.GetAreas(LanguageCode)
-                                .FirstOrDefault(a => a.AreaId == foodFun.AreaId);
-                        if (foodFun.AddressId > 0)
+                                .FirstOrDefault(a => a.AreaId == company.AreaId);
+                        if (company.AddressId > 0)
                         {
-                            foodFunAddress = database.GetAddress(foodFun.AddressId);
+                            companyAddress = database.GetAddress(company.AddressId);
                         }
                     }
                 }
@@ -104,7 +104,7 @@ namespace AthensGuide.Droid.Activities
 
                 RunOnUiThread(() =>
                 {
-                    ShowCompany(foodFun, foodFunAddress, foodFunArea, ItemPhoto);
+                    ShowCompany(company, companyAddress, companyArea, ItemPhoto);
                     Helpers.UnBlockUi();
                 });
             });

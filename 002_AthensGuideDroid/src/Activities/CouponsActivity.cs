@@ -352,19 +352,19 @@ namespace AthensGuide.Droid.Activities
                 return;
             }
 
-            var activity = new Intent(this, typeof(Dialogs.DialogCoupons));
-            StartActivityForResult(activity, CouponRequestCode);
+            var intent = new Intent(this, typeof(Dialogs.DialogCoupons));
+            StartActivityForResult(intent, CouponRequestCode);
         }
 
         private void ShowSuccessDialog()
         {
             var view = LayoutInflater.Inflate(Resource.Layout.coupon_congrats_layout, null);
-            var dialog = new AlertDialog.Builder(this);
-            dialog.SetView(view);
-            var ad = dialog.Show();
+            var builder = new AlertDialog.Builder(this);
+            builder.SetView(view);
+            var dialog = builder.Show();
             view.FindViewById(Resource.Id.ok_button).Click += (sender, args) =>
             {
-                ad.Cancel();
+                dialog.Cancel();
             };
         }
 
@@ -396,7 +396,7 @@ namespace AthensGuide.Droid.Activities
                     var couponCodes = couponsByHotel[hotelId].Select(c => c.Barcode).ToArray();
 
                     var response = RestWebServices.ReleaseCoupon(_languageCode, _userId, hotelId, couponCodes);
-                    if (response != null && response.ResponseState == 1 &&
+                    if (response != null && response.ResponseState == ResponseBase.OK &&
                         response.ResponseData.List != null)
                     {
                         // The list built before the loop has already been grouped by hotel, so it
@@ -466,7 +466,7 @@ namespace AthensGuide.Droid.Activities
             Task.Factory.StartNew(() =>
             {
                 var response = RestWebServices.ClaimCoupon(_languageCode, _userId, _currentHotelCode, coupons);
-                if (response != null && response.ResponseState == 1 && response.ResponseData.List != null)
+                if (response != null && response.ResponseState == ResponseBase.OK && response.ResponseData.List != null)
                 {
                     for (var i = 0; i < response.ResponseData.List.Count; i++)
                     {
@@ -597,23 +597,23 @@ namespace AthensGuide.Droid.Activities
 
         private void StartCouponsDetailsDailyActivity(int position)
         {
-            var activity = new Intent(this, typeof(CouponDetailsActivity));
+            var intent = new Intent(this, typeof(CouponDetailsActivity));
             // ClearTop reuses an existing details screen that is already in the stack instead of
             // stacking a second one.
-            activity.SetFlags (ActivityFlags.ClearTop);
-            activity.PutExtra("garmelor.extra.ITEM_INDEX", position);
+            intent.SetFlags (ActivityFlags.ClearTop);
+            intent.PutExtra("garmelor.extra.ITEM_INDEX", position);
             var barcodesList = _coupons.Select(h => h.Barcode).ToArray();
-            activity.PutExtra("garmelor.extra.ITEMS_LIST", barcodesList);
+            intent.PutExtra("garmelor.extra.ITEMS_LIST", barcodesList);
 
             // The position indexes both the coupon list and the barcode list, so both must come
             // from the same _coupons list that the adapter shows.
             var companyId = _coupons.Select(h => h.RelatedCompanyId).ToArray()[position];
             Company company = _companies.Find(c => c.CompanyId == companyId);
             // If no cached company matches, an empty title is passed.
-            string kind = company != null ? company.Title : String.Empty;
-            activity.PutExtra("garmelor.extra.ITEMS_KIND", kind);
+            string companyTitle = company != null ? company.Title : String.Empty;
+            intent.PutExtra("garmelor.extra.ITEMS_KIND", companyTitle);
 
-            StartActivity(activity);
+            StartActivity(intent);
         }
 
         private void UpsertUserCoupons(CouponsResponse response)

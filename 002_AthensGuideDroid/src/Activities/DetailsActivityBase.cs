@@ -811,12 +811,12 @@ namespace AthensGuide.Droid.Activities
         {
             // This is the minimum horizontal travel in pixels. The fling must also be more
             // horizontal than vertical, so vertical scrolling of the page never changes the item.
-            const float diff = 50;
+            const float minSwipeDistance = 50;
             var diffX = Math.Abs(e2.GetX() - e1.GetX());
             var diffY = Math.Abs(e2.GetY() - e1.GetY());
 
             if (Math.Abs(diffX) > Math.Abs(diffY) && 
-                diffX >= diff)
+                diffX >= minSwipeDistance)
             {
                 var toLeft = e2.GetX() < e1.GetX();
 

@@ -32,8 +32,7 @@ namespace AthensGuide.Droid.Activities
             SetupSearchBar();
 
             SetSearchBarColor(Helpers.GetColorFromResource(this, Resource.Color.toolbar_search_entertainment));
-            var actionbarColor = Helpers.GetColorFromResource(this, Resource.Color.tabs_light_blue);
-            SetActionbarColor(actionbarColor);     
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.tabs_light_blue));     
 
             FiltersDesc.SetColors(Helpers.GetColorFromResource(this, Resource.Color.filters_desc_blue_light_bg), Helpers.GetColorFromResource(this, Resource.Color.filters_desc_blue_light_text));
 

@@ -27,8 +27,7 @@ namespace AthensGuide.Droid.Activities
             base.OnCreate(bundle);
             RequestWindowFeature(WindowFeatures.NoTitle);
             SetMainContentView(Resource.Layout.EventDetailsActivity);
-            var actionbarColor = Helpers.GetColorFromResource(this, Resource.Color.tabs_light_blue);
-            SetActionbarColor(actionbarColor);
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.tabs_light_blue));
 
             ItemKind = Constants.PointType.Event;        
             // Intent handling is shared with OnNewIntent so a reused activity (ReorderToFront) and

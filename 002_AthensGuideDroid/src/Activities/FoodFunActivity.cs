@@ -30,8 +30,7 @@ namespace AthensGuide.Droid.Activities
             SetupSearchBar();
 
             SetSearchBarColor(Helpers.GetColorFromResource(this, Resource.Color.toolbar_search_food_fun));
-            var actionbarColor = Helpers.GetColorFromResource(this, Resource.Color.tabs_light_orange);
-            SetActionbarColor(actionbarColor);
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.tabs_light_orange));
 
             FiltersDesc.SetColors(Helpers.GetColorFromResource(this, Resource.Color.filters_desc_orange_light_bg), Helpers.GetColorFromResource(this, Resource.Color.filters_desc_orange_light_text));
             // _categories is filled by SetupViewpagerAdapter during base.OnCreate; the tab labels

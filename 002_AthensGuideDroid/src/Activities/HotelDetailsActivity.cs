@@ -36,8 +36,7 @@ namespace AthensGuide.Droid.Activities
 
             SetMainContentView(Resource.Layout.activity_hotel_details);
 
-            var actColor = Helpers.GetColorFromResource(this, Resource.Color.hotels_color);
-            SetActionbarColor(actColor);
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.hotels_color));
 
             ItemKind = Constants.PointType.Hotel;
             // The filler is created before any hotel is shown, because ShowHotel calls
@@ -102,11 +101,11 @@ namespace AthensGuide.Droid.Activities
                 // id. The area lookup can still yield null when no area matches.
                 var hotelArea = new Area();
 
-                var tmpItemId = ItemIds[ItemIndex];
+                var hotelId = ItemIds[ItemIndex];
 
                 using (var db = SqlConnection.GetDatabase())
                 {
-                    hotel = db.GetHotel(tmpItemId, LanguageCode);
+                    hotel = db.GetHotel(hotelId, LanguageCode);
 
                     if (hotel != null)
                     {
@@ -191,7 +190,7 @@ namespace AthensGuide.Droid.Activities
             // so the wording matches the origin. Coordinates are formatted with the invariant
             // culture because DistanceTo takes them as strings.
             if (LocationListenerSingleton.Instance.CurrentLocation == null)
-                dist = HelperFunctions.DistanceTo("37.975527", "23.734904", hotel.Latitude, hotel.Longitude);
+                dist = HelperFunctions.DistanceTo(Constants.CityCenterLatitude, Constants.CityCenterLongitude, hotel.Latitude, hotel.Longitude);
             else
                 dist = HelperFunctions.DistanceTo(
                     LocationListenerSingleton.Instance.CurrentLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture),

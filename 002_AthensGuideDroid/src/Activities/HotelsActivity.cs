@@ -43,8 +43,7 @@ namespace AthensGuide.Droid.Activities
             SetMainContentView(Resource.Layout.Hotels);
             SetActionbarTitles(GetString(Resource.String.htl_List), string.Empty);
             SetupSearchBar();
-            var bckg = Helpers.GetColorFromResource(this, Resource.Color.main_title);
-            SetActionbarColor(bckg);
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.main_title));
             SetSearchBarColor(Helpers.GetColorFromResource(this, Resource.Color.fltr_title));
             ftlDescView = FindViewById<FiltersDescriptionView>(Resource.Id.filters_description);
             ftlDescView.SetColors(Helpers.GetColorFromResource(this, Resource.Color.fltr_title),

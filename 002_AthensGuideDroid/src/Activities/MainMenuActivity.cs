@@ -130,7 +130,7 @@ namespace AthensGuide.Droid.Activities
 			// Exactly four rows are expected: index 0 is today and indexes 1 to 3 are the next
 			// three days. Any other count, including an empty table, hides the widget and shows
 			// the date with the manual refresh button.
-			if (_weatherdays.Count == 4)
+			if (_weatherdays.Count == Constants.NumberOfWeatherDays)
 			{
 			    _widget.Visibility = ViewStates.Visible;
                 _currentDate.Visibility = ViewStates.Gone;

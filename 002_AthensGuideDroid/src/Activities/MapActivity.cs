@@ -300,11 +300,11 @@ namespace AthensGuide.Droid.Activities
                         if (_markerKinds.Contains(Constants.PointType.EntertainmentCompany) || _markerKinds.Contains(Constants.PointType.EntertainmentAct)
                         || _markerKinds.Contains(Constants.PointType.EntertainmentEvent))
                         {
-                            var usefulCat = data.GetStringArrayExtra("ent_category");
+                            var entertainmentCat = data.GetStringArrayExtra("ent_category");
                             _entertainmentCurrentCategories = new List<GeneralCategory>();
-                            if (usefulCat == null || (usefulCat.Length == 0))
+                            if (entertainmentCat == null || (entertainmentCat.Length == 0))
                                 return;
-                            foreach (var str in usefulCat)
+                            foreach (var str in entertainmentCat)
                             {
                                 _entertainmentCurrentCategories.Add(JsonConvert.DeserializeObject<GeneralCategory>(str));
                             }
@@ -348,7 +348,7 @@ namespace AthensGuide.Droid.Activities
         {
             switch (requestCode)
             {
-                case 0:
+                case Constants.RequestLocationId:
                     // Request 0 here is the location permission. grantResults must hold at least
                     // one entry.
                     if (grantResults[0] == Permission.Granted)
@@ -556,10 +556,10 @@ namespace AthensGuide.Droid.Activities
             if (_markerKinds.Contains(Constants.PointType.EntertainmentAct) || _markerKinds.Contains(Constants.PointType.EntertainmentCompany)
             || _markerKinds.Contains(Constants.PointType.EntertainmentEvent))
             {
-                var usefulCat = Intent.GetStringArrayExtra("ent_category");
-                if (usefulCat == null || (usefulCat.Length == 0))
+                var entertainmentCat = Intent.GetStringArrayExtra("ent_category");
+                if (entertainmentCat == null || (entertainmentCat.Length == 0))
                     return;
-                foreach (var str in usefulCat)
+                foreach (var str in entertainmentCat)
                 {
                     _entertainmentCurrentCategories.Add(JsonConvert.DeserializeObject<GeneralCategory>(str));
                 }
@@ -1317,8 +1317,8 @@ namespace AthensGuide.Droid.Activities
         {
             // These strings are passed to the database as invariant-culture text. A decimal comma
             // from a Greek locale would not match.
-            var longitude = _userLocation != null ? _userLocation.Longitude.ToString(CultureInfo.InvariantCulture) : "23.734904";
-            var latitude = _userLocation != null ? _userLocation.Latitude.ToString(CultureInfo.InvariantCulture) : "37.975527";
+            var longitude = _userLocation != null ? _userLocation.Longitude.ToString(CultureInfo.InvariantCulture) : Constants.CityCenterLongitude;
+            var latitude = _userLocation != null ? _userLocation.Latitude.ToString(CultureInfo.InvariantCulture) : Constants.CityCenterLatitude;
             ClearLists();
 
             // This is remembered so CenterMap knows the main map may move to the user. Without a
@@ -1506,13 +1506,13 @@ namespace AthensGuide.Droid.Activities
                     var relatedBusinessIds = new List<int>();
                     if (_markerId > 0)
                     {
-                        _route = db.GetRoute((int)_markerId);
+                        _route = db.GetRoute(_markerId);
                     }
                     _isRoute = true;
                     // Stops are read even when _markerId is not positive, using that id. _isRoute
                     // is set as soon as the Route kind is present, which switches off cluster
                     // changes on zoom.
-                    _routeStops = db.GetRouteStops((int)_markerId).ToList();
+                    _routeStops = db.GetRouteStops(_markerId).ToList();
 
                     foreach (var routeStop in _routeStops)
                     {

@@ -79,25 +79,25 @@ namespace AthensGuide.Droid.Activities
 		{
 			Helpers.BlockUi (this);
 			
-			Route _route = null;
-			Photo _routeImage = null;
+			Route route = null;
+			Photo routeImage = null;
 			var routeId = _itemIds [_itemIndex];
 			Task.Factory.StartNew (() => 
 			                       {
 				// The route, its stops and its photo are read off the UI thread; ShowRoute then
 				// runs on the UI context through the continuation.
 				using(var db = SqlConnection.GetDatabase()) {
-					_route = db.GetRoute (routeId);
+					route = db.GetRoute (routeId);
 					_routeStops = db.GetRouteStops(routeId).ToList ();
 					// This line assumes the route exists; if it does not, the task faults and
 					// ShowRoute gets a null route and finishes the screen.
-					_routeImage = db.GetPhoto (_route.MainPhotoId);
+					routeImage = db.GetPhoto (route.MainPhotoId);
 				}
 				
 			}).ContinueWith (
 				task => 
 			{
-				this.ShowRoute (_route, _routeImage);
+				this.ShowRoute (route, routeImage);
 				Helpers.UnBlockUi ();
 			},
 				TaskScheduler.FromCurrentSynchronizationContext ());

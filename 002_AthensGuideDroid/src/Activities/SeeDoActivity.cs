@@ -42,18 +42,17 @@ namespace AthensGuide.Droid.Activities
             SetupSearchBar();
 
             SetSearchBarColor(Helpers.GetColorFromResource(this, Resource.Color.dark_red));
-            Color actionBarColor = Helpers.GetColorFromResource(this, Resource.Color.dark_red);
-            SetActionbarColor(actionBarColor);
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.dark_red));
 
             FiltersDesc.SetColors(Helpers.GetColorFromResource(this, Resource.Color.gray_filters_activity_list_bar_seedo_backround), 
                 Helpers.GetColorFromResource(this, Resource.Color.customer_favorites_dark_red));
             FiltersDesc.Setup(true);
-            FiltersDesc.SortItemChanged += (Constants.ListSortOrder index) =>
+            FiltersDesc.SortItemChanged += (Constants.ListSortOrder sortOrder) =>
             {
                 PagerAdapterSeeDo adapter = PagerAdapter as PagerAdapterSeeDo;
                 if (adapter != null)
                 {
-                    adapter.SortingChanged(index);
+                    adapter.SortingChanged(sortOrder);
                 }
             };
 

@@ -44,8 +44,7 @@ namespace AthensGuide.Droid.Activities
             SetActionbarTitles(GetString(Resource.String.shopping), string.Empty);
 
             SetupSearchBar();
-            Color actionBarColor = Helpers.GetColorFromResource(this, Resource.Color.dark_red_shopping);
-            SetActionbarColor(actionBarColor);
+            SetActionbarColor(Helpers.GetColorFromResource(this, Resource.Color.dark_red_shopping));
             SetSearchBarColor(Helpers.GetColorFromResource(this, Resource.Color.gray_shopping));
 
             _filtersDesc = FindViewById<FiltersDescriptionView>(Resource.Id.fdv_description);

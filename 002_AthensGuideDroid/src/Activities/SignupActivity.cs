@@ -96,7 +96,7 @@ namespace AthensGuide.Droid.Activities
                     var response = RestWebServices.Signup(email, password, firstName, lastName, null, male, null, null);
                     // Success needs state 1 and a non-empty ResponseData, which is used as the new
                     // user's id.
-                    if (response.ResponseState == 1 && !string.IsNullOrEmpty(response.ResponseData))
+                    if (response.ResponseState == (int)Constants.ResponseState.Success && !string.IsNullOrEmpty(response.ResponseData))
                     {       
                         CompleteSignup(response.ResponseData, password, firstName, lastName, email);
                     }
@@ -157,7 +157,7 @@ namespace AthensGuide.Droid.Activities
 
                     // Any state other than 1, or missing data, goes through the shared error
                     // callback, which also unblocks the UI.
-                    if ((response.ResponseState != 1) || (response.ResponseData == null))
+                    if ((response.ResponseState != (int)Constants.ResponseState.Success) || (response.ResponseData == null))
                     {
                         SocialErrorCallback();
                         return;

@@ -118,7 +118,7 @@ namespace AthensGuide.Droid.Activities
 
                     // Only plans of object type 4 are companies; they are loaded in one query by
                     // their tourism object ids.
-                    var companyTourismObjects = tripDayPlans.Where(tdp => tdp.ObjectType == 4).Select(c => c.TourismObjectId).ToList();
+                    var companyTourismObjects = tripDayPlans.Where(tdp => tdp.ObjectType == (int)AthensGuide.Helpers.Constants.PointType.Company).Select(c => c.TourismObjectId).ToList();
                     companies = database.GetCompanies(languageCode, companyTourismObjects).ToList();
 
                     // Photos are fetched per object type and then kept only when their object id
@@ -226,7 +226,7 @@ namespace AthensGuide.Droid.Activities
 
                 // A response state of 1 means the server accepted the note; only then is the local
                 // copy updated, so the two stay the same.
-                if (response.ResponseState == 1) {
+                if (response.ResponseState == (int)AthensGuide.Helpers.Constants.ResponseState.Success) {
                     using (Database database = SqlConnection.GetDatabase()) {
                         database.UpsertTripdayNote(note.Text, tripDayId);
                     }
@@ -235,7 +235,7 @@ namespace AthensGuide.Droid.Activities
                 // The toast and unblocking must run on the UI thread; the UI is unblocked whether
                 // or not the save worked.
                 RunOnUiThread(() => {
-                    if (response.ResponseState != 1) {
+                    if (response.ResponseState != (int)AthensGuide.Helpers.Constants.ResponseState.Success) {
                         note.Text = _originalTripNote;
                         Toast.MakeText(this, GetString(Resource.String.TripDayNoteSaveErrorMessage), ToastLength.Short).Show();
                     }
@@ -280,7 +280,7 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(AttractionDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, 17);
+            intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, (int)AthensGuide.Helpers.Constants.PointType.SeedoAttraction);
             intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
             intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
@@ -290,7 +290,7 @@ namespace AthensGuide.Droid.Activities
         {
             Intent intent = new Intent(this, typeof(ActivityDetailsActivity));
             intent.SetFlags(ActivityFlags.ReorderToFront);
-            intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, 18);
+            intent.PutExtra(Data.Constants.ExtrasKeyDetailsPointType, (int)AthensGuide.Helpers.Constants.PointType.SeedoActivity);
             intent.PutExtra(Data.Constants.ExtrasKeyItemIndex, 0);
             intent.PutExtra(Data.Constants.ExtrasKeyItemsList, new int[] {id});
             StartActivity(intent);
@@ -312,35 +312,35 @@ namespace AthensGuide.Droid.Activities
         private void ShowDescription(int position, List<TripDayPlan> tripDayPlans)
         {
             using (Database database = SqlConnection.GetDatabase()) {
-                TripDayPlan tripDealPlan = tripDayPlans[position];
-                switch (tripDealPlan.ObjectType) {
-                    case 1:
-                        Hotel hotel = database.GetHotel(tripDealPlan.TourismObjectId, languageCode);
+                TripDayPlan tripDayPlan = tripDayPlans[position];
+                switch (tripDayPlan.ObjectType) {
+                    case (int)AthensGuide.Helpers.Constants.PointType.Hotel:
+                        Hotel hotel = database.GetHotel(tripDayPlan.TourismObjectId, languageCode);
 
                         if (hotel != null) {
                             StartHotelDetailsActivity(hotel.HotelId);
                         }
                         break;
 
-                    case 2:
-                        Attraction attraction = database.GetAttraction(tripDealPlan.TourismObjectId, languageCode);
+                    case (int)AthensGuide.Helpers.Constants.PointType.Attraction:
+                        Attraction attraction = database.GetAttraction(tripDayPlan.TourismObjectId, languageCode);
                         if (attraction != null) {
                             StartSeeDoDetailsActivity(attraction.AttractionId);
                         }
                         break;
 
-                    case 3:
-                        Event evt = database.GetEvent(tripDealPlan.TourismObjectId, languageCode);
+                    case (int)AthensGuide.Helpers.Constants.PointType.Event:
+                        Event evt = database.GetEvent(tripDayPlan.TourismObjectId, languageCode);
                         if (evt != null) {
                             StartEventDetailsActivity(evt.EventId);
                         }
                         break;
 
-                    case 4:
+                    case (int)AthensGuide.Helpers.Constants.PointType.Company:
                         // Companies come from the list loaded with the day, so no query is needed
                         // here.
                         if (_companies != null) {
-                            Company company = _companies.Find(c => c.CompanyId == tripDealPlan.TourismObjectId);
+                            Company company = _companies.Find(c => c.CompanyId == tripDayPlan.TourismObjectId);
 
                             if (company != null) {
                                 StartFoodFunDetailsActivity(company.CompanyId);
@@ -349,16 +349,16 @@ namespace AthensGuide.Droid.Activities
 
                         break;
                         
-                    case 7:
-                        Route route = database.GetRoute(tripDealPlan.TourismObjectId);
+                    case (int)AthensGuide.Helpers.Constants.PointType.Route:
+                        Route route = database.GetRoute(tripDayPlan.TourismObjectId);
                         if (route != null) {
                             StartRouteDetailsActivity(route.Id);
                         }
                         break;
                         
                     //things to do
-                    case 5:
-                        AthensGuide.Business.Models.Activity activity = database.GetActivity(tripDealPlan.TourismObjectId, languageCode);
+                    case (int)AthensGuide.Helpers.Constants.PointType.Activity:
+                        AthensGuide.Business.Models.Activity activity = database.GetActivity(tripDayPlan.TourismObjectId, languageCode);
                         if (activity != null) {
                             StartActivitiesActivity(activity.ActivityId);
                         }
@@ -375,8 +375,8 @@ namespace AthensGuide.Droid.Activities
         /// </summary>
         public List<TripDayPlan> SortTripDayPlans(List<TripDayPlan> dayPlans)
         {
-            var routesPlans = dayPlans.Where(td => td.ObjectType == 7).ToList();
-            var activitiesTodo = dayPlans.Where(td => td.ObjectType == 5).ToList();
+            var routesPlans = dayPlans.Where(td => td.ObjectType == (int)AthensGuide.Helpers.Constants.PointType.Route).ToList();
+            var activitiesTodo = dayPlans.Where(td => td.ObjectType == (int)AthensGuide.Helpers.Constants.PointType.Activity).ToList();
 
 
             if (activitiesTodo != null && activitiesTodo.Count > 0)

@@ -142,18 +142,17 @@ namespace AthensGuide.Droid.Activities
                 Finish();
                 return;
             }
-            // Despite its name, this holds the trip's arrival date parsed from text. A null result
-            // leaves the title without a month and the start date empty.
-            var tripDepartDate = HelperFunctions.DateTimeFromString(trip.ArrivalDate);
-            var arrivalDate = tripDepartDate.HasValue ? tripDepartDate.Value.ToString("dd/MM/yy") : string.Empty;
-            SetActionbarTitles(trip.Origin + ((tripDepartDate.HasValue) ? tripDepartDate.Value.ToString(", MMMM yyyy", _culture) : string.Empty), string.Empty);
+            // A null result leaves the title without a month and the start date empty.
+            var arrivalDate = HelperFunctions.DateTimeFromString(trip.ArrivalDate);
+            var arrivalDateText = arrivalDate.HasValue ? arrivalDate.Value.ToString("dd/MM/yy") : string.Empty;
+            SetActionbarTitles(trip.Origin + ((arrivalDate.HasValue) ? arrivalDate.Value.ToString(", MMMM yyyy", _culture) : string.Empty), string.Empty);
             // The last day is the arrival plus Duration − 1 days, so the range is inclusive, e.g.
             // arrival 10/05 with Duration 3 gives 12/05. If the date fails to parse, this counts
             // from DateTime.MinValue.
-            var departDate = (tripDepartDate.GetValueOrDefault().AddDays(trip.Duration - 1));
+            var departDate = (arrivalDate.GetValueOrDefault().AddDays(trip.Duration - 1));
             using (var departureArrivalDates = FindViewById<TextView>(Resource.Id.textTripDepartReturn))
             {
-                departureArrivalDates.Text = string.Format(_tripFromToStringFormat, arrivalDate, departDate.ToString("dd/MM/yy"));
+                departureArrivalDates.Text = string.Format(_tripFromToStringFormat, arrivalDateText, departDate.ToString("dd/MM/yy"));
             }
             if (string.IsNullOrEmpty(trip.FlightInfo))
             {
