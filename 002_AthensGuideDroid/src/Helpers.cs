@@ -189,7 +189,7 @@ namespace AthensGuide.Droid
 			string location1Lng = location.Longitude.ToString(CultureInfo.InvariantCulture);
 			// True when there is no location or it lies more than 50 (in
 			// HelperFunctions.DistanceTo units) from the fixed city center point.
-			return HelperFunctions.DistanceTo(location1Lat, location1Lng, "37.975527", "23.734904") > 50;
+			return HelperFunctions.DistanceTo(location1Lat, location1Lng, Constants.CityCenterLatitude, Constants.CityCenterLongitude) > 50;
 		}
 
 		public static Color GetColorFromResource(Context context, int resourceId)
@@ -385,12 +385,12 @@ namespace AthensGuide.Droid
 				return null;
 			}
 
-			Photo imagePath;
+			Photo photo;
 			if (existingPhoto == null)
 			{
-				imagePath = DownloadImage(imageInfo, objectId, objectType, filesDir, isExtraPhoto, inDefaultDimensions);
-				if (imagePath != null)
-					db.InsertPhoto(imagePath);
+				photo = DownloadImage(imageInfo, objectId, objectType, filesDir, isExtraPhoto, inDefaultDimensions);
+				if (photo != null)
+					db.InsertPhoto(photo);
 			}
 			else
 			{
@@ -399,13 +399,13 @@ namespace AthensGuide.Droid
 				if (imageInfo.Image.Contains(existingPhoto.ImageSource))
 					return existingPhoto;
 
-				imagePath = DownloadImage(imageInfo, objectId, objectType, filesDir, isExtraPhoto, inDefaultDimensions);
+				photo = DownloadImage(imageInfo, objectId, objectType, filesDir, isExtraPhoto, inDefaultDimensions);
 				// A replacement keeps the old row id so the caller can update instead of insert;
 				// here only new photos are inserted.
-				if (imagePath != null)
-					imagePath.Id = existingPhoto.Id;
+				if (photo != null)
+					photo.Id = existingPhoto.Id;
 			}
-			return imagePath;
+			return photo;
 		}
 
 		public static void DeleteImage(string path)
@@ -549,7 +549,7 @@ namespace AthensGuide.Droid
 			var downloadPath = imageInfo.Image.Split('?')[0];
 			// The server is asked for a 400 px wide version first (100 px for thumbnails); if that
 			// fails, or default dimensions were requested, the original URL is fetched.
-			downloadPath += string.Format("?w={0}&scale=both", 400);
+			downloadPath += string.Format("?w={0}&scale=both", Constants.DownloadImageWidth);
 			var photoBytes = inDefaultDimensions ? null : RestWebServices.DownloadImage(downloadPath);
 			if (photoBytes == null)
 				photoBytes = RestWebServices.DownloadImage(imageInfo.Image);
@@ -560,7 +560,7 @@ namespace AthensGuide.Droid
 			if (!string.IsNullOrEmpty(imageInfo.Thumb))
 			{
 				downloadPath = imageInfo.Thumb.Split('?')[0];
-				downloadPath += string.Format("?w={0}&scale=both", 100);
+				downloadPath += string.Format("?w={0}&scale=both", Constants.DownloadThumbWidth);
 				thumbBytes = inDefaultDimensions ? null : RestWebServices.DownloadImage(downloadPath);
 				if (thumbBytes == null)
 					thumbBytes = RestWebServices.DownloadImage(imageInfo.Thumb);

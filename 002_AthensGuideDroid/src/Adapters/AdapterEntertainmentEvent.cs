@@ -220,8 +220,8 @@ namespace AthensGuide.Droid.Adapters
                 // Coordinates are kept as strings because DistanceTo takes strings; city centre
                 // values are fixed.
                 _distanceFormat = context.GetString(Resource.String.CenterDistance);
-                _longitude = "23.734904";
-                _latitude = "37.975527";
+                _longitude = AthensGuide.Helpers.Constants.CityCenterLongitude;
+                _latitude = AthensGuide.Helpers.Constants.CityCenterLatitude;
             }
             else
             {

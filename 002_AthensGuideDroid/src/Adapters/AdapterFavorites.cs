@@ -214,8 +214,8 @@ namespace AthensGuide.Droid.Adapters
             {
                 _distanceFormat = _distanceCenterFormat;
                 // Syntagma
-                _longitude = "23.734904";
-                _latitude = "37.975527";
+                _longitude = Constants.CityCenterLongitude;
+                _latitude = Constants.CityCenterLatitude;
             }
             else
             {

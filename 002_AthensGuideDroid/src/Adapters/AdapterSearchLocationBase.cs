@@ -187,8 +187,8 @@ namespace AthensGuide.Droid.Adapters
                 DistanceFormat = _distanceCenterFormat;
                 // Fixed city-centre coordinates, written with invariant formatting as the
                 // user-location branch also uses.
-                Longitude = "23.734904";
-                Latitude = "37.975527";
+                Longitude = Constants.CityCenterLongitude;
+                Latitude = Constants.CityCenterLatitude;
             }
             else
             {

@@ -249,8 +249,8 @@ namespace AthensGuide.Droid.Adapters
             if (currentLoc == null)
             {
                 DistanceFormat = Context.GetString(Resource.String.DistanceMetersFromMonastiraki);
-                Longitude = "23.734904";
-                Latitude = "37.975527";
+                Longitude = AthensGuide.Helpers.Constants.CityCenterLongitude;
+                Latitude = AthensGuide.Helpers.Constants.CityCenterLatitude;
             }
             else
             {

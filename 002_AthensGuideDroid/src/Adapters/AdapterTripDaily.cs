@@ -109,12 +109,12 @@ namespace AthensGuide.Droid.Adapters
                     // DayOrder is 1-based: with start 10/05/24, day 3 is shown as 12/05/24.
                     holder.Date.Text = _startDate.Value.AddDays(item.DayOrder - 1).ToString("dd/MM/yy");
                 }
-                List<TripDayPlan> tripdayPlansids = _tripDayPlans.Where(dp => dp.TripDayId == item.Id).ToList();
+                List<TripDayPlan> dayPlans = _tripDayPlans.Where(dp => dp.TripDayId == item.Id).ToList();
                 // Recycled rows still hold the previous day's thumbnails, so they are cleared
                 // first.
                 holder.Images.RemoveAllViews();
                 int dayDuration = 0;
-                foreach (var plan in tripdayPlansids)
+                foreach (var plan in dayPlans)
                 {
                     var roundView = new RoundedImageView(_context);
                     SetRoundedImageParameters(roundView);
@@ -211,18 +211,18 @@ namespace AthensGuide.Droid.Adapters
                 return false;
             }
         }
-        void SetRoundedImageParameters(RoundedImageView tempImage)
+        void SetRoundedImageParameters(RoundedImageView imageView)
         {
-            tempImage.SetScaleType(ImageView.ScaleType.CenterCrop);
-            tempImage.CornerRadius = 30f;
-            tempImage.MutatesBackground = true;
+            imageView.SetScaleType(ImageView.ScaleType.CenterCrop);
+            imageView.CornerRadius = 30f;
+            imageView.MutatesBackground = true;
             // IsOval makes the image a circle, so CornerRadius has no visible effect here.
-            tempImage.IsOval = true;
-            tempImage.TileModeX = Shader.TileMode.Clamp;
-            tempImage.TileModeY = Shader.TileMode.Clamp;
+            imageView.IsOval = true;
+            imageView.TileModeX = Shader.TileMode.Clamp;
+            imageView.TileModeY = Shader.TileMode.Clamp;
             LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(toDP(60), toDP(60));
             layoutParams.SetMargins(toDP(5), 0, toDP(5), 0);
-            tempImage.LayoutParameters = layoutParams;
+            imageView.LayoutParameters = layoutParams;
 
         }
 

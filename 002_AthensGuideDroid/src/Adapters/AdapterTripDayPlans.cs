@@ -125,7 +125,7 @@ namespace AthensGuide.Droid.Adapters
                     // the in-memory list, not the database. An unhandled type leaves both empty.
                     switch (item.ObjectType)
                     {
-                        case 1:
+                        case (int)Constants.PointType.Hotel:
                             var hotel = db.GetHotel(item.TourismObjectId, _languageCode);
                             if (hotel != null)
                             {
@@ -135,7 +135,7 @@ namespace AthensGuide.Droid.Adapters
                                 description = string.IsNullOrEmpty(hotel.ShortDescription) ? hotel.Description : hotel.ShortDescription;
                             }
                             break;
-                        case 2:
+                        case (int)Constants.PointType.Attraction:
                             var attraction = db.GetAttraction(item.TourismObjectId, _languageCode);
                             if (attraction != null)
                             {
@@ -143,7 +143,7 @@ namespace AthensGuide.Droid.Adapters
                                 description = string.IsNullOrEmpty(attraction.ShortDescription) ? attraction.Description : attraction.ShortDescription;
                             }
                             break;
-                        case 3:
+                        case (int)Constants.PointType.Event:
                             var tourismEvent = db.GetEvent(item.TourismObjectId, _languageCode);
                             if (tourismEvent != null)
                             {
@@ -151,7 +151,7 @@ namespace AthensGuide.Droid.Adapters
                                 description = string.IsNullOrEmpty(tourismEvent.ShortDescription) ? tourismEvent.Description : tourismEvent.ShortDescription;
                             }
                             break;
-                        case 4:
+                        case (int)Constants.PointType.Company:
                             var company = _companies.Find(c => c.CompanyId == item.TourismObjectId);
                             if (company != null)
                             {
@@ -159,7 +159,7 @@ namespace AthensGuide.Droid.Adapters
                                 description = string.IsNullOrEmpty(company.ShortDescription) ? company.Description : company.ShortDescription;
                             }
                             break;
-                        case 7:
+                        case (int)Constants.PointType.Route:
                             var route = db.GetRoute(item.TourismObjectId);
                             if (route != null)
                             {
@@ -170,7 +170,7 @@ namespace AthensGuide.Droid.Adapters
                             }
                             break;
 
-                        case 5:
+                        case (int)Constants.PointType.Activity:
                             var activity = db.GetActivity(item.TourismObjectId, _languageCode);
                             if (activity != null)
                             {
@@ -237,7 +237,7 @@ namespace AthensGuide.Droid.Adapters
                     using (var internalRoute = convertView.FindViewById<TextView>(Resource.Id.triplist_internal_route))
                     {
                         internalRoute.Visibility = ViewStates.Visible;
-                        internalRoute.Text = _tripDayPlans[position + 1].ObjectType == 5 ? _context.GetString(Resource.String.planList_General_Route) : _context.GetString(Resource.String.planList_Internal_Route);
+                        internalRoute.Text = _tripDayPlans[position + 1].ObjectType == (int)Constants.PointType.Activity ? _context.GetString(Resource.String.planList_General_Route) : _context.GetString(Resource.String.planList_Internal_Route);
                     }
                 }
             }

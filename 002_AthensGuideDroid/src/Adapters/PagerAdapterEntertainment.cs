@@ -21,8 +21,7 @@ namespace AthensGuide.Droid.Adapters
 
         protected override FragmentEntertainment GetFragmentInstance(int position)
         {
-            var args = FragmentEntertainment.NewInstance(_pageCategories[position]);
-            return args;
+            return FragmentEntertainment.NewInstance(_pageCategories[position]);
         }
     }
 }

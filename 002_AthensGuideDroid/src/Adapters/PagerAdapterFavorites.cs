@@ -21,8 +21,7 @@ namespace AthensGuide.Droid.Adapters
 
         protected override FragmentFavorite GetFragmentInstance(int position)
         {
-            var newFragment = FragmentFavorite.NewInstance(_fragmentTypes[position]);
-            return newFragment;
+            return FragmentFavorite.NewInstance(_fragmentTypes[position]);
         }
     }
 }

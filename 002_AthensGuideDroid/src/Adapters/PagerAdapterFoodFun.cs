@@ -21,8 +21,7 @@ namespace AthensGuide.Droid.Adapters
 
 	    protected override FragmentFoodFun GetFragmentInstance(int position)
 	    {
-	        var args = FragmentFoodFun.NewInstance(_pageCategories[position]);
-	        return args;
+	        return FragmentFoodFun.NewInstance(_pageCategories[position]);
 	    }
 	}
 }

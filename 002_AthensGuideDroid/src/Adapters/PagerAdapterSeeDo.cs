@@ -23,8 +23,7 @@ namespace AthensGuide.Droid.Adapters
 
 	    protected override FragmentSeeDo GetFragmentInstance(int position)
 	    {
-	        var args = FragmentSeeDo.NewInstance(_subCategories[position], _sortingIndex);
-	        return args;
+	        return FragmentSeeDo.NewInstance(_subCategories[position], _sortingIndex);
 	    }
 
 	    /// <summary>

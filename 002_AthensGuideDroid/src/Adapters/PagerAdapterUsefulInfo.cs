@@ -21,8 +21,7 @@ namespace AthensGuide.Droid.Adapters
 
         protected override FragmentUsefulInfo GetFragmentInstance(int position)
         {
-            var args =FragmentUsefulInfo.NewInstance(_pageCategories[position]);
-            return args;
+            return FragmentUsefulInfo.NewInstance(_pageCategories[position]);
         }
     }
 }

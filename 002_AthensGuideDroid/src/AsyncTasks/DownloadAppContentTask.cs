@@ -334,7 +334,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				List<Hotel> dataHotels = UpsertHotels(((HotelsListResponse) hotelsResponse).ResponseData.List, areas, 80, 19);
 
 				// Stars are only filled in from stored values for languages other than 69.
-				if (_languageId != 69)
+				if (_languageId != (int)Constants.LanguageIds.Greek)
 				{
 					CheckHotelStars(dataHotels);
 				}
@@ -528,7 +528,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				List<Address> dataAddresses = new List<Address>();
 				List<Photo> dataPhotos = new List<Photo>();
 
-				string imagePath = ((Context)_context).FilesDir.AbsolutePath;
+				string imagePath = _context.FilesDir.AbsolutePath;
 
 				foreach (ActivityResponse activity in activities)
 				{
@@ -602,7 +602,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				List<Address> dataAddresses = new List<Address>();
 				List<Photo> dataPhotos = new List<Photo>();
 
-				string imagePath = ((Context)_context).FilesDir.AbsolutePath;
+				string imagePath = _context.FilesDir.AbsolutePath;
 
 				foreach (AttractionResponse attr in attractions)
 				{
@@ -678,7 +678,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				List<Company> dataCompanies = new List<Company>();
 				List<Photo> dataPhotos = new List<Photo>();
 
-				string imagePath = ((Context)_context).FilesDir.AbsolutePath;
+				string imagePath = _context.FilesDir.AbsolutePath;
 
 				foreach (CompanyResponse comp in companies)
 				{
@@ -765,7 +765,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				List<Photo> dataPhotos = new List<Photo>();
 				List<Photo> photos = database.GetPhotos(Constants.PointType.Event).ToList();
 
-				string imagePath = ((Context)_context).FilesDir.AbsolutePath;
+				string imagePath = _context.FilesDir.AbsolutePath;
 
 				foreach (EventResponse ev in events)
 				{
@@ -821,7 +821,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				List<Photo> dataPhotos = new List<Photo>();
 				List<Address> dataAddresses = new List<Address>();
 
-				string imagePath = ((Context)_context).FilesDir.AbsolutePath;
+				string imagePath = _context.FilesDir.AbsolutePath;
 
 				foreach (HotelResponse hotel in hotels)
 				{

@@ -114,7 +114,7 @@ namespace AthensGuide.Droid.AsyncTasks
 				var path = _context.FilesDir.AbsolutePath;
 				// Stops at five photos in total; kept photos count toward the limit first. With 3
 				// kept and 4 new, only 2 are downloaded.
-				while (photosToKeep.Count < 5 && i < newExtraPhotos.Count)
+				while (photosToKeep.Count < Constants.MaxNumberOfExtraPhotos && i < newExtraPhotos.Count)
 				{
 					var photo = newExtraPhotos[i++];
 

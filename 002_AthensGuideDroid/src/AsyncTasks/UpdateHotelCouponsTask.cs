@@ -50,13 +50,13 @@ namespace AthensGuide.Droid.AsyncTasks
 
             // Each entry maps a key to a flag: true keys go in the first update with true, false
             // keys in the second with false.
-            var toRemove = response.ResponseData.Where(r => r.value == true).Select(r => r.key).ToList();
-            var toAdd = response.ResponseData.Where(r => r.value == false).Select(r => r.key).ToList();
+            var hotelsWithCoupons = response.ResponseData.Where(r => r.value == true).Select(r => r.key).ToList();
+            var hotelsWithoutCoupons = response.ResponseData.Where(r => r.value == false).Select(r => r.key).ToList();
 
             using (var db = SqlConnection.GetDatabase())
             {
-                db.UpdateHotelCoupons(toRemove, true);
-                db.UpdateHotelCoupons(toAdd, false);
+                db.UpdateHotelCoupons(hotelsWithCoupons, true);
+                db.UpdateHotelCoupons(hotelsWithoutCoupons, false);
             }
 
             // Written only after the update succeeds, so a failed request is retried on the next

@@ -98,7 +98,7 @@ namespace AthensGuide.Droid.Data
 				if (!_hasAskedPermission)
 				{
 					string[] PermissionsLocation = { Android.Manifest.Permission.AccessFineLocation, Android.Manifest.Permission.AccessCoarseLocation };
-					ActivityCompat.RequestPermissions(context, PermissionsLocation, 0);
+					ActivityCompat.RequestPermissions(context, PermissionsLocation, Constants.RequestLocationId);
 					_hasAskedPermission = true;
 				}
 			}

@@ -292,7 +292,7 @@ namespace AthensGuide.Droid.Data
             request.AddParameter("APPID", "YOUR_OPENWEATHERMAP_APPID");
             request.AddParameter("mode", "json");
             request.AddParameter("units", "metric");
-            request.AddParameter("cnt", 4);
+            request.AddParameter("cnt", Constants.NumberOfWeatherDays);
             request.AddParameter("lang", languageCode);
 
             var response = client.Execute(request) as RestResponse;
@@ -534,7 +534,7 @@ namespace AthensGuide.Droid.Data
 
             if (items == null) return null;
 
-            List<AthensGuide.Business.Models.Review> pointsList = new List<Business.Models.Review>();
+            List<AthensGuide.Business.Models.Review> reviews = new List<Business.Models.Review>();
 
             foreach (var item in items)
             {
@@ -545,11 +545,11 @@ namespace AthensGuide.Droid.Data
                     review.PointType = pointType;
                     review.PointId = pointId;
 
-                    pointsList.Add(review);
+                    reviews.Add(review);
                 }
             }
 
-            return pointsList;
+            return reviews;
         }
 
         private static AthensGuide.Business.Models.Review DeserializeReview(JsonValue reviewJson)

@@ -40,12 +40,11 @@ namespace AthensGuide.Droid.Data {
         }
 
         public static void InitializeDatabaseFile(Stream resourceStream, Android.Content.Context context) {
-            const int DbVersion = 14;
             var filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), SqliteFileName);
             ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(context);
-            // A stored version equal to DbVersion means the file is already in place, so the copy
+            // A stored version equal to CurrentDbVersion means the file is already in place, so the copy
             // is skipped.
-            if (prefs.GetInt("DbVersionSharedPreferenceKey", -1) == DbVersion) {
+            if (prefs.GetInt(Constants.DbVersionSharedPreferenceKey, -1) == Constants.CurrentDbVersion) {
                 return;
             }
             var editor = prefs.Edit();
@@ -55,7 +54,7 @@ namespace AthensGuide.Droid.Data {
             ReadWriteStream(resourceStream, writeStream);
             // The version is stored only after the copy completes, so a copy that fails partway is
             // retried on the next start.
-            editor.PutInt("DbVersionSharedPreferenceKey", DbVersion);
+            editor.PutInt(Constants.DbVersionSharedPreferenceKey, Constants.CurrentDbVersion);
             editor.Apply();
         }
     }

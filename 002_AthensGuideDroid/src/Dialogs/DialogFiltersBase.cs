@@ -183,23 +183,23 @@ namespace AthensGuide.Droid.Dialogs
             {
                 // The index is copied so each click handler keeps its own value and not the final
                 // loop value.
-                int categoryIndex = i;
-                int resource = StarIds[categoryIndex];
+                int starIndex = i;
+                int resource = StarIds[starIndex];
                 var btnStars = FindViewById<ImageButton>(resource);
                 {
                     btnStars.Click += (sender, args) =>
                     {
-                        SelectedStars[categoryIndex] = !SelectedStars[categoryIndex];
-                        ToggleStarSelect((ImageButton)sender, categoryIndex, SelectedStars[categoryIndex]);
+                        SelectedStars[starIndex] = !SelectedStars[starIndex];
+                        ToggleStarSelect((ImageButton)sender, starIndex, SelectedStars[starIndex]);
                         
                     };
                 }
             }
         }
 
-        protected void ToggleStarSelect(ImageButton btn, int categoryIndex, bool selected)
+        protected void ToggleStarSelect(ImageButton btn, int starIndex, bool selected)
         {
-            int resource = selected ? _starsEnabledResources[categoryIndex] : _starsDisabledResources[categoryIndex];
+            int resource = selected ? _starsEnabledResources[starIndex] : _starsDisabledResources[starIndex];
             btn.SetBackgroundResource(resource);
         }
 

@@ -170,7 +170,7 @@ namespace AthensGuide.Droid.Dialogs
             {
                 // Clear writes distance 0, no areas, no subcategories and the 0 to 200 price
                 // range, then reloads the screen from what was saved.
-                db.SaveFoodFunFilters(0, new List<int>(), new List<int>(), 0, 200);
+                db.SaveFoodFunFilters(0, new List<int>(), new List<int>(), 0, MaxPrice);
             }
             RetrieveFiltersAndUpdateUi();
         }
@@ -267,15 +267,15 @@ namespace AthensGuide.Droid.Dialogs
         /// Each main category id maps to its subcategories, and a repeated id makes Dictionary.Add
         /// throw.
         /// </summary>
-        private Dictionary<int, List<CategoryFoodFun>> GetFoodFunSubCategories(List<CategoryFoodFun> mainCategoryIds)
+        private Dictionary<int, List<CategoryFoodFun>> GetFoodFunSubCategories(List<CategoryFoodFun> mainCategories)
         {
             var dic = new Dictionary<int, List<CategoryFoodFun>>();
             // One connection is opened for all the lookups instead of one per category.
             using (var db = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    int mainCategoryId = mainCategoryIds[i].CategoryId;
+                    int mainCategoryId = mainCategories[i].CategoryId;
                     var subCategories = db.GetFoodFunSubcategories(_languageCode, mainCategoryId).ToList();
                     dic.Add(mainCategoryId, subCategories);
                 }

@@ -188,14 +188,14 @@ namespace AthensGuide.Droid.Dialogs
             int events = (_showingEvents) ? 1 : 0;
             int ff = (_showingFoodFun) ? 1 : 0;
             int shopping = (_showingShopping) ? 1 : 0;
-            int tour = (_showingUseful) ? 1 : 0;
+            int useful = (_showingUseful) ? 1 : 0;
 
             using (var sql = SqlConnection.GetDatabase())
             {
                // The arguments go in this order: hotel, sights, events, food, shopping, activity,
                // useful. That is not the order of the locals above. Keep it matched to the
                // parameter order of SaveMapTypeFilters when editing either side.
-               sql.SaveMapTypeFilters(hotel, sights, events, ff, shopping, acts, tour);
+               sql.SaveMapTypeFilters(hotel, sights, events, ff, shopping, acts, useful);
             }
         }
 
@@ -304,8 +304,7 @@ namespace AthensGuide.Droid.Dialogs
                 }
                 intent.PutExtra("category", CategoryListToStringArray(_selectedUsefulCategories));
             }
-            var temp = listTypes.Select(mk => (int)mk);
-            var list = temp.ToArray();
+            var list = listTypes.Select(mk => (int)mk).ToArray();
 
             // Point types go to the map as their integer enum values.
             intent.PutExtra("garmelor.extra.ITEMS_KIND", list);
@@ -764,7 +763,7 @@ namespace AthensGuide.Droid.Dialogs
                 ApplyFilters();
             };
 
-            ((Button)searchLayout.FindViewById<Button>(Resource.Id.clearButton)).Text = GetString(Resource.String.clear_filters);
+            searchLayout.FindViewById<Button>(Resource.Id.clearButton).Text = GetString(Resource.String.clear_filters);
         }
 
         void EntertainmentUiBindings(View layout)
@@ -876,14 +875,14 @@ namespace AthensGuide.Droid.Dialogs
             }
         }
 
-        Dictionary<string, List<SubCategory>> GetEntertainmentEventSubCategories(List<GeneralCategory> mainCategoryIds)
+        Dictionary<string, List<SubCategory>> GetEntertainmentEventSubCategories(List<GeneralCategory> mainCategories)
         {
             var subCategories = new Dictionary<string, List<SubCategory>>();
             using (var sql = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    var cat = mainCategoryIds[i];
+                    var cat = mainCategories[i];
                     // Only event-type main categories get event subcategories.
                     if (cat.PointType == PointType.Event)
                     {
@@ -897,14 +896,14 @@ namespace AthensGuide.Droid.Dialogs
             return subCategories;
         }
 
-        Dictionary<string, List<CategoryFoodFun>> GetEntertainmentBusinessSubCategories(List<GeneralCategory> mainCategoryIds)
+        Dictionary<string, List<CategoryFoodFun>> GetEntertainmentBusinessSubCategories(List<GeneralCategory> mainCategories)
         {
             var subCategories = new Dictionary<string, List<CategoryFoodFun>>();
             using (var sql = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    var cat = mainCategoryIds[i];
+                    var cat = mainCategories[i];
                     // Only main categories of type FoodFun get business subcategories.
                     if (cat.PointType == PointType.FoodFun)
                     {
@@ -916,14 +915,14 @@ namespace AthensGuide.Droid.Dialogs
             return subCategories;
         }
 
-        Dictionary<string, List<SubCategory>> GetEntertainmentActivitySubCategories(List<GeneralCategory> mainCategoryIds)
+        Dictionary<string, List<SubCategory>> GetEntertainmentActivitySubCategories(List<GeneralCategory> mainCategories)
         {
             var subCategories = new Dictionary<string, List<SubCategory>>();
             using (var sql = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    var cat = mainCategoryIds[i];
+                    var cat = mainCategories[i];
                     // Only tour-type main categories fill the activity group.
                     if (cat.PointType == PointType.Tour)
                     {
@@ -1055,14 +1054,14 @@ namespace AthensGuide.Droid.Dialogs
             }
         }
 
-        Dictionary<int, List<CategoryFoodFun>> GetFoodFunSubCategories(List<CategoryFoodFun> mainCategoryIds)
+        Dictionary<int, List<CategoryFoodFun>> GetFoodFunSubCategories(List<CategoryFoodFun> mainCategories)
         {
             var subCategories = new Dictionary<int, List<CategoryFoodFun>>();
             using (var sql = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    var id = mainCategoryIds[i].CategoryId;
+                    var id = mainCategories[i].CategoryId;
                     var subCat = sql.GetFoodFunSubcategories(_languageCode, id).ToList();
                     // Entries are keyed by CategoryId. Duplicate ids from the database would make
                     // Add throw.
@@ -1565,14 +1564,14 @@ namespace AthensGuide.Droid.Dialogs
             }
         }
 
-        Dictionary<string, List<SubCategory>> GetUsefulAttractionSubCategories(List<GeneralCategory> mainCategoryIds)
+        Dictionary<string, List<SubCategory>> GetUsefulAttractionSubCategories(List<GeneralCategory> mainCategories)
         {
             var subCategories = new Dictionary<string, List<SubCategory>>();
             using (var sql = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    var cat = mainCategoryIds[i];
+                    var cat = mainCategories[i];
                     // Standard categories use SubCategory children. All others go through the
                     // business lookup below, so each main category lands in exactly one map.
                     if (cat.IsStandardCategory)
@@ -1585,14 +1584,14 @@ namespace AthensGuide.Droid.Dialogs
             return subCategories;
         }
 
-        Dictionary<string, List<CategoryFoodFun>> GetUsefulBusinessSubCategories(List<GeneralCategory> mainCategoryIds)
+        Dictionary<string, List<CategoryFoodFun>> GetUsefulBusinessSubCategories(List<GeneralCategory> mainCategories)
         {
             var subCategories = new Dictionary<string, List<CategoryFoodFun>>();
             using (var sql = SqlConnection.GetDatabase())
             {
-                for (int i = 0; i < mainCategoryIds.Count; i++)
+                for (int i = 0; i < mainCategories.Count; i++)
                 {
-                    var cat = mainCategoryIds[i];
+                    var cat = mainCategories[i];
                     if (!cat.IsStandardCategory)
                     {
                         var subCat = sql.GetFoodFunCategories(_languageCode, cat).ToList();
@@ -1757,7 +1756,7 @@ namespace AthensGuide.Droid.Dialogs
             {
                 // Default max 1000 matches hMaxPrice, and 0 stars and rating 0 mean no
                 // restriction.
-                sql.SaveHotelFilters(string.Empty, 0, new List<int>(), new List<int>(), 0, 0, 1000, false, false, false, false);
+                sql.SaveHotelFilters(string.Empty, 0, new List<int>(), new List<int>(), 0, 0, hMaxPrice, false, false, false, false);
             }
             // The UI is redrawn from what was just stored, not from the local defaults.
             Filter filters;
@@ -1798,7 +1797,7 @@ namespace AthensGuide.Droid.Dialogs
             using (var sql = SqlConnection.GetDatabase())
             {
                 // Default max 200 matches ffMaxPrice.
-                sql.SaveFoodFunFilters(0, new List<int>(), new List<int>(), 0, 200);
+                sql.SaveFoodFunFilters(0, new List<int>(), new List<int>(), 0, ffMaxPrice);
             }
             Filter filters;
             using (var sql = SqlConnection.GetDatabase())

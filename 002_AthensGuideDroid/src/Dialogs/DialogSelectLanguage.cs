@@ -33,8 +33,7 @@ namespace AthensGuide.Droid.Dialogs
             SetFinishOnTouchOutside(false);
 
             Rect displayRectangle = new Rect();
-            Window window = Window;
-            window.DecorView.GetWindowVisibleDisplayFrame(displayRectangle);
+            Window.DecorView.GetWindowVisibleDisplayFrame(displayRectangle);
             // Visible frame width, used later to size the progress dialog at 90 percent.
             this._screenWidth = displayRectangle.Width();
 

@@ -250,10 +250,10 @@ namespace AthensGuide.Droid.Dialogs
 
         private void DeleteAppContent()
         {
-            var downloadTask = new DeleteAppContentTask(this);
+            var deleteTask = new DeleteAppContentTask(this);
             // The thread-pool executor lets this run alongside other AsyncTasks instead of queuing
             // behind them.
-            downloadTask.ExecuteOnExecutor(AsyncTask.ThreadPoolExecutor);
+            deleteTask.ExecuteOnExecutor(AsyncTask.ThreadPoolExecutor);
         }
     }
 }

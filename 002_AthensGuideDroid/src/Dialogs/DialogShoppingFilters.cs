@@ -149,18 +149,18 @@ namespace AthensGuide.Droid.Dialogs
                 categories = db.GetShoppingSubcategories(GetString(Resource.String.App_Full_Language_Code)).ToList();
             }
 
-            var dialog = new AlertDialog.Builder(this);
-            dialog.SetTitle(GetString(Resource.String.select_all_that_apply));
+            var builder = new AlertDialog.Builder(this);
+            builder.SetTitle(GetString(Resource.String.select_all_that_apply));
             var choices = categories.Select(a => a.Name).ToArray();
             // The checked array matches choices by index, so both come from the same ordered list.
             var selectedcategories = categories.Select(a => _selectedCategoryIds.Contains(a.CategoryId)).ToArray();
 
-            dialog.SetMultiChoiceItems(choices, selectedcategories,
+            builder.SetMultiChoiceItems(choices, selectedcategories,
                 (sender, args) => { selectedcategories[args.Which] = args.IsChecked; });
 
-            dialog.SetNegativeButton(GetString(Resource.String.dialog_negative), (sender, args) => { return; });
+            builder.SetNegativeButton(GetString(Resource.String.dialog_negative), (sender, args) => { return; });
 
-            dialog.SetPositiveButton(GetString(Resource.String.dialog_positive), (sender, args) =>
+            builder.SetPositiveButton(GetString(Resource.String.dialog_positive), (sender, args) =>
             {
                 // A new list rather than an edit, so cancelling leaves the earlier selection
                 // untouched.
@@ -176,11 +176,11 @@ namespace AthensGuide.Droid.Dialogs
             });
 
             // Figure out the dialog divider color
-            var dialog2 = dialog.Show();
+            var dialog = builder.Show();
             // Finding the framework title divider by name; on themes without it divider is null
             // and the colour is skipped.
             var dividerID = Resources.GetIdentifier("titleDivider", "id", "android"); // Android framework resources;
-            var divider = dialog2.FindViewById(dividerID);
+            var divider = dialog.FindViewById(dividerID);
             divider?.SetBackgroundColor(Color.ParseColor("#FFFFFF"));
         }
 

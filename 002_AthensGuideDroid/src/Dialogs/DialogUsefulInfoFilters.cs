@@ -146,8 +146,8 @@ namespace AthensGuide.Droid.Dialogs
 	        var selectedcategories = _bussinessCategories.Select(a => _selectedCategoryIds.Contains(a.CategoryId)).ToArray();
             builder.SetMultiChoiceItems(categories, selectedcategories, (s, args) => selectedcategories[args.Which] = args.IsChecked);
 
-			builder.SetNegativeButton(GetString(Resource.String.filters_check_boxes_cancel), (s, argsq) => { });
-			builder.SetPositiveButton(GetString(Resource.String.filters_check_boxes_ok), (s, argsq) =>
+			builder.SetNegativeButton(GetString(Resource.String.filters_check_boxes_cancel), (s, args) => { });
+			builder.SetPositiveButton(GetString(Resource.String.filters_check_boxes_ok), (s, args) =>
 			{
 			    // The selection is replaced only on OK; the duplicate check keeps each id once
 			    // even if the list holds repeated ids.
@@ -162,11 +162,11 @@ namespace AthensGuide.Droid.Dialogs
                 UpdateCategoriesUi();
 			});
 
-			var l = builder.Show();
+			var dialog = builder.Show();
 
 			// Set divider color at AlertDialog
 			var dividerId = Resources.GetIdentifier("titleDivider", "id", "android");
-			var divider = l.FindViewById(dividerId);
+			var divider = dialog.FindViewById(dividerId);
 			divider?.SetBackgroundColor(Android.Graphics.Color.ParseColor("#FFFFFF"));
 		}
 
@@ -188,8 +188,8 @@ namespace AthensGuide.Droid.Dialogs
 		    var selectedcategories = _attractionCategories.Select(a => _selectedCategoryIds.Contains(a.SubCategoryId)).ToArray();
             builder.SetMultiChoiceItems(categories, selectedcategories, (s, args) => selectedcategories[args.Which] = args.IsChecked);
 
-			builder.SetNegativeButton(GetString(Resource.String.filters_check_boxes_cancel), (s, argsq) => { });
-			builder.SetPositiveButton(GetString(Resource.String.filters_check_boxes_ok), (s, argsq) =>
+			builder.SetNegativeButton(GetString(Resource.String.filters_check_boxes_cancel), (s, args) => { });
+			builder.SetPositiveButton(GetString(Resource.String.filters_check_boxes_ok), (s, args) =>
 			{
                 _selectedCategoryIds = new List<int>();
 			    for (var i = 0; i < _attractionCategories.Count; i++)
@@ -202,11 +202,11 @@ namespace AthensGuide.Droid.Dialogs
                 UpdateCategoriesUi();
 			});
 
-			var l = builder.Show();
+			var dialog = builder.Show();
 
 			// Set divider color at AlertDialog
 			var dividerId = Resources.GetIdentifier("titleDivider", "id", "android");
-			var divider = l.FindViewById(dividerId);
+			var divider = dialog.FindViewById(dividerId);
 			divider?.SetBackgroundColor(Android.Graphics.Color.ParseColor("#FFFFFF"));
         }
 

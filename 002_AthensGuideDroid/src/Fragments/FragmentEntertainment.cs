@@ -96,7 +96,7 @@ namespace AthensGuide.Droid.Fragments
 			var position = args.Position;
 			// Item kind codes shared with the map screen: 19 activity, 20 event, 21 company. The
 			// extra named IS_SHOPPING_COMPANY carries this kind, not a flag.
-			var itemKind = 19;
+			var itemKind = (int) Data.Constants.DetailsType.ActivityCompanyEntertainment;
 			if (_adapterActivity != null)
 			{
 				// Only one adapter is ever created per fragment, matching the category's point
@@ -108,13 +108,13 @@ namespace AthensGuide.Droid.Fragments
 			{
 				itemIds = _adapterCompany.Items.Select(c => c.CompanyId).ToArray();
 				detailsType = typeof (CompanyDetailsActivity);
-				itemKind = 21;
+				itemKind = (int) Data.Constants.DetailsType.CompanyCompanyEntertainment;
 			}
 			else if (_adapterEvent != null)
 			{
 				itemIds = _adapterEvent.Items.Select(e => e.EventId).ToArray();
 				detailsType = typeof (EventDetailsActivity);
-				itemKind = 20;
+				itemKind = (int) Data.Constants.DetailsType.EventCompanyEntertainment;
 			}
 			var intent = new Intent(Context, detailsType);
 			intent.SetFlags(ActivityFlags.ReorderToFront);
@@ -153,8 +153,8 @@ namespace AthensGuide.Droid.Fragments
 				var shouldUseCityCenter = Helpers.ShouldUseCityCenter(location);
 				// Invariant culture keeps a dot as the decimal separator, so the coordinates do
 				// not depend on the device locale.
-				string longi = shouldUseCityCenter ? (string) null : location.Longitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
-				string lat = shouldUseCityCenter ? (string) null : location.Latitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+				string longi = shouldUseCityCenter ? null : location.Longitude.ToString(CultureInfo.InvariantCulture);
+				string lat = shouldUseCityCenter ? null : location.Latitude.ToString(CultureInfo.InvariantCulture);
 				if (_category.PointType == AthensGuide.Helpers.Constants.PointType.Activity)
 				{
 					List<Activity> activities;
@@ -171,7 +171,7 @@ namespace AthensGuide.Droid.Fragments
 						// items so scroll state and listeners are kept.
 						if (_adapterActivity == null)
 						{
-							_listView.Adapter = (IListAdapter) (_adapterActivity = new AdapterActivity(Activity, activities, DataManager.Instance.GetAreas(_languageCode), subCategories, favIds, _noResultsView, shouldUseCityCenter, Data.Constants.ListSortOrder.Distance));
+							_listView.Adapter = _adapterActivity = new AdapterActivity(Activity, activities, DataManager.Instance.GetAreas(_languageCode), subCategories, favIds, _noResultsView, shouldUseCityCenter, Data.Constants.ListSortOrder.Distance);
 							// Empty-view visibility is set here only for the first load;
 							// afterwards the adapter gets the empty view and handles it.
 							_noResultsView.Visibility = activities.Any() ? ViewStates.Gone : ViewStates.Visible;
@@ -194,7 +194,7 @@ namespace AthensGuide.Droid.Fragments
 					{
 						if (_adapterCompany == null)
 						{
-							_listView.Adapter = (IListAdapter) (_adapterCompany = new AdapterCompany(Activity, companies, DataManager.Instance.GetAreas(_languageCode), subCategories, favIds, _noResultsView, shouldUseCityCenter, Data.Constants.ListSortOrder.Distance));
+							_listView.Adapter = _adapterCompany = new AdapterCompany(Activity, companies, DataManager.Instance.GetAreas(_languageCode), subCategories, favIds, _noResultsView, shouldUseCityCenter, Data.Constants.ListSortOrder.Distance);
 							_noResultsView.Visibility = companies.Any() ? ViewStates.Gone : ViewStates.Visible;
 						}
 						else
@@ -212,8 +212,8 @@ namespace AthensGuide.Droid.Fragments
 				List<SubCategory> subCategories;
 				var location = LocationListenerSingleton.Instance.CurrentLocation;
 				var shouldUseCityCenter = Helpers.ShouldUseCityCenter(location);
-				string longi = shouldUseCityCenter ? (string) null : location.Longitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
-				string lat = shouldUseCityCenter ? (string) null : location.Latitude.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+				string longi = shouldUseCityCenter ? null : location.Longitude.ToString(CultureInfo.InvariantCulture);
+				string lat = shouldUseCityCenter ? null : location.Latitude.ToString(CultureInfo.InvariantCulture);
 				using (var db = SqlConnection.GetDatabase())
 				{
 					// _events is replaced on the worker thread, so calendar clicks always filter
@@ -322,7 +322,7 @@ namespace AthensGuide.Droid.Fragments
 				switch (_category.PointType)
 				{
 				case AthensGuide.Helpers.Constants.PointType.Event:
-					pointsType = new[] {20};
+					pointsType = new[] {(int) AthensGuide.Helpers.Constants.PointType.EntertainmentEvent};
 					// Only the sub-categories selected in the saved filter that also belong to
 					// this category are passed to the map.
 					ids = filter.EntertainmentEventCats.CommaSepStringToList().Intersect(_category.SubCategories).ToList();
@@ -330,10 +330,10 @@ namespace AthensGuide.Droid.Fragments
 				case AthensGuide.Helpers.Constants.PointType.Activity:
 					// Activities pass an empty id list, so no sub-category restriction is saved
 					// for them.
-					pointsType = new[] { 19 };
+					pointsType = new[] { (int) AthensGuide.Helpers.Constants.PointType.EntertainmentActivity };
 					break;
 				default:
-					pointsType = new[] { 21 };
+					pointsType = new[] { (int) AthensGuide.Helpers.Constants.PointType.EntertainmentCompany };
 					ids = filter.EntertainmentCompanyCats.CommaSepStringToList().Intersect(_category.SubCategories).ToList();
 					break;
 				}

@@ -64,13 +64,13 @@ namespace AthensGuide.Droid.Fragments
 		{
 			// The position indexes the adapter, which SetFavorites may replace; the click reads
 			// whatever item sits at that position at click time.
-			var selectedPoint = _adapter[(int)args.Position];
+			var selectedPoint = _adapter[args.Position];
 
 			// Details screens take an id list plus an index; a favourite opens alone, so the list
 			// holds one id and ITEM_INDEX is 0.
 			var pointIds = new [] { selectedPoint.ItemId };
 			Type pointActivityClass = null;
-			switch ((PointType)selectedPoint.PointType)
+			switch (selectedPoint.PointType)
 			{
 				case PointType.Hotel:
 					pointActivityClass = typeof(HotelDetailsActivity);
@@ -102,25 +102,25 @@ namespace AthensGuide.Droid.Fragments
 				// The same extra key carries a DetailsType that depends on both the favourites
 				// page and the item's type, so the details screen can pick the matching options
 				// menu. Combinations not listed put no extra at all.
-				if ((PointType)selectedPoint.PointType == PointType.Attraction)
+				if (selectedPoint.PointType == PointType.Attraction)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.AttractionCompanyShopping);
-				if ((PointType)selectedPoint.PointType == PointType.Activity)
+				if (selectedPoint.PointType == PointType.Activity)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.ActivityCompanyShopping);
 			}
 			else if (_fragmentType == PointType.UsefulInfoFavourites)
 			{
-				if ((PointType)selectedPoint.PointType == PointType.Attraction)
+				if (selectedPoint.PointType == PointType.Attraction)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.AttractionCompanyUsefulInfo);
-				if ((PointType)selectedPoint.PointType == PointType.Company)
+				if (selectedPoint.PointType == PointType.Company)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.CompanyUsefulInfo);
 			}
 			else if (_fragmentType == PointType.EntertainmentFavourites)
 			{
-				if ((PointType)selectedPoint.PointType == PointType.Activity)
+				if (selectedPoint.PointType == PointType.Activity)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.ActivityCompanyEntertainment);
-				else if ((PointType)selectedPoint.PointType == PointType.Event)
+				else if (selectedPoint.PointType == PointType.Event)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.EventCompanyEntertainment);
-				else if ((PointType)selectedPoint.PointType == PointType.Company)
+				else if (selectedPoint.PointType == PointType.Company)
 					intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", (int)DetailsType.CompanyCompanyEntertainment);
 			}
 

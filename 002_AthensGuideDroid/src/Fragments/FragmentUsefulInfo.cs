@@ -74,7 +74,7 @@ namespace AthensGuide.Droid.Fragments
             var itemIndex = args.Position;
             // 15 is sent for companies and 16 for attractions. ShowMap uses the same two numbers
             // as the map's item kinds, so change them together.
-            var isShopping = 15;
+            var detailsType = (int)Data.Constants.DetailsType.CompanyUsefulInfo;
 
             // If neither adapter exists yet, intentToStart stays null and the intent gets no
             // target activity.
@@ -87,12 +87,12 @@ namespace AthensGuide.Droid.Fragments
             {
                 ids = _adapterAttraction.Items.Select(a => a.AttractionId).ToArray();
                 intentToStart = typeof(AttractionDetailsActivity);
-                isShopping = 16;
+                detailsType = (int)Data.Constants.DetailsType.AttractionCompanyUsefulInfo;
             }
 
             var intent = new Android.Content.Intent(Context, intentToStart);
             intent.SetFlags(Android.Content.ActivityFlags.ReorderToFront);
-            intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", isShopping);
+            intent.PutExtra("garmelor.extra.IS_SHOPPING_COMPANY", detailsType);
             intent.PutExtra("garmelor.extra.ITEM_INDEX", itemIndex);
             // The details screen gets the ids of every item in the adapter plus the tapped
             // position, so the position must index this same list.
@@ -108,8 +108,8 @@ namespace AthensGuide.Droid.Fragments
             // adapters order by the city centre. Coordinates are formatted with the invariant
             // culture so a decimal comma never reaches the query.
             var useCityCenter = Helpers.ShouldUseCityCenter(curLocation);
-            var long2 = useCityCenter ? null : curLocation.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            var lat2 = useCityCenter ? null : curLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            var longitude = useCityCenter ? null : curLocation.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            var latitude = useCityCenter ? null : curLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
             var favIds = DataManager.Instance.GetFavorites().Where(f => f.ObjectType == (int)_category.PointType).Select(a => a.ObjectId).ToList();
 
             switch (_category.PointType)
@@ -119,7 +119,7 @@ namespace AthensGuide.Droid.Fragments
                     List<Attraction> attractions;
                     using (var db = SqlConnection.GetDatabase())
                     {
-                        attractions = db.GetUsefulInfoAttractionsFilteredForCategory(_languageCode, _category, long2, lat2).ToList();
+                        attractions = db.GetUsefulInfoAttractionsFilteredForCategory(_languageCode, _category, longitude, latitude).ToList();
                         // Only subcategories listed in this category are kept, and the adapter
                         // uses them to show item categories.
                         _subCategories = db.GetSubCategories(_languageCode).Where(sc => _category.SubCategories.Contains(sc.SubCategoryId)).ToList();
@@ -139,7 +139,7 @@ namespace AthensGuide.Droid.Fragments
                     List<Company> companies;
                     using (var db = SqlConnection.GetDatabase())
                     {
-                        companies = db.GetUsefulInfoCompaniesFilteredForCategory(_languageCode, _category, long2, lat2).ToList();
+                        companies = db.GetUsefulInfoCompaniesFilteredForCategory(_languageCode, _category, longitude, latitude).ToList();
                         _categories = db.GetFoodFunCategories(_languageCode, _category).ToList();
                     }
 
@@ -203,8 +203,8 @@ namespace AthensGuide.Droid.Fragments
                 // Retrieve current location
                 var curLocation = LocationListenerSingleton.Instance.CurrentLocation;
                 var useCityCenter = Helpers.ShouldUseCityCenter(curLocation);
-                var long2 = useCityCenter ? null : curLocation.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                var lat2 = useCityCenter ? null : curLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                var longitude = useCityCenter ? null : curLocation.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                var latitude = useCityCenter ? null : curLocation.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 switch (_category.PointType)
                 {
@@ -213,7 +213,7 @@ namespace AthensGuide.Droid.Fragments
                         List<Attraction> attractions;
                         using (var db = SqlConnection.GetDatabase())
                         {
-                            attractions = db.GetUsefulInfoAttractionsFilteredForCategory(_languageCode, _category, long2, lat2).ToList();
+                            attractions = db.GetUsefulInfoAttractionsFilteredForCategory(_languageCode, _category, longitude, latitude).ToList();
                         }
 
                         Activity.RunOnUiThread(() =>
@@ -227,7 +227,7 @@ namespace AthensGuide.Droid.Fragments
                         List<Company> companies;
                         using (var db = SqlConnection.GetDatabase())
                         {
-                            companies = db.GetUsefulInfoCompaniesFilteredForCategory(_languageCode, _category, long2, lat2).ToList();
+                            companies = db.GetUsefulInfoCompaniesFilteredForCategory(_languageCode, _category, longitude, latitude).ToList();
                         }
 
                         Activity.RunOnUiThread(() =>
@@ -266,7 +266,7 @@ namespace AthensGuide.Droid.Fragments
         {
             var mapIntent = new Android.Content.Intent(Context, typeof(MapActivity));
             mapIntent.SetFlags(Android.Content.ActivityFlags.ReorderToFront);
-            var ids = _category.PointType == Constants.PointType.Attraction ? new[] { 16 } : new[] { 15 };
+            var ids = _category.PointType == Constants.PointType.Attraction ? new[] { (int)Constants.PointType.UsefulAttraction } : new[] { (int)Constants.PointType.UsefulCompany };
 
             // Save the new used filters
             using (var db = SqlConnection.GetDatabase())

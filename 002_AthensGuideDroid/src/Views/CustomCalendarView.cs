@@ -84,8 +84,7 @@ namespace AthensGuide.Droid.Views
 
             try
             {
-                CultureInfo desiredCultureInfo = new CultureInfo(locale);
-                effectiveCultureInfo = desiredCultureInfo;
+                effectiveCultureInfo = new CultureInfo(locale);
             }
             catch (System.Exception)
             {
@@ -340,9 +339,9 @@ namespace AthensGuide.Droid.Views
         private void UpdateCalendarDays()
         {
             var calendarDays = new List<DateTime>();
-            var calendarCalendar = new DateTime(_currentDate.Year, _currentDate.Month, 1);
-            var weekDay = (int)calendarCalendar.DayOfWeek;
-            var from = calendarCalendar.AddDays(-weekDay);
+            var firstOfMonth = new DateTime(_currentDate.Year, _currentDate.Month, 1);
+            var weekDay = (int)firstOfMonth.DayOfWeek;
+            var from = firstOfMonth.AddDays(-weekDay);
 
             while (calendarDays.Count < DAYS_COUNT)
             {

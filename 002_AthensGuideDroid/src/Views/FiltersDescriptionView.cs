@@ -574,9 +574,9 @@ namespace AthensGuide.Droid.Views
                     desc += ", ";
                 }
 
-                var activityList = filters.EntertainmentCompanyCats.CommaSepStringToList();
-                var activityStrId = activityList.Count == 1 ? Resource.String.subcategory : Resource.String.subcategories;
-                desc += $"{activityList.Count} {Context.GetString(activityStrId)}";
+                var companyCatList = filters.EntertainmentCompanyCats.CommaSepStringToList();
+                var companyCatStrId = companyCatList.Count == 1 ? Resource.String.subcategory : Resource.String.subcategories;
+                desc += $"{companyCatList.Count} {Context.GetString(companyCatStrId)}";
             }
 
             return desc;
