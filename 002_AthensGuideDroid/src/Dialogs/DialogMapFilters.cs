@@ -1317,16 +1317,16 @@ namespace AthensGuide.Droid.Dialogs
             {
                 // The index is copied so that each click handler keeps its own star index, instead
                 // of sharing the loop variable.
-                var categoryIndex = i;
-                var resId = StarIds[categoryIndex];
+                var starIndex = i;
+                var resId = StarIds[starIndex];
                 using (var button = FindViewById<ImageButton>(resId))
                 {
                     button.Click += (object sender, EventArgs args) =>
                     {
                         // Toggling a star also switches the hotel section on.
-                        SelectedStars[categoryIndex] = !SelectedStars[categoryIndex];
-                        ToggleStarSelect((ImageButton)sender, categoryIndex,
-                            SelectedStars[categoryIndex]);
+                        SelectedStars[starIndex] = !SelectedStars[starIndex];
+                        ToggleStarSelect((ImageButton)sender, starIndex,
+                            SelectedStars[starIndex]);
                         CheckBox(_hotelExpandable);
                         _showingHotels = true;
                     };
