@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,10 +18,16 @@ namespace AthensGuide.Tests
     public sealed class ServerFixture : IDisposable
     {
         private readonly WebApplication _server;
+        private readonly ConcurrentDictionary<string, int> _requests = new ConcurrentDictionary<string, int>();
 
         public ServerFixture()
         {
             _server = ServerApp.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            _server.Use((context, next) =>
+            {
+                _requests.AddOrUpdate(context.Request.Path.Value, 1, (path, count) => count + 1);
+                return next();
+            });
             _server.StartAsync().GetAwaiter().GetResult();
             Url = _server.Urls.First();
             Environment.SetEnvironmentVariable(ServiceUris.ServerVariable, Url);
@@ -32,6 +39,12 @@ namespace AthensGuide.Tests
         public Store Store
         {
             get { return (Store)_server.Services.GetService(typeof(Store)); }
+        }
+
+        // How many requests the server has had on paths ending so.
+        public int Requests(string pathEnd)
+        {
+            return _requests.Where(r => r.Key.EndsWith(pathEnd)).Sum(r => r.Value);
         }
 
         public void Dispose()

@@ -62,7 +62,11 @@ namespace AthensGuide.Tests
         public void ATripDaysNoteIsStoredByTheServer()
         {
             var app = AtFirstTripDay();
-            app.Run("item tripsDaily_list 0", "type trip_day_note_text_view Museum first, then lunch.");
+            // The day is shown again after the next one, and its note is still sent once.
+            app.Run("item tripsDaily_list 0", "tap navigation_next", "tap navigation_previous");
+            var sent = _server.Requests("/UpdateTripDayComments");
+            app.Run("type trip_day_note_text_view Museum first, then lunch.");
+            Assert.Equal(sent + 1, _server.Requests("/UpdateTripDayComments"));
 
             lock (_server.Store.Sync)
                 Assert.Contains(_server.Store.Trips.SelectMany(t => t.TripDays), d => d.Notes == "Museum first, then lunch.");

@@ -38,6 +38,7 @@ namespace AthensGuide.Droid.Activities
         private CultureInfo _culture;
         private int _currentTripDayId;
         private EventHandler<AdapterView.ItemClickEventArgs> _planClick;
+        private EventHandler<TextView.EditorActionEventArgs> _noteEditorAction;
         private List<Photo> _photos;
         private List<Company> _companies;
         private string _originalTripNote;
@@ -74,10 +75,12 @@ namespace AthensGuide.Droid.Activities
             _itemIds = intent.GetIntArrayExtra(Data.Constants.ExtrasKeyItemsList);
 
             // The index must lie in 0..length-1 of a non-null id array; otherwise the screen
-            // closes.
+            // closes. Finish does not return, so return here before ShowCurrentItem indexes
+            // _itemIds.
             if (_itemIds == null || _itemIds.Length <= _itemIndex || _itemIndex < 0) {
                 Log.Error(LogTag, "wrong intent parameters passed");
                 Finish();
+                return;
             }
 
             ShowCurrentItem();
@@ -182,8 +185,12 @@ namespace AthensGuide.Droid.Activities
             tripNotes.SetHorizontallyScrolling(false);
             tripNotes.SetLines(6);
             // The current day and trip ids are captured in the handler, and SaveNote checks them
-            // against the current day before saving.
-            tripNotes.EditorAction += (sender, e) => SaveNote(sender, e, tripDay.Id.Value, trip.Id);
+            // against the current day before saving. Only the shown day's handler stays
+            // subscribed, so a day shown again saves its note once.
+            if (_noteEditorAction != null)
+                tripNotes.EditorAction -= _noteEditorAction;
+            _noteEditorAction = (sender, e) => SaveNote(sender, e, tripDay.Id.Value, trip.Id);
+            tripNotes.EditorAction += _noteEditorAction;
         }
 
         private void SaveNote(object sender, TextView.EditorActionEventArgs e, int tripDayId, int tripId)
