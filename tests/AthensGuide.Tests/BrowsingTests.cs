@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Xunit;
@@ -175,6 +176,14 @@ namespace AthensGuide.Tests
             Assert.Equal(2, app.Screen.Split('\n').Count(l => l.Trim().StartsWith("marker ")));
             app.Run("back");
             Assert.Equal(2, app.Titles("Attraction_Activity_Title").Length);
+
+            // A kept company subcategory is counted on the companies' page, not on the activities'.
+            using (var db = app.OpenDatabase())
+                db.SaveEntertainmentFilters(0, new List<int>(), new List<int> { 151 }, new List<int>(), new List<int>());
+            app.Run("item viewpager 4");
+            Assert.Contains("FiltersDescriptionDescTv TextView \"Filters: 1 category\"", app.Screen);
+            app.Run("item viewpager 0");
+            Assert.DoesNotContain("FiltersDescriptionDescTv", app.Screen);
         }
 
         [Fact]

@@ -160,10 +160,10 @@ namespace AthensGuide.Droid.Views
                     desc = GetUsefulInfoFilterDesc(filters, false);
                     break;
                 case PointType.EntertainmentCompany:
-                    desc = GetEntertainmentFilterDesc(filters, true);
+                    desc = GetEntertainmentFilterDesc(filters, false);
                     break;
                 case PointType.EntertainmentActivity:
-                    desc = GetEntertainmentFilterDesc(filters, false);
+                    desc = GetEntertainmentFilterDesc(filters, true);
                     break;
                 case PointType.EntertainmentEvent:
                     desc = GetEntertainmentEventFilterDesc(filters);
