@@ -275,10 +275,10 @@ namespace AthensGuide.Droid.Activities
                         {
                             var foodFunCat = data.GetStringArrayExtra("ff_category");
                             _foodFunCurrentCategories = new List<CategoryFoodFun>();
-                            // An empty or missing category array returns before later groups are
-                            // read and before FillMap runs.
-                            if (foodFunCat == null || (foodFunCat.Length == 0))
-                                return;
+                            // An empty or missing category array leaves the list empty, which
+                            // means every category; later groups are still read and FillMap runs.
+                            if (foodFunCat == null)
+                                foodFunCat = new string[0];
                             foreach (var str in foodFunCat)
                             {
                                 _foodFunCurrentCategories.Add(JsonConvert.DeserializeObject<CategoryFoodFun>(str));
@@ -289,8 +289,8 @@ namespace AthensGuide.Droid.Activities
                         {
                             var usefulCat = data.GetStringArrayExtra("category");
                             _usefulInfoCurrentCategories = new List<GeneralCategory>();
-                            if (usefulCat == null || (usefulCat.Length == 0))
-                                return;
+                            if (usefulCat == null)
+                                usefulCat = new string[0];
                             foreach (var str in usefulCat)
                             {
                                 _usefulInfoCurrentCategories.Add(JsonConvert.DeserializeObject<GeneralCategory>(str));
@@ -302,8 +302,8 @@ namespace AthensGuide.Droid.Activities
                         {
                             var entertainmentCat = data.GetStringArrayExtra("ent_category");
                             _entertainmentCurrentCategories = new List<GeneralCategory>();
-                            if (entertainmentCat == null || (entertainmentCat.Length == 0))
-                                return;
+                            if (entertainmentCat == null)
+                                entertainmentCat = new string[0];
                             foreach (var str in entertainmentCat)
                             {
                                 _entertainmentCurrentCategories.Add(JsonConvert.DeserializeObject<GeneralCategory>(str));
@@ -1324,7 +1324,8 @@ namespace AthensGuide.Droid.Activities
             // This is remembered so CenterMap knows the main map may move to the user. Without a
             // fix it stays at the default centre.
             _startAtUser = _userLocation != null;
-            _mapView.MapZoom = 15;
+            // This runs in the background task, so the view is changed on the UI thread.
+            RunOnUiThread(() => _mapView.MapZoom = 15);
 
             using (var db = SqlConnection.GetDatabase())
             {
