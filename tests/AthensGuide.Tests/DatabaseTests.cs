@@ -29,6 +29,21 @@ namespace AthensGuide.Tests
         }
 
         [Fact]
+        public void EntertainmentCompaniesKeepOnlyTheSavedSubcategoriesOfTheirCategory()
+        {
+            using (var db = AppSession.OpenBundledDatabase())
+            {
+                var music = new GeneralCategory(Constants.PointType.Company, false, 15, new List<int> { 151, 152 });
+                db.UpsertCompanies(new[] { Company(913, 151), Company(915, 152) });
+                db.SaveEntertainmentFilters(0, new List<int>(), new List<int> { 151 }, new List<int>(), new List<int>());
+
+                var companies = db.GetEntertainmentCompaniesFilteredForCategory("en", music, null, null);
+
+                Assert.Equal(new[] { 913 }, companies.Select(c => c.CompanyId));
+            }
+        }
+
+        [Fact]
         public void ClearedUserContentIsDeleted()
         {
             using (var db = AppSession.OpenBundledDatabase())
@@ -38,6 +53,18 @@ namespace AthensGuide.Tests
                 Assert.True(db.ClearUserData(trips.Take(1).ToList(), null, null, null, null, null, null, null));
                 Assert.Equal(new[] { 8 }, db.GetUserTrips("u-1").Select(t => t.Id));
             }
+        }
+
+        private static Company Company(int companyId, int subCategoryId)
+        {
+            return new Company
+            {
+                Id = Constants.GetEntityIdFormat("en", companyId),
+                CompanyId = companyId,
+                LanguageCode = "en",
+                BaseCategoryId = 15,
+                SubCategoryId = subCategoryId
+            };
         }
 
         private static Hotel Hotel(string languageCode, int hotelId)

@@ -348,15 +348,16 @@ namespace AthensGuide.Data
                     var areas = HelperFunctions.CommaSepStringToList(filters.EntertainmentAreas);
                   
                     // The company subcategory filter is worked out as the saved company categories
-                    // that also belong to this category, but the result below narrows by area
-                    // only.
+                    // that also belong to this category; none of them under this category keeps
+                    // every company of it.
                     var subCategories =
                         HelperFunctions.CommaSepStringToList(filters.EntertainmentCompanyCats)
                             .Intersect(category.SubCategories)
                             .ToList();
 
 
-                    return data.Where(a => string.IsNullOrEmpty(filters.EntertainmentAreas) || areas.Contains(a.MainAreaId));
+                    return data.Where(a => (string.IsNullOrEmpty(filters.EntertainmentAreas) || areas.Contains(a.MainAreaId))
+                    && (!subCategories.Any() || subCategories.Contains(a.SubCategoryId)));
                 }
                 catch (Exception ex)
                 {
