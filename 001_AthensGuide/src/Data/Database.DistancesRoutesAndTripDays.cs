@@ -175,9 +175,8 @@ namespace AthensGuide.Data
         public IEnumerable<SubCategory> GetSubCategoriesInfoForCategory(string languageCode, GeneralCategory infoCategory)
         {
             var categories = new List<SubCategory>();
-            // Filters only by category membership; languageCode is not used, so subcategories in
-            // every language are returned.
-            var allCategories = _conn.Table<SubCategory>().ToList();
+            // Reads rows in the requested language only.
+            var allCategories = _conn.Table<SubCategory>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
             foreach (var item in allCategories)
             {
                 if (infoCategory.SubCategories.Contains(item.SubCategoryId))
@@ -196,8 +195,8 @@ namespace AthensGuide.Data
         {
             var categories = new List<CategoryFoodFun>();
             // Matches on CategoryId, not on SubCategoryId, against the category's SubCategories
-            // list.
-            var allCategories = _conn.Table<CategoryFoodFun>().ToList();
+            // list, in the requested language only.
+            var allCategories = _conn.Table<CategoryFoodFun>().Where(t => t.LanguageCode.Equals(languageCode)).ToList();
             foreach (var item in allCategories)
             {
                 if (infoCategory.SubCategories.Contains(item.CategoryId))
