@@ -348,8 +348,8 @@ namespace AthensGuide.Data
                     var areas = HelperFunctions.CommaSepStringToList(filters.EntertainmentAreas);
                   
                     // The company subcategory filter is worked out as the saved company categories
-                    // that also belong to this category; none of them under this category keeps
-                    // every company of it.
+                    // that also belong to this category; when none of them do, every company of
+                    // it stays.
                     var subCategories =
                         HelperFunctions.CommaSepStringToList(filters.EntertainmentCompanyCats)
                             .Intersect(category.SubCategories)

@@ -75,8 +75,8 @@ namespace AthensGuide.Droid.Activities
             _itemIds = intent.GetIntArrayExtra(Data.Constants.ExtrasKeyItemsList);
 
             // The index must lie in 0..length-1 of a non-null id array; otherwise the screen
-            // closes. Finish does not return, so return here before ShowCurrentItem indexes
-            // _itemIds.
+            // closes. Finish does not end OnCreate, so return here before ShowCurrentItem
+            // indexes _itemIds.
             if (_itemIds == null || _itemIds.Length <= _itemIndex || _itemIndex < 0) {
                 Log.Error(LogTag, "wrong intent parameters passed");
                 Finish();
